@@ -1,0 +1,360 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace Elvavel {
+    [AddComponentMenu("Scripts/Elvavel/Generators/Map/DungeonGenerator")]
+    public class DungeonGenerator : MapGenerator {
+
+        /// <summary>
+        /// Ranges are read as x = minimum and y = maximum, both inclusive, and cast to int.
+        /// </summary>
+        public Vector2 roomCount;
+        public Vector2 roomWidth;
+        public Vector2 roomHeight;
+
+        bool PlaceDoor = false;
+        [System.Serializable]
+        public struct MapObject
+        {
+
+            [SerializeField]
+            [Tooltip("Prefab name of this particular item. Remember that it is assumed the prefab resides on a 'Resources' folder. Look at Simple Sword as an example.")]
+            public Elvavel.MapObject myobject;
+            [Tooltip("How likely this particular item is to be chosen randomly. For example, if the loot table contains 2 items and both items have 100% chance to drop, then the chances are 50/50 (item 1 ranges from 0-99, item 2 ranges from 100-199 and a random number is chosen from 0 to 199).")]
+            [Range(0f, 100f)]
+            [SerializeField]
+            public float chanceToDrop;
+        }
+
+
+        public List<MapObject> Doors;
+
+        public struct Room
+        {
+            public Vector2 center;
+            public int x, y;
+            public int w, h;
+        }
+
+        public List<Room> myRooms;
+
+        List<Vector2> roomCenters;
+
+        protected override void GenerateMap(ref bool[,] geometry) {
+            GenerateDungeon(ref geometry);
+        }
+        protected override void RetracePath(ref bool[,] geometry) {
+            CreateRoads2(ref geometry, ref roomCenters);
+        }
+
+        void GenerateDungeon(ref bool[,] geometry) {
+
+            // Doors are placed only when at least one door entry exists, since the rolled index
+            // selects an entry from Doors.
+            if (Doors.Count > 0)
+                PlaceDoor = true;
+
+            if (randomEntrancePosition)
+                entrancePosition = RandomRoomPosition();
+            if (randomExitPosition)
+                exitPosition = RandomRoomPosition();
+
+            myRooms.Clear();
+            roomCenters.Clear();
+
+            // The entrance and exit rooms are always created first, so centers 0 and 1 are the
+            // entrance and exit positions.
+            CreateRoomAt(ref geometry, ref roomCenters, (int)entrancePosition.x, (int)entrancePosition.y);
+            CreateRoomAt(ref geometry, ref roomCenters, (int)exitPosition.x, (int)exitPosition.y);
+
+            // The entrance and exit rooms count toward the total, so two are subtracted; Max keeps
+            // this at zero when the rolled count is below 2.
+            int roomsToMake = Mathf.Max(0, Random.Range((int)roomCount.x, (int)roomCount.y + 1) - 2);
+
+            for (int i = 0; i < roomsToMake; i++) {
+                Vector2 rndPos = RandomRoomPosition();
+                CreateRoomAt(ref geometry, ref roomCenters, (int)rndPos.x, (int)rndPos.y);
+            }
+
+            // This runs after every room is placed, so all rooms, including any cut off by the map
+            // edge, get marked.
+            FillnotOverwrite();
+
+            CreateRoads(ref geometry, ref roomCenters);
+        }
+
+        void FillnotOverwrite() {
+
+            for (int i = 0; i < myRooms.Count; i++) {
+                // The range runs from -1 to h (and -1 to w), marking a one-tile border around the
+                // room as well as its inside.
+                for (int y = -1; y < myRooms[i].h + 1; y++) {
+                    for (int y2 = -1; y2 < myRooms[i].w + 1; y2++) {
+                        // Only cells below zero or above width/height are skipped, so a cell at
+                        // exactly width or height still reaches the index.
+                        if (myRooms[i].x + y2 < 0 | myRooms[i].x + y2 > width | myRooms[i].y + y < 0 | myRooms[i].y + y > height) {
+                            continue;
+                        }
+                        notOverwrite[myRooms[i].x + y2, myRooms[i].y + y] = true;
+                    }
+                }
+            }
+
+        }
+
+        Vector2 RandomRoomPosition() {
+            // Keeps the center at least half the largest room size plus one from each edge. For
+            // example, with a maximum width of 7, (7+1)/2 = 4, so x is drawn from 5 up to width -
+            // 5.
+            int randomX = Random.Range(1 + (int)((roomWidth.y + 1) / 2), width - (int)((roomWidth.y + 1) / 2));
+            int randomY = Random.Range(1 + (int)((roomHeight.y + 1) / 2), height - (int)((roomHeight.y + 1) / 2));
+            return new Vector2(randomX, randomY);
+        }
+
+        /// <summary>
+        /// The first room is kept where requested if it overlaps open ground. Otherwise up to 30
+        /// new random positions and sizes are tried, stopping at the first one that overlaps. If
+        /// none does, the last attempt is used anyway.
+        /// </summary>
+        void CreateRoomAt(ref bool[,] geometry, ref List<Vector2> roomCenters, int xCenter, int yCenter) {
+
+            Room newRoom;
+            int roomW = Random.Range((int)roomWidth.x, (int)roomWidth.y + 1);
+            int roomH = Random.Range((int)roomHeight.x, (int)roomHeight.y + 1);
+            // The start is clamped at 0, so near the left or bottom edge the room is shifted and
+            // its center field no longer sits in the middle.
+            int xStart = Mathf.Max(0, xCenter - roomW / 2);
+            int yStart = Mathf.Max(0, yCenter - roomH / 2);
+
+            newRoom.w = roomW;
+            newRoom.h = roomH;
+            newRoom.x = xStart;
+            newRoom.y = yStart;
+            newRoom.center = new Vector2(xCenter, yCenter);
+
+            int roomFindingTries = 30;
+            int roomFindingIteration = 0;
+            bool overlaps = false;
+            Vector2 newPoint;
+
+            overlaps = Testoverlap(ref geometry, newRoom);
+
+            if (!overlaps) {
+                do {
+                    overlaps = Testoverlap(ref geometry, newRoom);
+                    roomFindingIteration += 1;
+                    if (!overlaps) {
+                        newPoint = RandomRoomPosition();
+                        xCenter = (int)newPoint.x;
+                        yCenter = (int)newPoint.y;
+
+                        roomW = Random.Range((int)roomWidth.x, (int)roomWidth.y + 1);
+                        roomH = Random.Range((int)roomHeight.x, (int)roomHeight.y + 1);
+                        xStart = Mathf.Max(0, xCenter - roomW / 2);
+                        yStart = Mathf.Max(0, yCenter - roomH / 2);
+                        newRoom.w = roomW;
+                        newRoom.h = roomH;
+                        newRoom.x = xStart;
+                        newRoom.y = yStart;
+                        newRoom.center = new Vector2(xCenter, yCenter);
+                    }
+                    else {
+                        break;
+                    }
+
+                }
+                while (roomFindingIteration < roomFindingTries);
+
+            }
+
+            for (int y = 0; y < newRoom.h; y++) {
+                for (int x = 0; x < newRoom.w; x++) {
+                    // Cells past the right or top edge are skipped, so a room can end up smaller
+                    // than w by h.
+                    if (x + newRoom.x >= width || y + newRoom.y >= height) {
+                        continue;
+                    }
+                    geometry[x + newRoom.x, y + newRoom.y] = false;
+                }
+            }
+            // The stored center is the requested point, not the clamped rectangle's middle.
+            // Corridors are dug to this point.
+            roomCenters.Add(newRoom.center);
+            myRooms.Add(newRoom);
+        }
+
+        protected void CreateRoads2(ref bool[,] geometry, ref List<Vector2> centers) {
+            ChanceRoll roll = new ChanceRoll(false);
+
+            for (int i = 0; i < Doors.Count; i++) {
+                roll.Add(Doors[i].chanceToDrop);
+            }
+
+            // connect each room center with each other (big nested loop)
+            for (int i = 0; i < centers.Count; i++) {
+
+                // The result is not used here, so the roll only advances the random state.
+                roll.Roll();
+
+                for (int j = 0; j < centers.Count; j++) {
+                    if (i == j) {
+                        continue;
+                    }
+
+                    Vector2 currentPoint = Vector2.zero;
+
+                    // The grid is rebuilt for every pair, so later paths see corridors carved by
+                    // earlier ones.
+                    PathFindDungeonDigger.InitializeGrid(geometry);
+                    Path path = PathFindDungeonDigger.FindPath(centers[i], centers[j]);
+                    int length = path.GetDistance();
+
+                    // Each step is carved and also spawns the first flat tile at that cell.
+                    for (int k = 0; k < length; k++) {
+                        currentPoint = path.GetNextPoint();
+                        geometry[(int)currentPoint.x, (int)currentPoint.y] = false;
+                        Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Geometry, flatTiles[0].gameObject.name, (int)currentPoint.x, (int)currentPoint.y);
+                    }
+
+
+
+                }
+            }
+        }
+
+        // connect each room center with each other (big nested loop)
+        protected void CreateRoads(ref bool[,] geometry, ref List<Vector2> centers) {
+            bool Doored, stopDoor;
+            Doored = stopDoor = false;
+            Vector2 rmpos;
+
+            ChanceRoll roll = new ChanceRoll(false);
+
+
+
+            for (int i = 0; i < Doors.Count; i++) {
+                roll.Add(Doors[i].chanceToDrop);
+            }
+
+            // connect each room center with each other (big nested loop)
+            for (int i = 0; i < centers.Count; i++) {
+                Doored = false;
+                stopDoor = false;
+
+
+
+                // One door type is chosen per source room and used for every corridor leaving it.
+                // It is assumed to be a valid index into Doors.
+                int rollnum = roll.Roll();
+
+                for (int j = 0; j < centers.Count; j++) {
+                    if (i == j) {
+                        continue;
+                    }
+                    // Door state is reset for every corridor, allowing at most one door where it
+                    // enters solid ground and one where it opens into walkable ground.
+                    Doored = false;
+                    stopDoor = false;
+
+
+                    Vector2 lastPoint = Vector2.zero, currentPoint = Vector2.zero;
+
+                    PathFindDungeonDigger.InitializeGrid(geometry);
+                    Path path = PathFindDungeonDigger.FindPath(centers[i], centers[j]);
+                    rmpos = centers[i];
+                    int length = path.GetDistance();
+
+                    bool wallcheck = false;
+                    for (int k = 0; k < length; k++) {
+                        lastPoint = currentPoint;
+                        currentPoint = path.GetNextPoint();
+
+
+                        // The first solid cell on the path is where the corridor leaves open
+                        // ground. A door goes there, and rmpos records the spot.
+                        if (geometry[(int)currentPoint.x, (int)currentPoint.y]) {
+                            if (PlaceDoor && !Doored) {
+
+                                Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Miscellaneous, Doors[rollnum].myobject.name, (int)currentPoint.x, (int)currentPoint.y);
+                                Doored = true;
+                                rmpos = currentPoint;
+
+                            }
+                        }
+                        if (!geometry[(int)currentPoint.x, (int)currentPoint.y]) {
+                            // The check stops after the first walkable cell following the first
+                            // door, whether or not a door is placed there. A lastPoint of zero
+                            // marks the first step, which has no previous point.
+                            if (PlaceDoor && Doored && !stopDoor && lastPoint != rmpos && lastPoint != Vector2.zero) {
+
+                                // When the path moves horizontally, the left and right neighbours
+                                // are tested; otherwise the up and down neighbours. A door is
+                                // placed only if both sides are solid.
+                                if (lastPoint.y == currentPoint.y) {
+                                    Vector2 side1 = currentPoint + Vector2.left;
+                                    Vector2 side2 = currentPoint + Vector2.right;
+                                    if (side1.x >= 0 && side1.x < width && side2.x >= 0 && side2.x < width) {
+
+                                        if (geometry[(int)side1.x, (int)side1.y] && geometry[(int)side2.x, (int)side2.y])
+                                            wallcheck = true;
+                                        else
+                                            wallcheck = false;
+
+                                    }
+                                }
+                                else {
+                                    Vector2 side1 = currentPoint + Vector2.up;
+                                    Vector2 side2 = currentPoint + Vector2.down;
+                                    if (side1.y >= 0 && side1.y < height && side2.y >= 0 && side2.y < height) {
+
+                                        if (geometry[(int)side1.x, (int)side1.y] && geometry[(int)side2.x, (int)side2.y])
+                                            wallcheck = true;
+                                        else
+                                            wallcheck = false;
+                                    }
+
+
+
+                                }
+                                stopDoor = true;
+                                // This needs more than 4 tiles of distance from the first door so
+                                // that short corridors don't get two doors next to each other. The
+                                // door goes on the previous cell, the last solid one before the
+                                // opening.
+                                if (Vector2.Distance(rmpos, currentPoint) > 4 && wallcheck) {
+                                    Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Miscellaneous, Doors[rollnum].myobject.name, (int)lastPoint.x, (int)lastPoint.y);
+                                }
+                            }
+                        }
+
+                        // Carving comes after the checks above, so they read the geometry as it
+                        // was before this step.
+                        geometry[(int)currentPoint.x, (int)currentPoint.y] = false;
+                    }
+
+
+
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// This returns true when every cell of the room is solid, and false as soon as any cell is
+        /// already walkable, which means it overlaps open ground. Cells outside the grid are not
+        /// bounds-checked.
+        /// </summary>
+        bool Testoverlap(ref bool[,] geometry, Room TestRoom) {
+            bool isOverlapping = true;
+
+            for (int x = 0; x < TestRoom.w; x++) {
+                for (int y = 0; y < TestRoom.h; y++) {
+                    if (!geometry[TestRoom.x + x, TestRoom.y + y])
+                        isOverlapping = false;
+                }
+            }
+
+            return isOverlapping;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace Elvavel
+{
+    /// <summary>
+    /// Class is responsible for the handling of special armor in the game.
+    /// </summary>
+    [UnityEngine.AddComponentMenu("Scripts/Elvavel/Items/Armor/SpecialArmor")]
+    public class SpecialArmor: Item
+    {
+        /// <summary>
+        /// Defers to the base OnEquip, which itself does nothing at present.
+        /// </summary>
+        public override void OnEquip()
+        {
+            base.OnEquip();
+        }
+    }
+}
