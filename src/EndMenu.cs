@@ -40,7 +40,7 @@ public class EndMenu : MonoBehaviour
         Main.achievUnlock[13] = true;
 
         // Only a Legend ending grants permanent veteran bonuses.
-        if (Main.LastDeathStat.DeathType == DeathType.Legend)
+        if (Main.LastDeathStat.DeathType == typeDeath.Permanent)
         {
             VeteranPanel.SetActive(true);
             //** Unlock For Legend Status.

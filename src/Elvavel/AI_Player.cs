@@ -311,7 +311,7 @@ public class AI_Player : AI
 												StartCoroutine (BeforeTheEnd());
 											}else{
 												Main.runNumber += 1;
-												if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Normal){
+												if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Standard){
 													Main.ActiveHeroStats.MonsterDiff = TELNODOR.MonsterDiff.Tough;
 												}else if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Tough){
 													Main.ActiveHeroStats.MonsterDiff = TELNODOR.MonsterDiff.Nightmare;
@@ -326,7 +326,7 @@ public class AI_Player : AI
 												StartCoroutine (BeforeTheEnd());
 											}else{
 												Main.runNumber += 1;
-												if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Normal){
+												if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Standard){
 													Main.ActiveHeroStats.MonsterDiff = TELNODOR.MonsterDiff.Tough;
 												}else if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Tough){
 													Main.ActiveHeroStats.MonsterDiff = TELNODOR.MonsterDiff.Nightmare;
@@ -1216,7 +1216,7 @@ public class AI_Player : AI
 											StartCoroutine (BeforeTheEnd());
 										}else{
 											Main.runNumber += 1;
-											if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Normal){
+											if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Standard){
 												Main.ActiveHeroStats.MonsterDiff = TELNODOR.MonsterDiff.Tough;
 											}else if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Tough){
 												Main.ActiveHeroStats.MonsterDiff = TELNODOR.MonsterDiff.Nightmare;
@@ -1231,7 +1231,7 @@ public class AI_Player : AI
 											StartCoroutine (BeforeTheEnd());
 										}else{
 											Main.runNumber += 1;
-											if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Normal){
+											if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Standard){
 												Main.ActiveHeroStats.MonsterDiff = TELNODOR.MonsterDiff.Tough;
 											}else if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Tough){
 												Main.ActiveHeroStats.MonsterDiff = TELNODOR.MonsterDiff.Nightmare;

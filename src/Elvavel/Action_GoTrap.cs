@@ -11,7 +11,7 @@ namespace Elvavel
     public override bool CanPerform(object info)
     {
       Vector2 position = (Vector2)info;
-      global::Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
+      Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
 
       // A target must stand on a neighbouring tile, diagonals included, since a diagonal step is
       // about 1.41 and under 1.5.
@@ -41,7 +41,7 @@ namespace Elvavel
 
       Vector2 position = (Vector2)info;
 
-      global::Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
+      Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
 
       // The hit is a rune attack of magic damage at full multiplier, unlike plain melee.
       Combat.Perform(owner, target, 1.0f, TELNODOR.attackType.Rune, TELNODOR.damageType.Magic);

@@ -12,7 +12,7 @@ namespace Elvavel
     {
       Vector2 position = (Vector2)info;
 
-      global::Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
+      Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
 
       // Only a hostile actor on a neighbouring tile, diagonals included, may be attacked.
       if (target != null && !owner.CompareActorFaction(target) && Vector2.Distance(owner.GetPosition(), target.GetPosition()) < 1.5f)
@@ -29,7 +29,7 @@ namespace Elvavel
 
       Vector2 position = (Vector2)info;
 
-      global::Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
+      Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
 
       Combat.Perform(owner, target, 1.0f, TELNODOR.attackType.Melee, TELNODOR.damageType.Classic);
 

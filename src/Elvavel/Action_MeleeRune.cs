@@ -12,7 +12,7 @@ namespace Elvavel
     {
       Vector2 position = (Vector2)info;
 
-      global::Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
+      Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
 
       // Same adjacency and hostility rule as melee, whatever the rune does afterwards.
       if (target != null && !owner.CompareActorFaction(target) && Vector2.Distance(owner.GetPosition(), target.GetPosition()) < 1.5f)
@@ -306,7 +306,7 @@ namespace Elvavel
     {
      Actor actor = Framework.CreateMapObject<Actor>(MapObject.ObjectType.Actor, "Actor_Melee_Rune", (int)positionToAttack.x, (int)positionToAttack.y);
 
-      if (Main.myActiveRune.myAttackElement==TELNODOR.RuneType.Attack)
+      if (Main.myActiveRune.myAttackElement==TELNODOR.attackElement.Basic)
       {
         // Damage spans Power +/- 2, e.g. Power 10 gives 8 to 12.
         actor.statistics.attack.Set(Main.myActiveRune.Power -2, Main.myActiveRune.Power + 2);

@@ -40,7 +40,7 @@ namespace Elvavel
 
       Vector2 position = (Vector2)info;
 
-      global::Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
+      Actor target = Framework.map.GetActorAt((int)position.x, (int)position.y);
 
       // The visual bolt is launched first; the damaging actor is created separately at the target.
       ShootMobSpell(position);

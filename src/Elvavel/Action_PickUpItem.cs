@@ -63,7 +63,7 @@ namespace Elvavel
 			{
 				ELVAVEL_UI.instance.messageBox.AddEntry(Main.TSprite["pickup"]+ " Picked up item: " + item.Name + "!");
 			}
-			if (item.behaviourOnPickUp == Item.BehaviourOnPickUp.Inventory)
+			if (item.behaviourOnPickUp == Item.BehaviourOnPickUp.Normal)
 			{
 				// A full consumable bag drops non-stackable items back; stackables are not
 				// dropped, then the method returns before any seed or UI step.
@@ -147,7 +147,7 @@ namespace Elvavel
 
 				if (doEquip)
 				{
-					owner.inventory.Equip(item);
+					owner.inventory.Equip(item, true);
 				}
 			}
 		}

@@ -83,7 +83,7 @@ namespace Elvavel
 				Actor missile = Framework.CreateMapObject<Actor>(MapObject.ObjectType.Actor, "Actor_Missile_Arrow", (int)dest.x, (int)dest.y, Framework.map);
 				
 				// The owner's own element wins; otherwise the ranged weapon's element is used.
-				if (owner.AttackElement != TELNODOR.attackElement.Undefined)
+				if (owner.AttackElement != TELNODOR.attackElement.Basic)
 				{
 					missile.AttackElement = owner.AttackElement;
 				}

@@ -781,7 +781,7 @@ namespace Elvavel
 			GameObject magicEffect = GameData.Instance.MyEffect [11 + (int)Main.ActiveHero.AttackElement];
 			magicEffect = Instantiate(magicEffect, new Vector3(mySpell.transform.position.x, mySpell.transform.position.y, 0.0f), Quaternion.identity) as GameObject;
 			
-			Invoke ("ResetMagicCompass", 2.0f);			
+			ELVAVEL_UI.instance.Invoke ("ResetMagicCompass", 2.0f);			
 		}
 		
 		/// <summary>

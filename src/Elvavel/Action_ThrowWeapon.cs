@@ -87,7 +87,7 @@ namespace Elvavel
 				
 				// A non-Normal element on the thrower takes precedence over the element of the
 				// thrown item.
-				if(owner.AttackElement != TELNODOR.attackElement.Normal )
+				if(owner.AttackElement != TELNODOR.attackElement.Basic )
 					newActor.AttackElement = owner.AttackElement;
 				else
 					newActor.AttackElement = owner.inventory.thrown.AttackElement;

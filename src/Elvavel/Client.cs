@@ -68,7 +68,7 @@ namespace Elvavel
                         Main.EndOfGame = false;
                         // Any death other than SelfDestruct reloads the crawler scene from the
                         // save; SelfDestruct wipes the slot and returns to the menu.
-                        if (Main.ActiveHeroStats.DeathType != TELNODOR.DeathType.SelfDestruct)
+                        if (Main.ActiveHeroStats.DeathType != TELNODOR.typeDeath.Permanent)
                         {
                             Main.MyState = TELNODOR.GameState.Crawler;
                             Main.ReloadSave = true;

@@ -2,17 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 namespace Elvavel {
-    [AddComponentMenu("Scripts/Elvavel/Generators/Map/DungeonGenerator")]
-    public class DungeonGenerator : MapGenerator {
+    public partial class DungeonGenerator : MapGenerator {
 
-        /// <summary>
-        /// Ranges are read as x = minimum and y = maximum, both inclusive, and cast to int.
-        /// </summary>
-        public Vector2 roomCount;
-        public Vector2 roomWidth;
-        public Vector2 roomHeight;
-
-        bool PlaceDoor = false;
         [System.Serializable]
         public struct MapObject
         {
@@ -27,8 +18,6 @@ namespace Elvavel {
         }
 
 
-        public List<MapObject> Doors;
-
         public struct Room
         {
             public Vector2 center;
@@ -36,15 +25,213 @@ namespace Elvavel {
             public int w, h;
         }
 
-        public List<Room> myRooms;
-
-        List<Vector2> roomCenters;
-
         protected override void GenerateMap(ref bool[,] geometry) {
             GenerateDungeon(ref geometry);
         }
         protected override void RetracePath(ref bool[,] geometry) {
             CreateRoads2(ref geometry, ref roomCenters);
+        }
+
+        /// <summary>
+        /// Rolls an archetype and a hazard for every room but the entrance and exit rooms (0 and
+        /// 1), the first chance of each list standing for none, and lays them out over the room.
+        /// Columns raise pillars; the other archetypes furnish the room along its walls with the
+        /// floor decorations. A hidden room's doors turn into hidden doors, a locked room's into
+        /// the closed door of Doors with a key left in the entrance room, and a trapped room gets
+        /// the traps of the enemy list. The other hazards have no tiles of their own. Rooms that
+        /// reach into a map patch keep what the patch made.
+        /// </summary>
+        protected override void GenerateArchetype(ref bool[,] geometry, ref bool[,] patchgeometry) {
+            ChanceRoll rollArchetype = new ChanceRoll(false);
+            for (int i = 0; i < ChanceArchetype.Count; i++) {
+                rollArchetype.Add(ChanceArchetype[i]);
+            }
+            ChanceRoll rollHazard = new ChanceRoll(false);
+            for (int i = 0; i < ChanceHazard.Count; i++) {
+                rollHazard.Add(ChanceHazard[i]);
+            }
+
+            for (int i = 2; i < myRooms.Count; i++) {
+                // A room is carved only inside the map, so its far edges are cut the same way.
+                Room room = myRooms[i];
+                room.w = Mathf.Min(room.w, width - room.x);
+                room.h = Mathf.Min(room.h, height - room.y);
+                if (TouchesPatch(room, ref patchgeometry)) {
+                    continue;
+                }
+
+                int archetypeRoll = rollArchetype.Roll();
+                int hazardRoll = rollHazard.Roll();
+                TELNODOR.RoomArcheType archetype = archetypeRoll > 0 && archetypeRoll <= roomArchetype.Count ? roomArchetype[archetypeRoll - 1] : TELNODOR.RoomArcheType.empty;
+                TELNODOR.RoomHazard hazard = hazardRoll > 0 && hazardRoll <= roomHazard.Count ? roomHazard[hazardRoll - 1] : TELNODOR.RoomHazard.none;
+
+                if (archetype == TELNODOR.RoomArcheType.columns) {
+                    PlaceColumns(ref geometry, room);
+                }
+                else if (archetype != TELNODOR.RoomArcheType.empty) {
+                    FurnishRoom(ref geometry, room);
+                }
+
+                if (hazard == TELNODOR.RoomHazard.hidden) {
+                    ReplaceDoors(room, "DoorHidden" + Main.DungeonZone, 0);
+                }
+                else if (hazard == TELNODOR.RoomHazard.locked) {
+                    LockRoom(room);
+                }
+                else if (hazard == TELNODOR.RoomHazard.trapped) {
+                    PlaceTraps(ref geometry, room);
+                }
+            }
+        }
+
+        bool TouchesPatch(Room room, ref bool[,] patchgeometry) {
+            for (int x = Mathf.Max(0, room.x - 1); x <= room.x + room.w && x < width; x++) {
+                for (int y = Mathf.Max(0, room.y - 1); y <= room.y + room.h && y < height; y++) {
+                    if (patchgeometry[x, y]) {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// True when nothing stands on the node yet, so an archetype may put something there.
+        /// </summary>
+        bool IsFree(ref bool[,] geometry, int x, int y) {
+            MapNode node = Framework.map.GetNodeAt(x, y);
+            return !geometry[x, y] && node.miscellaneous == null && node.generalObj == null && node.GetItemCount() == 0 && node.GetActorCount() == 0;
+        }
+
+        /// <summary>
+        /// Pillars stand on every other node inside the room, never on its edges, so each one is
+        /// alone and every free node of the room still reaches every other.
+        /// </summary>
+        void PlaceColumns(ref bool[,] geometry, Room room) {
+            for (int x = room.x + 1; x < room.x + room.w - 1; x += 2) {
+                for (int y = room.y + 1; y < room.y + room.h - 1; y += 2) {
+                    if (!IsFree(ref geometry, x, y)) {
+                        continue;
+                    }
+                    geometry[x, y] = true;
+                    Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Geometry, solidTiles[Random.Range(0, solidTiles.Count)].gameObject.name, x, y);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Rolls a floor decoration (ChanceDecoFloor, the first chance for none) for each node
+        /// along the room's walls, leaving the mouths of corridors clear.
+        /// </summary>
+        void FurnishRoom(ref bool[,] geometry, Room room) {
+            ChanceRoll chanceFloor = new ChanceRoll(false);
+            for (int i = 0; i < ChanceDecoFloor.Count; i++) {
+                chanceFloor.Add(ChanceDecoFloor[i]);
+            }
+
+            for (int x = room.x; x < room.x + room.w; x++) {
+                for (int y = room.y; y < room.y + room.h; y++) {
+                    bool onEdge = x == room.x || y == room.y || x == room.x + room.w - 1 || y == room.y + room.h - 1;
+                    if (!onEdge || !IsFree(ref geometry, x, y) || OpensOutward(ref geometry, room, x, y)) {
+                        continue;
+                    }
+                    int deco = chanceFloor.Roll();
+                    if (deco > 0) {
+                        Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Miscellaneous, DecoFloor[deco - 1].gameObject.name, x, y);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// True when an open node outside the room touches this one: a corridor comes in there.
+        /// </summary>
+        bool OpensOutward(ref bool[,] geometry, Room room, int x, int y) {
+            for (int dx = -1; dx <= 1; dx++) {
+                for (int dy = -1; dy <= 1; dy++) {
+                    int nx = x + dx, ny = y + dy;
+                    bool inRoom = nx >= room.x && ny >= room.y && nx < room.x + room.w && ny < room.y + room.h;
+                    if (inRoom || nx < 0 || ny < 0 || nx >= width || ny >= height) {
+                        continue;
+                    }
+                    if (!geometry[nx, ny]) {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Replaces every door on the ring of nodes around the room with the named prefab; a
+        /// nonzero id is given to each new door. Returns how many were replaced.
+        /// </summary>
+        int ReplaceDoors(Room room, string doorName, int id) {
+            int replaced = 0;
+            for (int x = room.x - 1; x <= room.x + room.w; x++) {
+                for (int y = room.y - 1; y <= room.y + room.h; y++) {
+                    bool onRing = x == room.x - 1 || y == room.y - 1 || x == room.x + room.w || y == room.y + room.h;
+                    if (!onRing || Framework.map.IsPositionOutOfBound(x, y)) {
+                        continue;
+                    }
+                    Elvavel.MapObject door = Framework.map.GetNodeAt(x, y).miscellaneous;
+                    if (door == null || door.objectsubType != Elvavel.MapObject.ObjectSubType.Door) {
+                        continue;
+                    }
+                    Elvavel.MapObject newDoor = Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Miscellaneous, doorName, x, y);
+                    if (id != 0) {
+                        newDoor.ID = id;
+                    }
+                    replaced++;
+                }
+            }
+            return replaced;
+        }
+
+        /// <summary>
+        /// Locks the room's doors with one of the keys, using the closed door of the Doors list,
+        /// and leaves that key in the entrance room so the room can always be opened.
+        /// </summary>
+        void LockRoom(Room room) {
+            for (int i = 0; i < Doors.Count; i++) {
+                if (Doors[i].myobject != null && Doors[i].myobject.objectsubType == Elvavel.MapObject.ObjectSubType.ClosedDoor) {
+                    int key = Random.Range(1, Elvavel.MapObject.doorKeys.Length + 1);
+                    if (ReplaceDoors(room, Doors[i].myobject.name, key) > 0) {
+                        Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Item, Elvavel.MapObject.doorKeys[key - 1], (int)roomCenters[0].x, (int)roomCenters[0].y);
+                    }
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// One or two of the enemy list's traps on free nodes inside the room; their nodes count
+        /// as taken for the spawners that follow.
+        /// </summary>
+        void PlaceTraps(ref bool[,] geometry, Room room) {
+            List<string> traps = new List<string>();
+            EnemyGenerator enemies = GetComponent<EnemyGenerator>();
+            for (int i = 0; i < enemies.enemyList.Count; i++) {
+                Actor actor = enemies.enemyList[i].enemyObj.GetComponent<Actor>();
+                if (actor != null && actor.MobType == TELNODOR.typeMob.Trap) {
+                    traps.Add(enemies.enemyList[i].enemyObj.name);
+                }
+            }
+            if (traps.Count == 0) {
+                return;
+            }
+
+            int count = Random.Range(1, 3);
+            for (int tries = 0; count > 0 && tries < room.w * room.h; tries++) {
+                int x = Random.Range(room.x, room.x + room.w);
+                int y = Random.Range(room.y, room.y + room.h);
+                if (!IsFree(ref geometry, x, y)) {
+                    continue;
+                }
+                geometry[x, y] = true;
+                Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Actor, traps[Random.Range(0, traps.Count)], x, y);
+                count--;
+            }
         }
 
         void GenerateDungeon(ref bool[,] geometry) {

@@ -17,7 +17,7 @@ namespace Elvavel
         {
             // Casting is accepted only during gameplay or while the inventory is open. Every other
             // state just plays the rejection sound.
-            if ((Main.MyState == TELNODOR.GameState.Gameplay) || (Main.MyState == TELNODOR.GameState.Inventory))
+            if ((Main.MyState == TELNODOR.GameState.Crawler) || (Main.MyState == TELNODOR.GameState.Inventory))
             {
                 // The pattern is stored as the last cast before matching, so it is recorded even
                 // when the spell is unknown or mana is short.

@@ -1,5 +1,4 @@
 using System.Security.Cryptography.X509Certificates;
-using Framework;
 using UnityEngine;
 
 namespace Elvavel {
@@ -67,7 +66,7 @@ namespace Elvavel {
 		// Save System
 		// ==================================================================================================================
 
-		public string Serialize(LoadStyle loadStyle) {
+		public string Serialize(Framework.LoadStyle loadStyle) {
 			string mapObjectSave = GetMapObject().Serialize(loadStyle);
 
 			// The order of words here must match the word indexes read in Deserialize.
@@ -92,7 +91,7 @@ namespace Elvavel {
 			return mapObjectSave + generalObjectSave + " | ";
 		}
 
-		public void Deserialize(LoadStyle loadStyle, string fileLine) {
+		public void Deserialize(Framework.LoadStyle loadStyle, string fileLine) {
 			GetMapObject().Deserialize(loadStyle, fileLine);
 
 			// Takes the third '|' field, so the MapObject part is assumed to fill the first two

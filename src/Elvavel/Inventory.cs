@@ -1,5 +1,4 @@
 using TELNODOR;
-using Elvavel.UI_Script;
 using System;
 using System.Collections.Generic;
 using System.Runtime;
@@ -517,7 +516,7 @@ namespace Elvavel
             {
                 throw new Exception("Attempted to equip an item which is not in the Actor's inventory.");
             }
-            if (item.equipmentSlot == Item.EquipmentSlot.None || ((item.equipmentSlot == Item.EquipmentSlot.Consumable) && (item.myType != Item.EquipmentType.Potion)))
+            if (item.equipmentSlot == Item.EquipmentSlot.NonEquipable || ((item.equipmentSlot == Item.EquipmentSlot.Consumable) && (item.myType != Item.EquipmentType.Potion)))
             {
                 throw new Exception("Attempted to equip an item that isn't equipable.");
             }

@@ -359,7 +359,7 @@ namespace Elvavel
                     UnityEngine.Object.Destroy(obj.gameObject);
                     break;
                 case MapObject.ObjectType.Actor:
-                    if (Framework.instance.task == Framework.Task.ElvavelGame)
+                    if (Framework.instance.task == Framework.Task.Game)
                     {
                         this.actorsToRemove.Add(obj.GetComponent<Actor>());
                         return;
@@ -424,7 +424,7 @@ namespace Elvavel
             {
                 for (int i = 0; i < actorCount; i++)
                 {
-                    if (this.GetNodeAt(x, y).GetActor(i).actorType == Actor.ActorType.Monster)
+                    if (this.GetNodeAt(x, y).GetActor(i).actorType == TELNODOR.ActorType.Monster)
                     {
                         return this.GetNodeAt(x, y).GetActor(i);
                     }

@@ -470,7 +470,7 @@ namespace Elvavel
 			int j = 0;
 
 			//increase number of monsters according to diff selection
-			if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Normal)
+			if(Main.ActiveHeroStats.MonsterDiff == TELNODOR.MonsterDiff.Standard)
 			{
 				amount += g.maxToSpawn/2;
 			}

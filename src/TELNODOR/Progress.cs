@@ -1,9 +1,7 @@
-using FullSerializer;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using DG.Tweening;
-using TELNODOR.File;
 
 
 namespace TELNODOR

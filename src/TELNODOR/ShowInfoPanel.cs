@@ -52,7 +52,7 @@ namespace TELNODOR
             if (Main.MyState == GameState.GameOver)
             {
                 Main.EndOfGame = false;
-                if (Main.ActiveHeroStats.DeathType != DeathType.Legend)
+                if (Main.ActiveHeroStats.DeathType != typeDeath.Permanent)
                 {
                     Main.MyState = GameState.Crawler;
                     Main.ReloadSave = true;

@@ -37,7 +37,7 @@ namespace TELNODOR
                 Main.EndOfGame = false;
                 // Unlike the info panel, a retry here always loads the first dungeon level, with
                 // no tutorial check.
-                if (Main.ActiveHeroStats.DeathType != DeathType.Legend)
+                if (Main.ActiveHeroStats.DeathType != typeDeath.Permanent)
                 {
                     Main.MyState = GameState.Crawler;
                     Main.ReloadSave = true;

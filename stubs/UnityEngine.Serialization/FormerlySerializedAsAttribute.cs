@@ -1,0 +1,13 @@
+// Stand-in for Unity's UnityEngine.Serialization.FormerlySerializedAsAttribute: the old name of a
+// serialized field. The scripts only import the namespace.
+using System;
+
+namespace UnityEngine.Serialization
+{
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public class FormerlySerializedAsAttribute : Attribute
+    {
+        public string oldName { get; }
+        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
+    }
+}

@@ -1,0 +1,74 @@
+// Stand-in for Unity's UnityEngine.Object: the base of everything the engine owns. A destroyed object
+// compares equal to null and converts to false; Instantiate makes a deep copy, Destroy waits for the end
+// of the frame, FindObjectOfType looks at active scene objects only.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        readonly int instanceId = ++nextId;
+        string objectName = "";
+        internal bool destroyed;
+
+        public string name
+        {
+            get { return this is Component c && c.gameObject is GameObject go ? go.name : objectName; }
+            set { if (this is Component c && c.gameObject is GameObject go) go.name = value; else objectName = value ?? ""; }
+        }
+
+        public int GetInstanceID() => instanceId;
+
+        public override string ToString() => name + " (" + GetType().FullName + ")";
+        public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
+        public override int GetHashCode() => instanceId;
+
+        internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            return an || bn ? an && bn : ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object o) => !IsNull(o);
+
+        // Instantiate: a deep copy (see Cloner); a copy of a scene or prefab object gets its messages at once.
+        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, null, null, false);
+        public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, null, null, parent, false);
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, null, null, parent, instantiateInWorldSpace);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, position, rotation, null, true);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Instantiate(original, position, rotation, parent, true);
+        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
+
+        public static void Destroy(Object obj) => Destroy(obj, 0f);
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            Engine.pendingDestroys.Add(new KeyValuePair<Object, double>(obj, Engine.clock + Math.Max(0f, t)));
+        }
+
+        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go == null) return;
+            Transform t = go.transform;
+            while (t.parent != null) t = t.parent;
+            t.gameObject.keepOnLoad = true;
+        }
+
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+        public static Object FindObjectOfType(Type type) => Engine.FindObjects(type).FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindObjects(typeof(T)).Cast<T>().ToArray();
+        public static Object[] FindObjectsOfType(Type type) => Engine.FindObjects(type).ToArray();
+    }
+}
