@@ -798,11 +798,15 @@ namespace Elvavel
             HungerTXT.text = string.Empty + (int)total.Nutrition.Current;
             GoldTXT.text = string.Empty + (int)total.Gold.Current;
 
-            if (Main.ActiveHero.statistics.Nutrition.Current < 250f && Main.ActiveHeroStats.UseHunger && !Buffs[(int)TELNODOR.Buffs.Weak].GetComponent<Buff>().isOn)
+            // The penalty is set again on every redraw, as it is not saved with the Weak icon.
+            if (Main.ActiveHero.statistics.Nutrition.Current < 250f && Main.ActiveHeroStats.UseHunger)
             {
                 Main.hungryPenalty = 20f;
-                SetUpBuff(TELNODOR.Buffs.Weak, 1f, 20f);
-                messageBox.AddEntry(Main.TSprite["food"] + " <color=orange>You are hungry, your attacks are weaker.<color=white>");
+                if (!Buffs[(int)TELNODOR.Buffs.Weak].GetComponent<Buff>().isOn)
+                {
+                    SetUpBuff(TELNODOR.Buffs.Weak, 1f, 20f);
+                    messageBox.AddEntry(Main.TSprite["food"] + " <color=orange>You are hungry, your attacks are weaker.<color=white>");
+                }
             }
 
             if (Main.ActiveHero.statistics.Nutrition.Current <= 0f && !Buffs[(int)TELNODOR.Buffs.Starving].GetComponent<Buff>().isOn)

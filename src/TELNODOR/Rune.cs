@@ -93,7 +93,7 @@ namespace TELNODOR {
 				isKnown=false;
 			}
 			//8
-			SpellSprite=Resources.Load <Sprite>("Sprites/RUNES"+values[8]);
+			SpellSprite=Resources.Load <Sprite>("Sprites/RUNES/"+values[8]);
 			//9
 			Duration=Main.IntParseFast(values[9]);
 			//10

@@ -89,12 +89,12 @@ namespace DG.Tweening
 			});
 		}
 
-		// A swing that dies away: 1 at its first peak, 0 at the start and at the end.
+		// vibrato swings, each smaller than the one before: 1 at the first peak, 0 at the start and at the end.
 		static float Punch(float f, int vibrato, float elasticity)
 		{
-			float s = MathF.Sin(f * MathF.PI * Math.Max(1, vibrato));
-			if (s < 0f) s *= Math.Clamp(elasticity, 0f, 1f);
-			return s * (1f - f);
+			int n = Math.Max(1, vibrato);
+			float s = MathF.Sin(f * MathF.PI * n) * (n - Math.Min(n - 1, (int)(f * n))) / n;
+			return s < 0f ? s * Math.Clamp(elasticity, 0f, 1f) : s;
 		}
 
 		static Vector3 Snap(Vector3 v, bool snapping)

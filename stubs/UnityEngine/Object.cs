@@ -61,9 +61,8 @@ namespace UnityEngine
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go == null) return;
-            Transform t = go.transform;
-            while (t.parent != null) t = t.parent;
-            t.gameObject.keepOnLoad = true;
+            if (go.transformRef.parentT != null) { Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
+            go.keepOnLoad = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
