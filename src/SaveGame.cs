@@ -88,6 +88,7 @@ public class SaveGame : MonoBehaviour {
 		if (!Main.isTutorial){
 			// Slot numbers start at 1, so slot 1 writes SlotName[0].
 			Main.SlotName[numi - 1] =  Main.ActiveHeroStats.Name + "\n"+NameAdd;
+			Main.SlotFull[numi - 1] = true;
 		}
 
 
@@ -114,6 +115,7 @@ public class SaveGame : MonoBehaviour {
 		// names.
 		ES2.Save(MainSTR,  tag +".txt?savelocation="+savelocation+"&tag=MainSTR"); 
 		ES2.Save(ActiveHeroStatsSTR,  tag +".txt?savelocation="+savelocation+"&tag=ActiveHeroSTATSSTR"); 
+		ES2.Save(myruneSTR,  tag +".txt?savelocation="+savelocation+"&tag=ActiveRuneSTR");
 
 
 

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 
 namespace Elvavel {
@@ -19,12 +20,18 @@ namespace Elvavel {
         public int mapVisibilityReduction;
         public GameObject defaultTile;
 
+        [Tooltip("The panel that describes the tile clicked on.")]
+        public MMGPanelTileDescription tileDescription;
+
         private void Start() {
             Framework.Init();
 
             if (usage == Usage.OpenSavedMap) {
-                // A saved map is read from Maps/Saved/<mapName>, as a MapStorer reads it.
-                Framework.SetAsCurrentMap(Framework.LoadMap(mapName, Framework.LoadStyle.Resources));
+                // A saved map is read as a MapStorer reads a game level: the copy saved in the slot
+                // first, else Maps/Saved/<mapName>.
+                MapStorer mapStorer = gameObject.AddComponent<MapStorer>();
+                mapStorer.mapNameToLoad = mapName;
+                mapStorer.CreateMap();
                 return;
             }
 
@@ -37,6 +44,37 @@ namespace Elvavel {
                     Framework.CreateMapObject(MapObject.ObjectType.Geometry, defaultTile.name, x, y);
                 }
             }
+        }
+
+        private void Update() {
+            Vector2 cell = Vector2.zero;
+            if (Input.GetMouseButtonDown(0) && Utilities.MousePosition(ref cell)) {
+                DescribeTile((int)cell.x, (int)cell.y);
+            }
+        }
+
+        /// <summary>
+        /// Shows the geometry tile of a cell in the description panel, with its position.
+        /// </summary>
+        public void DescribeTile(int x, int y) {
+            tileDescription.Set(Framework.map.GetNodeAt(x, y).geometry, true);
+        }
+
+        /// <summary>
+        /// Writes the current map to the current slot's folder, as "map name".txt, where a MapStorer
+        /// of that name reads it as a game level. Framework.SaveMap needs the slot folder to exist.
+        /// </summary>
+        public void SaveMap() {
+            Directory.CreateDirectory(Application.persistentDataPath + "/Slot" + Main.SlotChoice);
+            Framework.SaveMap(Framework.map);
+        }
+
+        /// <summary>
+        /// Copies the cells xMin..xMax × yMin..yMax of the current map, everything on them
+        /// included, into a new MapPatch object.
+        /// </summary>
+        public MapPatch CreateMapPatch(string name, int xMin, int xMax, int yMin, int yMax) {
+            return Framework.CreateMapPatch(name, xMin, xMax, yMin, yMax, false, false, false, false);
         }
     }
 }
