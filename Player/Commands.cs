@@ -27,9 +27,10 @@ namespace Player
 			"mouse X Y | click [BUTTON]                  move the mouse, click (0 left, 1 right)\n" +
 			"call Component.Method [ARGS]                what a UI button calls, e.g. call UIStart.ChoiceStartSlot 1\n" +
 			"set CONTROL VALUE                           a dropdown (index or option), slider, toggle (on/off) or input field\n" +
+			"drag FROM TO                                drag the item of an inventory slot onto another (slot or zone names)\n" +
 			"wait SECONDS | frames N                     let time pass\n" +
 			"show                                        what the screen shows\n" +
-			"quit";
+			"help | quit                                 (# starts a comment)";
 
 		public bool Quit => Engine.QuitRequested;
 
@@ -85,6 +86,7 @@ namespace Player
 					break;
 				case "call": Call(words); Frame(); break;
 				case "set": SetControl(words); Frame(); break;
+				case "drag": Drag(words); Frame(); break;
 				case "wait": Frames((int)Math.Ceiling(Number(arg) / FrameTime - 1e-4)); break;
 				case "frames": Frames((int)Number(arg)); break;
 				case "show": Debug.Log(Show()); break;
@@ -149,6 +151,25 @@ namespace Player
 			if (Scenes.OnChange.TryGetValue(control, out System.Action onChange)) onChange();
 		}
 
+		// drag FROM TO: the mouse takes the item of one inventory slot and lets it go over another: the item's
+		// OnBeginDrag, a frame, the target's OnDrop and the item's OnEndDrag. A slot is named by its object or
+		// by a zone that holds it.
+		static void Drag(List<string> words)
+		{
+			if (words.Count < 3) throw new CommandException("drag FROM TO");
+			InventorySlot from = Slot(words[1]), to = Slot(words[2]);
+			DragWHandler item = from.item?.GetComponent<DragWHandler>() ?? throw new CommandException("Nothing in " + words[1] + ".");
+			var pointer = new UnityEngine.EventSystems.PointerEventData(null);
+			item.OnBeginDrag(pointer);
+			Frame();
+			to.OnDrop(pointer);
+			item.OnEndDrag(pointer);
+		}
+
+		static InventorySlot Slot(string name) =>
+			Active().Where(go => go.name == name).Select(go => go.GetComponentInChildren<InventorySlot>()).FirstOrDefault(s => s != null)
+			?? throw new CommandException("No inventory slot " + name + " on the screen.");
+
 		// What the screen shows: the scene, the active panels (the parts of a canvas, and the windows with a
 		// CanvasGroup in them) with their texts and controls, in the order of the hierarchy.
 		public static string Show()
@@ -170,6 +191,7 @@ namespace Player
 			foreach (Component c in go.GetComponents<Component>())
 				switch (c)
 				{
+					case InventorySlot s when Held(s) != null: shown = Held(s); break;
 					case TMP_Text t when t.enabled && !string.IsNullOrWhiteSpace(t.text): shown = Clean(t.text); break;
 					case Text t when t.enabled && !string.IsNullOrWhiteSpace(t.text): shown = Clean(t.text); break;
 					case Slider s: shown = s.value.ToString(CultureInfo.InvariantCulture); break;
@@ -181,7 +203,23 @@ namespace Player
 				}
 			if (shown != null)
 				sb.Append("\n" + indent + go.name + ": " + string.Join("\n", shown.Split('\n').Select((l, i) => i == 0 || l.Length == 0 ? l : indent + "    " + l)));
+			if (go.GetComponent<InventorySlot>()?.item != null) return;
 			for (int i = 0; i < go.transform.childCount; i++) Show(go.transform.GetChild(i).gameObject, depth + 1, canvas, sb);
+		}
+
+		// The item in an inventory slot (or that a shortcut points to): its name, a potion or a scroll of an
+		// unknown kind by its look, other unknown items with a ?, and the count on its icon.
+		static string Held(InventorySlot slot)
+		{
+			Elvavel.Item item = slot.item != null ? slot.item.GetComponent<DragWHandler>()?.myItem : slot.itemRef;
+			if (item == null) return null;
+			string name = item.Name + (item.isIdentified ? "" : "?");
+			if (Main.potionBool.TryGetValue(item.Name, out bool known) && item.myType == Elvavel.Item.EquipmentType.Potion)
+				name = known ? item.Name : Main.potionDico[item.Name] + " potion";
+			else if (Main.scrollBool.TryGetValue(item.Name, out known) && item.myType == Elvavel.Item.EquipmentType.Scroll)
+				name = known ? item.Name : Main.scrollDico[item.Name] + " scroll";
+			string count = slot.item?.GetComponentInChildren<TMP_Text>()?.text;
+			return name + (string.IsNullOrEmpty(count) ? "" : " x" + count);
 		}
 
 		// A text as shown: colours and styles drop, an icon shows as its name in brackets.
@@ -243,28 +281,26 @@ namespace Player
 
 		// ---- a fresh process ----
 
-		// Main's static fields (the game's state between scenes) as the first Start found them: a later
-		// Start (the tests boot the game again in the same process) puts them back, as a new run of the
-		// program has them. The tables that GameData.InitDICO only adds to start empty.
+		// Main's static fields (the game's state between scenes) as a new run of the program has them:
+		// kept by the first Start (or before, by KeepFreshState), then put back by each later Start, so
+		// that the tests can boot the game again in the same process.
 		static List<KeyValuePair<FieldInfo, object>> mainState;
 
-		static void ResetMain()
+		public static void KeepFreshState()
 		{
 			if (mainState == null)
 				mainState = typeof(Main).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 					.Where(f => !f.IsLiteral && !f.IsInitOnly)
 					.Select(f => new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null)))).ToList();
-			else
-				foreach (KeyValuePair<FieldInfo, object> p in mainState) p.Key.SetValue(null, Copy(p.Value));
-			Main.potionDico.Clear();
-			Main.scrollDico.Clear();
-			Main.potionBool.Clear();
-			Main.scrollBool.Clear();
-			Main.potionLookID.Clear();
-			Main.scrollLookID.Clear();
 		}
 
-		// A copy of an array, list or dictionary (their items are shared); any other value as it is.
+		static void ResetMain()
+		{
+			KeepFreshState();
+			foreach (KeyValuePair<FieldInfo, object> p in mainState) p.Key.SetValue(null, Copy(p.Value));
+		}
+
+		// A new array, list or dictionary with the same items; any other value as it is.
 		static object Copy(object value)
 		{
 			if (value is Array array) return array.Clone();

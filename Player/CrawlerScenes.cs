@@ -38,10 +38,10 @@ namespace Player
 
 		// ---- the levels ----
 
-		// The game's 25 levels, in the MapLoader's order: the first is made by hand (Maps/Saved/Level1), the
-		// others are generated, a dungeon on the even levels and a cave on the odd ones, six a zone. The
-		// level the hero starts on holds the hero (the hand-made one in its file, a generated one in its
-		// ActorGenerator) and has no stairs up.
+		// The game's 25 levels, in the MapLoader's order: the first is made by hand (Maps/Saved/Crypt, with the
+		// hero), the others are generated, a dungeon on the even levels and a cave on the odd ones, six a zone.
+		// A test route starts on a generated level, whose ActorGenerator then holds the hero and which has no
+		// stairs up.
 		static System.Action<Transform> Game(int start) => loader =>
 		{
 			Stored(loader, "Crypt");
@@ -52,8 +52,8 @@ namespace Player
 			}
 		};
 
-		// The tutorial: one hand-made level (Maps/Saved/Training) with the hero, the captain and the panels;
-		// its stairs lead to map 99, which ends the training (AI_Player).
+		// The tutorial: one hand-made level (Maps/Saved/CrawlerTraining) with the hero, the captains and the
+		// panels; its stairs lead to map 26, which ends the training (AI_Player).
 		static System.Action<Transform> Training() => loader => Stored(loader, "CrawlerTraining");
 
 		// A hand-made level, read from Maps/Saved/<name> (or from the slot's copy once it has been left).
@@ -70,7 +70,7 @@ namespace Player
 		{
 			GameObject go = Child("Level" + id, loader);
 			DungeonGenerator level = go.AddComponent<DungeonGenerator>();
-			Common(level, 40, 30);
+			Common(level, 40, 30, Zone(id));
 			level.roomCount = new Vector2(5, 8);
 			level.roomWidth = new Vector2(4, 8);
 			level.roomHeight = new Vector2(4, 6);
@@ -91,7 +91,7 @@ namespace Player
 		{
 			GameObject go = Child("Level" + id, loader);
 			CaveGenerator level = go.AddComponent<CaveGenerator>();
-			Common(level, 40, 30);
+			Common(level, 40, 30, Zone(id));
 			level.chanceForSolid = 0.45f;
 			level.stepAmount = 4;
 			level.neighboursToDie = 4;
@@ -101,7 +101,7 @@ namespace Player
 
 		// What every generated level has: its size, tiles, decorations, and its Enemy, Item, Actor and
 		// Miscellanous generators, by the zone of its depth (six levels a zone).
-		static void Common(MapGenerator level, int width, int height)
+		static void Common(MapGenerator level, int width, int height, int zone)
 		{
 			level.width = width;
 			level.height = height;
@@ -123,8 +123,8 @@ namespace Player
 			enemies.minToSpawn = 3;
 			enemies.maxToSpawn = 6;
 			enemies.enemyList = new List<EnemyGenerator.Enemy>();
-			foreach (KeyValuePair<string, int> e in Monsters)
-				enemies.enemyList.Add(new EnemyGenerator.Enemy { enemyObj = Prefab(e.Key), spawnChance = e.Value });
+			foreach (KeyValuePair<string, int> e in Monsters(zone))
+				enemies.enemyList.Add(new EnemyGenerator.Enemy { enemyObj = Prefab("Actors/" + e.Key), spawnChance = e.Value });
 
 			ItemGenerator items = level.gameObject.AddComponent<ItemGenerator>();
 			items.minToSpawn = 3;
@@ -154,10 +154,23 @@ namespace Player
 			if (start) actors.actors.Add(new ActorGenerator.Actor { actor = Prefab("Actors/Hero") });
 		}
 
-		// The monsters of the generated levels (prefab path, weight).
-		static readonly Dictionary<string, int> Monsters = new Dictionary<string, int>
+		// The zone of a level: six levels a zone, as ELVAVEL_UI.CheckLevel counts them.
+		static int Zone(int id) => id < 7 ? 1 : id < 13 ? 2 : id < 19 ? 3 : id < 25 ? 4 : 5;
+
+		// The monsters of a zone's generated levels (Actors/, weight): the rats, cultists and traps of the
+		// first zone, then the zone's undead (the fourth zone's in the fifth).
+		static Dictionary<string, int> Monsters(int zone)
 		{
-			{ "Actors/Zone1-Rat", 40 }, { "Actors/Zone1-Magic1", 20 }, { "Actors/Zone1-Undead1", 20 }, { "Actors/Zone1-Trap", 5 },
+			if (zone == 1) return new Dictionary<string, int> { { "Zone1-Rat", 60 }, { "Zone1-Magic1", 25 }, { "Zone1-Trap", 15 } };
+			string undead = "Zone" + Math.Min(zone, 4) + "-Undead";
+			return new Dictionary<string, int> { { undead + 1, 40 }, { undead + 2, 30 }, { undead + 3, 15 }, { "Zone1-Magic1", 10 }, { "Zone1-Trap", 5 } };
+		}
+
+		// The bestiary's cards by monster ID (Actor.ID, 1-based; Main.MobsID[ID-1] unlocks a card).
+		static readonly string[] Cards =
+		{
+			"Zone1-Rat", "Zone1-Magic1", "Zone1-Undead1", "Zone1-Undead2", "Zone1-Undead3", "Zone2-Undead1", "Zone2-Undead2",
+			"Zone2-Undead3", "Zone3-Undead1", "Zone3-Undead2", "Zone3-Undead3", "Zone4-Undead1", "Zone4-Undead2", "Zone4-Undead3",
 		};
 
 		// What lies on the floor of a generated level (Items/, weight).
@@ -178,11 +191,12 @@ namespace Player
 
 		// ---- show ----
 
-		// The current map, one character a cell, the top row first: @ the hero, M a monster (a other actors),
-		// ! an item, > stairs down, < stairs up, = another general object, + a closed door, / an open one,
-		// a letter for a special object (Panel, Faery, Captain, Vendor, Werewolf, Scripture, Tombstone, Altar,
-		// Chest, pedestal $, bed b, other containers o), & a solid decoration, , another one, # a wall,
-		// : a chasm, . the floor. Empty when no map is loaded.
+		// The current map as the screen draws it, one character a cell, the top row first: a cell never lit is
+		// blank; @ the hero, M a monster, ^ a trap, * a spell or missile, a another actor (actors only where
+		// they are drawn), ! an item, > stairs down, < stairs up, = another general object, + a door (a hidden
+		// one looks like the wall), / an open door, a letter for a special object (P panel, F faery, K captain,
+		// V vendor, W werewolf, S scripture, T tombstone, A altar, C chest, $ pedestal, b bed, o another one),
+		// & a solid decoration, , another one, # a wall, : a chasm, . the floor. Empty when no map is loaded.
 		public static string MapText()
 		{
 			Map map = Framework.map;
@@ -195,6 +209,16 @@ namespace Player
 				for (int x = 0; x < map.width; x++) sb.Append(Cell(map.GetNodeAt(x, y)));
 			}
 			return sb.ToString();
+		}
+
+		// Whether the screen draws the actor: an unlit node hides its actors' sprites (Map.hideUnlitActors).
+		static bool Drawn(Actor actor)
+		{
+			SpriteRenderer[] renderers = actor.GetMapObject().spriteRendererRef;
+			if (renderers == null) return true;
+			foreach (SpriteRenderer r in renderers)
+				if (r != null && !r.enabled) return false;
+			return true;
 		}
 
 		static char Who(Actor actor)
@@ -214,9 +238,11 @@ namespace Player
 
 		static char Cell(MapNode node)
 		{
+			if (!node.previouslyLit) return ' ';
 			foreach (Actor actor in node.GetActors())
-				if (actor != null) return actor.isTheMainActor ? '@' : Who(actor);
-			if (node.GetItemCount() > 0) return '!';
+				if (actor != null && Drawn(actor)) return actor.isTheMainActor ? '@' : Who(actor);
+			// A hidden item (a pedestal's offer) is not drawn.
+			if (node.items.Exists(i => i != null && i.gameObject.activeSelf)) return '!';
 			if (node.generalObj != null)
 				return node.generalObj.behaviour != GeneralObject.Behaviour.Teleport ? '=' : node.generalObj.teleportType == GeneralObject.TeleportType.Up ? '<' : '>';
 			if (node.miscellaneous != null)
@@ -224,8 +250,8 @@ namespace Player
 				MapObject m = node.miscellaneous;
 				switch (m.objectsubType)
 				{
-					case MapObject.ObjectSubType.Door:
-					case MapObject.ObjectSubType.ClosedDoor: return '+';
+					case MapObject.ObjectSubType.Door: return '+';
+					case MapObject.ObjectSubType.ClosedDoor: return m.ID == 4 ? '#' : '+';
 					case MapObject.ObjectSubType.OpenedDoor: return '/';
 					case MapObject.ObjectSubType.Panel: return 'P';
 					case MapObject.ObjectSubType.Faery: return 'F';
@@ -465,10 +491,13 @@ namespace Player
 			var page = new GameObject[6];
 			for (int i = 0; i < 6; i++) page[i] = Child(pages[i], w, i == 0);
 			Set(inv, "myINV", page);
-			Set(inv, "LeftPanel", Child("Equipment", w));
+			GameObject left = Child("HeroPanel", w);
+			Set(inv, "LeftPanel", left);
 
-			// The equipment and the item card.
-			Transform eq = ((GameObject)Get(inv, "LeftPanel")).transform;
+			// The slots stay active while the window is closed: UIInventory writes the counts of the items
+			// in them through GetComponentInChildren, which finds nothing in an inactive hierarchy.
+			Transform slots = Child("Slots", t).transform;
+			Transform eq = Child("Equipment", slots).transform;
 			inv.Head = Slot("Head", eq, SlotType.Head, 0, log);
 			inv.Ring = Slot("Ring", eq, SlotType.Ring, 0, log);
 			inv.Necklace = Slot("Necklace", eq, SlotType.Necklace, 0, log);
@@ -480,14 +509,14 @@ namespace Player
 			inv.Gauntlet = Slot("Gauntlet", eq, SlotType.Gauntlet, 0, log);
 			inv.Ranged = Slot("Ranged", eq, SlotType.Ranged, 0, log);
 			inv.Thrown = Slot("Thrown", eq, SlotType.Thrown, 0, log);
-			inv.portrait = Child("Portrait", eq);
+			inv.portrait = Child("Portrait", left.transform);
 			inv.portrait.AddComponent<Image>();
 			inv.myTitle = Text("ItemTitle", w);
 			inv.myInfo = Text("ItemInfo", w);
 			inv.itemWeight = Text("ItemWeight", w);
 			inv.myMaxWeight = Text("MaxWeight", w);
 			inv.myTotalWeight = Text("TotalWeight", w);
-			Set(inv, "StateUITXT", Text("HeroState", eq));
+			Set(inv, "StateUITXT", Text("HeroState", left.transform));
 			Set(inv, "reqOK", Text("RequirementMet", w));
 			Set(inv, "reqBAD", Text("RequirementNotMet", w));
 			var equipSprites = new Sprite[12];
@@ -500,8 +529,8 @@ namespace Player
 			Set(inv, "mySpreadTXT", Children("Particularity", w, 3, false));
 			Set(inv, "myRarity", Labels("Rarity", w, 7));
 
-			// The buying card of a pedestal.
-			GameObject buy = Child("BuyPanel", w, false);
+			// The buying card of a pedestal, shown over the map (the inventory window stays closed).
+			GameObject buy = Child("BuyPanel", canvas, false);
 			Transform b = buy.transform;
 			Set(inv, "myBuyPanel", buy);
 			Set(inv, "myRarityBuy", Children("Rarity", b, 4, false));
@@ -515,10 +544,11 @@ namespace Player
 			Set(inv, "myBuyitemLevel", Text("ItemLevel", b));
 
 			// The bag and the consumables (ResetInventory walks both with the bag's count).
+			Transform bag = Child("Bag", slots).transform, consumables = Child("Consumables", slots).transform;
 			inv.BaseInventory = new InventorySlot[20];
-			for (int i = 0; i < inv.BaseInventory.Length; i++) inv.BaseInventory[i] = Slot("Bag" + (i + 1), page[0].transform, SlotType.Inventory, i + 1, log);
+			for (int i = 0; i < inv.BaseInventory.Length; i++) inv.BaseInventory[i] = Slot("Bag" + (i + 1), bag, SlotType.Inventory, i + 1, log);
 			inv.Consummables = new InventorySlot[20];
-			for (int i = 0; i < inv.Consummables.Length; i++) inv.Consummables[i] = Slot("Consumable" + (i + 1), page[1].transform, SlotType.Consummable, i + 1, log);
+			for (int i = 0; i < inv.Consummables.Length; i++) inv.Consummables[i] = Slot("Consumable" + (i + 1), consumables, SlotType.Consummable, i + 1, log);
 
 			// The runes page: one panel a class with its 16 runes, the level of each school, the selected
 			// rune's pattern (9 points) and its lines.
@@ -528,7 +558,9 @@ namespace Player
 			for (int k = 0; k < 5; k++)
 			{
 				runePanels[k] = Child(classes[k] + "Runes", r, false);
-				Set(inv, "Runes" + classes[k], Children("Rune", runePanels[k].transform, 16, false));
+				GameObject[] runes = Children("Rune", runePanels[k].transform, 16, false);
+				for (int i = 0; i < runes.Length; i++) RuneSlot(runes[i], i + 1, inv, log);
+				Set(inv, "Runes" + classes[k], runes);
 			}
 			Set(inv, "RunePanels", runePanels);
 			for (int s = 1; s <= 4; s++)
@@ -571,8 +603,17 @@ namespace Player
 
 			// The bestiary: a sub-page a dungeon, and the card of a monster.
 			Transform be = page[5].transform;
-			Set(inv, "mySubBestInv", Children("Dungeon", be, 5, false));
-			Set(inv, "BestiaryCards", new GameObject[0]);
+			GameObject[] dungeons = Children("Dungeon", be, 5, false);
+			Set(inv, "mySubBestInv", dungeons);
+			var cards = new GameObject[Cards.Length];
+			for (int i = 0; i < cards.Length; i++)
+			{
+				cards[i] = Child("Card" + (i + 1), dungeons[Cards[i][4] - '1'].transform, false);
+				Bestiary card = cards[i].AddComponent<Bestiary>();
+				card.refActor = Prefab("Actors/" + Cards[i]).GetComponent<Actor>();
+				card.refSprite = Sprite(Cards[i]);
+			}
+			Set(inv, "BestiaryCards", cards);
 			Set(inv, "myMobName", Text("MobName", be));
 			Set(inv, "myMobDescription", Text("MobDescription", be));
 			Set(inv, "myMobDescription2", Text("MobDescription2", be));
@@ -592,6 +633,22 @@ namespace Player
 			slot.myID = id;
 			slot.messageBox = log;
 			return slot;
+		}
+
+		// A rune of the runes page: a slot of its number (1-based) whose picture is dragged onto a shortcut.
+		static void RuneSlot(GameObject rune, int id, UIInventory inv, UI_MessageLog log)
+		{
+			rune.AddComponent<Image>();
+			InventorySlot slot = rune.AddComponent<InventorySlot>();
+			slot.mySlotType = SlotType.Rune;
+			slot.myID = id;
+			slot.messageBox = log;
+			GameObject icon = Child("Picture", rune.transform);
+			icon.AddComponent<Image>();
+			icon.AddComponent<CanvasGroup>();
+			DragWHandler drag = icon.AddComponent<DragWHandler>();
+			drag.MyParent = rune;
+			drag.BasePanel = inv.gameObject;
 		}
 
 		// A hidden drop zone of the window's modes, and beside its slot the zone's message.
@@ -698,16 +755,12 @@ namespace Player
 		static Sprite Sprite(string name) => new Sprite { name = name };
 
 		// Sets a serialized field (public or [SerializeField]) by name, as the scene file does.
-		static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
-
-		static object Get(object target, string field) => Field(target, field).GetValue(target);
-
-		static FieldInfo Field(object target, string field)
+		static void Set(object target, string field, object value)
 		{
 			for (Type t = target.GetType(); t != null; t = t.BaseType)
 			{
 				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) return f;
+				if (f != null) { f.SetValue(target, value); return; }
 			}
 			throw new MissingFieldException(target.GetType().Name, field);
 		}

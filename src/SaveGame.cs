@@ -109,13 +109,13 @@ public class SaveGame : MonoBehaviour {
 		string myruneSTR = string.Empty;
 		if (Main.myActiveRune  != null){
 			myruneSTR = Main.myActiveRune.Serialize ();
+			ES2.Save(myruneSTR,  tag +".txt?savelocation="+savelocation+"&tag=ActiveRuneSTR");
 		}
 
 		// Every field goes to the same slot file under its own tag; loading must use matching tag
 		// names.
 		ES2.Save(MainSTR,  tag +".txt?savelocation="+savelocation+"&tag=MainSTR"); 
 		ES2.Save(ActiveHeroStatsSTR,  tag +".txt?savelocation="+savelocation+"&tag=ActiveHeroSTATSSTR"); 
-		ES2.Save(myruneSTR,  tag +".txt?savelocation="+savelocation+"&tag=ActiveRuneSTR");
 
 
 
@@ -198,6 +198,8 @@ public class SaveGame : MonoBehaviour {
 		//ACHIEVEMENT//
 		ES2.Save(Main.achievUnlock,  tag +".txt?savelocation="+savelocation+"&tag=achievUnlock");
 		ES2.Save(Main.achievNumi,  tag +".txt?savelocation="+savelocation+"&tag=achievNumi");
+		// The counters just saved are handed on to the stats service too.
+		SteamStatsAndAchievements.Instance?.OnGameStateChange();
 		ES2.Save(Main.MobsID,  tag +".txt?savelocation="+savelocation+"&tag=MobsID");
 
 		ES2.Save(Main.scoreTotal,  tag +".txt?savelocation="+savelocation+"&tag=scoreTotal");

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Player;
 using TELNODOR;
 using UnityEngine;
@@ -275,4 +276,12 @@ public class PlayerTests : IDisposable
         Run("call UIStart.Settings");
         Assert.Contains("LifeBar: on", Run("show"));
     }
+}
+
+static class FreshGame
+{
+    // The game's state as a new process has it, kept before any test runs game code: Commands.Start puts
+    // it back at each boot.
+    [ModuleInitializer]
+    internal static void Keep() => Commands.KeepFreshState();
 }

@@ -73,7 +73,7 @@ namespace Elvavel {
         [SerializeField]
         public float MaxWeight;
         [SerializeField]
-        public float BaseExamineDuration;
+        public float BaseExamineDuration = 400f;
 
         //SharedSerializersGHQ
         [SerializeField]
