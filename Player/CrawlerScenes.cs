@@ -50,6 +50,11 @@ namespace Player
 				MapGenerator level = id % 2 == 0 ? (MapGenerator)Dungeon(loader, id) : Cave(loader, id);
 				Link(level, id, id == start);
 			}
+			// An infinite game's next run starts on map 26 (AI_Player), whose stairs lead on to map 2.
+			MapGenerator next = Dungeon(loader, LastLevel + 1);
+			Link(next, 1, false);
+			next.entranceTeleport = null;
+			next.exitTeleport = Prefab("General Objects/Teleport_StairsNextRun").GetComponent<GeneralObject>();
 		};
 
 		// The tutorial: one hand-made level (Maps/Saved/CrawlerTraining) with the hero, the captains and the
@@ -343,7 +348,7 @@ namespace Player
 			{
 				GameObject icon = Child(((Buffs)i).ToString(), buffs, false);
 				Buff buff = icon.AddComponent<Buff>();
-				Set(buff, "BuffEffect", Child("Effect", icon.transform, false));
+				Set(buff, "BuffEffect", Prefab("Prefabs/Effects/BuffAura"));
 				Set(buff, "myImage", icon.AddComponent<Image>());
 				Set(buff, "mydurationTXT", Text("Turns", icon.transform));
 				Set(buff, "myBonusTXT", Text("Bonus", icon.transform));

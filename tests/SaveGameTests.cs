@@ -312,8 +312,8 @@ public class SaveGameTests : IDisposable
     }
 
     // An infinite game (as UIStart.NewGameInfinite leaves it) goes on from the last stairs to its next
-    // run, one difficulty harder, on a fresh slot.
-    [Fact(Skip = "The last level's stairs lead to map 26 (AI_Player), and the scene's MapLoader has 25 levels: MapLoader.isToBeGenerated(26) throws")]
+    // run (map 26), one difficulty harder, on a fresh slot.
+    [Fact]
     public void AnInfiniteGameGoesOnToItsNextRun()
     {
         Boot();
@@ -321,7 +321,7 @@ public class SaveGameTests : IDisposable
         NewGame("Permanent", "Endless");
         Main.InfiniteGame = true;
         TakeStairsDown();
-        Assert.Equal("CrawlerLevel0", Scene);
+        Assert.Equal(CrawlerScenes.LastLevel + 1, MapLoader.instance.currentMapID);
         Assert.Equal(GameState.Crawler, Main.MyState);
         Assert.Equal(1, Main.runNumber);
         Assert.Equal(MonsterDiff.Tough, Main.ActiveHeroStats.MonsterDiff);
