@@ -243,7 +243,8 @@ namespace Player
 
 		static char Cell(MapNode node)
 		{
-			if (!node.previouslyLit) return ' ';
+			// The map editor shows the whole map; a level only what the hero has seen.
+			if (!node.previouslyLit && Main.MyState != GameState.Editor) return ' ';
 			foreach (Actor actor in node.GetActors())
 				if (actor != null && Drawn(actor)) return actor.isTheMainActor ? '@' : Who(actor);
 			// A hidden item (a pedestal's offer) is not drawn.

@@ -105,7 +105,11 @@ namespace Player
 				UISlot slot = Child("Slot" + i, menus[4].transform).AddComponent<UISlot>();
 				Set(slot, "myText", slot.gameObject.AddComponent<TextMeshProUGUI>());
 				Set(slot, "myID", i);
-				Child("Load" + i, menus[5].transform).AddComponent<UILoadSlot>();
+				GameObject load = Child("Load" + i, menus[5].transform);
+				load.AddComponent<UILoadSlot>();
+				UISlot loadName = load.AddComponent<UISlot>();
+				Set(loadName, "myText", load.AddComponent<TextMeshProUGUI>());
+				Set(loadName, "myID", i);
 			}
 			HighScores(menus[6]);
 			Settings(menus[7], start);

@@ -1,105 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Path = System.IO.Path;
 using System.Linq;
 using Elvavel;
 using Player;
 using TELNODOR;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
+using Path = System.IO.Path;
 
 /// <summary>
 /// The jobs of the crawler, each in a game started from the menu and played by typed commands through the
 /// Player's scenes: levels and stairs, moving, bumping, monsters, fighting, runes, resting, hunger and buffs,
 /// experience and skills, the map and the zoom.
 /// </summary>
-public class CrawlerTests : IDisposable
+public class CrawlerTests : GameSession
 {
-    readonly string folder = Path.Combine(Path.GetTempPath(), "CrawlerTests-" + Guid.NewGuid().ToString("N"));
-    readonly Commands commands = new Commands();
-
-    public CrawlerTests()
-    {
-        Engine.PersistentDataPath = folder;
-    }
-
-    public void Dispose()
-    {
-        Engine.PersistentDataPath = null;
-        if (Directory.Exists(folder)) Directory.Delete(folder, true);
-    }
-
-    string Run(string line)
-    {
-        string output = commands.Run(line);
-        // A first run has no score to upload (SteamStatsAndAchievements.UploadScore reads the first of no
-        // runs, and the engine logs it as Unity does); any other exception is a fault.
-        Assert.DoesNotContain(Engine.Exceptions, e => !e.StackTrace.Contains("SteamStatsAndAchievements.UploadScore"));
-        return output;
-    }
-
-    // The boot, a hero (a warrior unless said) through the three creation pages and the intro, then the
-    // first level.
-    Actor NewGame(string heroClass = "Warrior")
-    {
-        commands.Start();
-        Run("wait 2.1");
-        Run("call UIStart.ChoiceStartSlot 1");
-        Run("set Class " + heroClass);
-        Run("call UICreation1.next");
-        Run("call UICreation2.DefaultStats");
-        Run("call UICreation2.next");
-        Run("set Name Bob");
-        Run("call UICreation3.next");
-        Run("wait 0.6");
-        Run("call UICreation3.NextIntro");
-        Run("call UICreation3.StartAdventure");
-        Run("wait 1");
-        Assert.Equal("CrawlerLevel0", SceneManager.GetActiveScene().name);
-        Assert.Equal(GameState.Crawler, Main.MyState);
-        return Hero;
-    }
-
-    static Actor Hero => Framework.MainActor;
-
-    static Vector2 At => Hero.GetPosition();
-
-    // The rows of the map that `show` draws, the top one first.
-    string[] MapRows()
-    {
-        string shown = Run("show");
-        string[] lines = shown.Split('\n');
-        int start = Array.FindIndex(lines, l => l.StartsWith("map "));
-        Assert.True(start >= 0, shown);
-        return lines.Skip(start + 1).Take(Framework.map.height).ToArray();
-    }
-
-    static char CellOf(string[] rows, int x, int y) => rows[Framework.map.height - 1 - y][x];
-
-    // Points the mouse at a map cell, through the camera as the screen shows it.
-    void Mouse(int x, int y)
-    {
-        Vector3 screen = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
-        Run("mouse " + screen.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + screen.y.ToString(System.Globalization.CultureInfo.InvariantCulture));
-    }
-
-    // A button pressed, then the time the hero needs before the next one (AI_Player's 0.1 s throttle).
-    void Press(string button)
-    {
-        Run("press " + button);
-        Run("wait 0.2");
-    }
-
-    // The hero set on a cell of the current map, as a start for a job, and the lights cast from there.
-    static void Place(int x, int y)
-    {
-        Framework.map.InstaMoveActorTo(Hero, x, y);
-        Hero.SetPosition(new Vector2(x, y));
-        Framework.UpdateMapLights();
-    }
-
     // The scene: the Framework with its Client, the MapLoader (child 0) with the 25 levels in order and the
     // ManualMapGenerator (child 1); and every reference of the screen's scripts set, every array as long as
     // their code indexes it. Only what the game fills while it runs is left empty.
@@ -153,24 +69,15 @@ public class CrawlerTests : IDisposable
     {
         NewGame();
         Assert.Equal("Crypt", Framework.map.name);
-        Vector2 stairs = FindTeleport(GeneralObject.TeleportType.Down).transform.position;
-        Place((int)stairs.x, (int)stairs.y);
-
-        Run("press Take");
-        Run("wait 1.5");
+        Vector2 stairs = TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal("Level2", Framework.map.name);
         Assert.Equal(2, Framework.mapLoader.currentMapID);
-        string[] rows = MapRows();
-        Assert.Equal('@', CellOf(rows, (int)At.x, (int)At.y));
+        Assert.Equal('@', Cell((int)At.x, (int)At.y));
         Assert.Equal(GeneralObject.TeleportType.Up, Framework.map.GetNodeAt((int)At.x, (int)At.y).generalObj.teleportType);
-        FindTeleport(GeneralObject.TeleportType.Down);
         Assert.True(File.Exists(Path.Combine(folder, "Slot1", "Crypt.txt")));
 
         // On to the cave below, and back.
-        Vector2 down2 = FindTeleport(GeneralObject.TeleportType.Down).transform.position;
-        Place((int)down2.x, (int)down2.y);
-        Run("press Take");
-        Run("wait 1.5");
+        Vector2 down2 = TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal("Level3", Framework.map.name);
         Assert.IsType<CaveGenerator>(Framework.mapLoader.transform.GetChild(2).GetComponent<MapGenerator>());
         Assert.Equal(GeneralObject.TeleportType.Up, Framework.map.GetNodeAt((int)At.x, (int)At.y).generalObj.teleportType);
@@ -179,10 +86,7 @@ public class CrawlerTests : IDisposable
         Assert.Equal("Level2", Framework.map.name);
         Assert.Equal(down2, At);
 
-        Vector2 up = FindTeleport(GeneralObject.TeleportType.Up).transform.position;
-        Place((int)up.x, (int)up.y);
-        Run("press Take");
-        Run("wait 1.5");
+        TakeStairs(GeneralObject.TeleportType.Up);
         Assert.Equal("Crypt", Framework.map.name);
         Assert.Equal(stairs, At);
     }
@@ -204,7 +108,7 @@ public class CrawlerTests : IDisposable
             Press(step.button);
             Assert.Equal(new Vector2(step.x, step.y), At);
         }
-        Assert.Equal('@', CellOf(MapRows(), 1, 10));
+        Assert.Equal('@', Cell(1, 10));
 
         Mouse(4, 7);
         Run("press Action");
@@ -213,21 +117,20 @@ public class CrawlerTests : IDisposable
         Assert.Equal(new Vector3(4, 7, 0), Hero.transform.position);
     }
 
-    // Bumping: a door opens and lets the hero through; a panel, the faery, the vendor, the werewolf, a
-    // tombstone and the altar speak or open the inventory in their mode; a vase and a chest break open.
+    // Bumping: a door opens and lets the hero through; a panel, the faery and a tombstone speak; a vase
+    // breaks open. (The vendor, the werewolf, the altar and a chest: in ItemTests, with their jobs.)
     [Fact]
     public void BumpingDoorsAndSpecialObjects()
     {
         NewGame();
-        Quiet();
 
         Place(2, 7);
         Press("MoveDown");
         Assert.Equal(new Vector2(2, 6), At);
-        Assert.Equal('@', CellOf(MapRows(), 2, 6));
+        Assert.Equal('@', Cell(2, 6));
         Assert.Equal(MapObject.ObjectSubType.OpenedDoor, Framework.map.GetNodeAt(2, 6).miscellaneous.objectsubType);
         Press("MoveUp");
-        Assert.Equal('/', CellOf(MapRows(), 2, 6));
+        Assert.Equal('/', Cell(2, 6));
 
         // The panel: a tip, until the panel is closed (space, the Take button).
         Place(3, 9);
@@ -246,36 +149,6 @@ public class CrawlerTests : IDisposable
         Press("Take");
         Assert.Null(Framework.map.GetNodeAt(2, 4).miscellaneous);
 
-        // The vendor, then the inventory in selling mode, closed with the menu key.
-        Place(1, 3);
-        Press("MoveRight");
-        Assert.Contains("[VendorPanel]", Run("show"));
-        Press("Take");
-        Assert.Equal(GameState.Inventory, Main.MyState);
-        Assert.True(Main.isSelling);
-        Assert.True(ELVAVEL_UI.instance.VendorZone.activeSelf);
-        Assert.Contains("Text: " + Main.InfoVendor[1], Run("show"));
-        Press("Menu");
-        Assert.Equal(GameState.Crawler, Main.MyState);
-        Assert.False(Main.isSelling);
-
-        // The werewolf identifies.
-        Place(1, 2);
-        Press("MoveRight");
-        Assert.Contains("Text: " + Main.InfoWerewolf[0].Split('\n')[0], Run("show"));
-        Press("Take");
-        Assert.True(Main.isIdentifying);
-        Assert.True(ELVAVEL_UI.instance.IdentifyZone.activeSelf);
-        Press("Menu");
-
-        // The altar uncurses.
-        Place(7, 2);
-        Press("MoveRight");
-        Assert.True(Main.AltarUncursing);
-        Assert.True(ELVAVEL_UI.instance.UncurseZone.activeSelf);
-        Assert.Equal(new Vector2(8, 2), Main.AltarPos);
-        Press("Menu");
-
         // A tombstone gets an epitaph the first time it is read.
         Place(13, 3);
         Press("MoveRight");
@@ -284,15 +157,10 @@ public class CrawlerTests : IDisposable
         Press("Take");
         Assert.NotEqual(0, Framework.map.GetNodeAt(14, 3).miscellaneous.ID);
 
-        // Containers break open: the vase is gone, the chest is open and has dropped its loot.
+        // A vase breaks open and is gone.
         Place(7, 3);
         Press("MoveRight");
         Assert.Null(Framework.map.GetNodeAt(8, 3).miscellaneous);
-        Place(7, 4);
-        Press("MoveRight");
-        Assert.Equal("Chest Open", Framework.map.GetNodeAt(8, 4).miscellaneous.name);
-        Assert.True(Framework.map.GetNodeAt(8, 4).GetItemCount() > 0);
-        Assert.Equal('!', CellOf(MapRows(), 8, 4));
     }
 
     // Monsters: a rat beside the hero takes its turns and bites while the hero waits (space passes the
@@ -301,10 +169,9 @@ public class CrawlerTests : IDisposable
     public void MonstersTakeTheirTurnsAttackCastAndDie()
     {
         NewGame();
-        Quiet();
         Place(7, 9);
         Actor rat = Rat(8, 9);
-        Assert.Equal('M', CellOf(MapRows(), 8, 9));
+        Assert.Equal('M', Cell(8, 9));
         float full = Hero.statistics.health.Current;
         for (int i = 0; i < 10 && Hero.statistics.health.Current == full; i++) Press("Take");
         Assert.True(Hero.statistics.health.Current < full);
@@ -314,7 +181,7 @@ public class CrawlerTests : IDisposable
         Run("wait 2");
         Assert.True(rat == null);
         Assert.Contains("Hero has killed Giant Rat", Log());
-        Assert.NotEqual('M', CellOf(MapRows(), 8, 9));
+        Assert.NotEqual('M', Cell(8, 9));
         Assert.True(Hero.experienceSystem.experience > 0);
 
         // A cultist across the room casts its bolt (it casts only at more than two cells; this one always
@@ -335,7 +202,6 @@ public class CrawlerTests : IDisposable
     public void MeleeShootingAndThrowing()
     {
         NewGame();
-        Quiet();
         Place(7, 9);
         Item sword = Give("Short Sword", "MainHand");
         Assert.Same(sword, Hero.inventory.mainHand);
@@ -348,35 +214,33 @@ public class CrawlerTests : IDisposable
         Assert.Equal(new Vector2(7, 9), At);
         Remove(rat);
 
+        // A ranged weapon selected, then used with the right button on a rat across the room: one of its
+        // stones or arrows spent, the rat hurt.
+        void Fire(Wielded weapon, Item ammunition)
+        {
+            if (Main.myActiveWeaponRanged != weapon) Press("SwitchRanged");
+            Assert.Equal(weapon, Main.myActiveWeaponRanged);
+            Actor target = Rat(10, 9, 100f);
+            Mouse(10, 9);
+            Press("Ranged");
+            Run("wait 1");
+            Assert.Equal(9, ammunition.usageCount);
+            Assert.True(target.statistics.health.Current < 100f);
+            Remove(target);
+        }
+
         // Throwing stones.
         Item stones = Give("Stones", "Thrown");
         Assert.Same(stones, Hero.inventory.thrown);
-        if (Main.myActiveWeaponRanged != Wielded.Thrown) Press("SwitchRanged");
-        Assert.Equal(Wielded.Thrown, Main.myActiveWeaponRanged);
-        rat = Rat(10, 9, 100f);
-        Mouse(10, 9);
-        Press("Ranged");
-        Run("wait 1");
-        Assert.Equal(9, stones.usageCount);
-        Assert.True(rat.statistics.health.Current < 100f);
-        Remove(rat);
+        Fire(Wielded.Thrown, stones);
 
         // Shooting: a bow, and arrows in the bag.
         Place(7, 9);
         Item bow = Give("Short Bow", "Ranged");
         Assert.Same(bow, Hero.inventory.ranged);
-        Item arrows = Framework.CreateMapObject<Item>(MapObject.ObjectType.Item, "Arrows", 7, 9);
-        Run("frames 2");
-        Press("Take");
+        Item arrows = Take("Arrows")[0];
         Assert.Same(arrows, bow.myAmmoItem);
-        if (Main.myActiveWeaponRanged != Wielded.Ranged) Press("SwitchRanged");
-        Assert.Equal(Wielded.Ranged, Main.myActiveWeaponRanged);
-        rat = Rat(10, 9, 100f);
-        Mouse(10, 9);
-        Press("Ranged");
-        Run("wait 1");
-        Assert.Equal(9, arrows.usageCount);
-        Assert.True(rat.statistics.health.Current < 100f);
+        Fire(Wielded.Ranged, arrows);
     }
 
     // Runes (a mage, who knows Flame): drawn on the compass and cast on a monster beside the hero; a new
@@ -386,7 +250,6 @@ public class CrawlerTests : IDisposable
     public void RunesAreDrawnCastRepeatedAndChosen()
     {
         NewGame("Mage");
-        Quiet();
         Assert.True(GameData.Instance.MageRunes[0].isKnown);
         Assert.False(GameData.Instance.MageRunes[1].isKnown);
         Place(7, 9);
@@ -457,7 +320,6 @@ public class CrawlerTests : IDisposable
     public void SleepingRunningHungerAndBuffsWearingOff()
     {
         NewGame();
-        Quiet();
         Place(2, 9);
         AI_Player player = Hero.GetComponent<AI_Player>();
 
@@ -497,9 +359,7 @@ public class CrawlerTests : IDisposable
         Assert.True(ELVAVEL_UI.instance.Buffs[(int)Buffs.Weak].activeSelf);
         Assert.Equal(20f, Main.hungryPenalty);
         Assert.Contains("You are hungry", Log());
-        Item bread = Framework.CreateMapObject<Item>(MapObject.ObjectType.Item, "Bread", (int)At.x, (int)At.y);
-        Run("frames 2");
-        Press("Take");
+        Item bread = Take("Bread")[0];
         Press("Inventory");
         Assert.Equal(GameState.Inventory, Main.MyState);
         Run("drag " + Holder(UIInventory.instance.Consummables, bread).name + " EatZone");
@@ -515,7 +375,6 @@ public class CrawlerTests : IDisposable
     public void ExperienceLevelAndSkillsRise()
     {
         NewGame();
-        Quiet();
         Place(7, 9);
         Give("Short Sword", "MainHand");
         Main.ActiveHeroStats.Melee1HXP = Main.SkillLevelXPBoard[1] - 1;
@@ -553,7 +412,6 @@ public class CrawlerTests : IDisposable
     public void MapAndZoom()
     {
         NewGame();
-        Quiet();
         Press("Map");
         Assert.True(Main.MapOn);
         Assert.True(ELVAVEL_UI.instance.MyMap.activeSelf);
@@ -582,19 +440,22 @@ public class CrawlerTests : IDisposable
         Assert.Equal(8, Main.myZoom);
     }
 
-    // The tutorial: the training level made by hand, the captain who speaks (and saves the tutorial's
-    // slot) and goes, and the panel of the controls.
+    // The tutorial: the training level made by hand with the rookie in the tutorial's slot, the captain
+    // who speaks (and saves that slot) and goes, and the panel of the controls.
     [Fact]
     public void TutorialCaptainAndPanels()
     {
-        commands.Start();
-        Run("wait 2.1");
+        Boot();
         Run("call UIStart.ChoiceTutorial");
         Run("wait 1");
-        Assert.Equal("CrawlerTraining", SceneManager.GetActiveScene().name);
+        Assert.Equal("CrawlerTraining", Scene);
+        Assert.True(Main.isTutorial);
+        Assert.Equal(7, Main.SlotChoice);
+        Assert.Equal("Rookie Knight", Main.ActiveHeroStats.Name);
+        Assert.True(GameData.Instance.WarriorRunes[0].isKnown);
         Assert.Equal("CrawlerTraining", Framework.map.name);
         Assert.Equal(new Vector2(2, 3), At);
-        Assert.Equal('K', CellOf(MapRows(), 5, 3));
+        Assert.Equal('K', Cell(5, 3));
 
         Press("MoveDown");
         Assert.Contains("Text: " + Main.InfoPanels[2].Split('\n')[0], Run("show"));
@@ -615,35 +476,11 @@ public class CrawlerTests : IDisposable
         Assert.Equal(new Vector2(5, 3), At);
     }
 
-    // A test route starts where its name says: CrawlerTestZ3 on level 13, the first of the third zone,
-    // generated with the hero on it and the zone's monsters, and no stairs up.
-    [Fact]
-    public void TestRouteStartsInItsZone()
+    // Points the mouse at a map cell, through the camera as the screen shows it.
+    void Mouse(int x, int y)
     {
-        commands.Start();
-        Run("wait 2.1");
-        Run("call UIStart.NewGameZ3");
-        Run("call UIStart.ChoiceStartSlot 1");
-        Run("call UICreation1.next");
-        Run("call UICreation2.DefaultStats");
-        Run("call UICreation2.next");
-        Run("set Name Tess");
-        Run("call UICreation3.next");
-        Run("wait 0.6");
-        Run("call UICreation3.NextIntro");
-        Run("call UICreation3.StartAdventure");
-        Run("wait 1");
-        Assert.Equal("CrawlerTestZ3", SceneManager.GetActiveScene().name);
-        Assert.Equal(13, Framework.mapLoader.currentMapID);
-        Assert.Equal("Level13", Framework.map.name);
-        Assert.Equal(3, Main.DungeonZone);
-        Assert.Equal(GameState.Crawler, Main.MyState);
-        string[] rows = MapRows();
-        Assert.Equal('@', CellOf(rows, (int)At.x, (int)At.y));
-        Assert.DoesNotContain(rows, r => r.Contains('<'));
-        FindTeleport(GeneralObject.TeleportType.Down);
-        Assert.Contains(Framework.map.registeredActorsRef.Values, a => a.name.StartsWith("Zone3-Undead"));
-        Assert.All(GameData.Instance.WarriorRunes, r => Assert.True(r.isKnown));
+        Vector3 screen = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
+        Run("mouse " + screen.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + screen.y.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     // A stroke on the rune compass, through the runes' pointer events, then the mouse released.
@@ -658,9 +495,7 @@ public class CrawlerTests : IDisposable
     // equipment slot in the inventory.
     Item Give(string name, string slot)
     {
-        Item item = Framework.CreateMapObject<Item>(MapObject.ObjectType.Item, name, (int)At.x, (int)At.y);
-        Run("frames 2");
-        Press("Take");
+        Item item = Take(name)[0];
         Assert.Contains(item, Hero.inventory.items);
         Press("Inventory");
         Run("drag " + Holder(UIInventory.instance.BaseInventory, item).name + " " + slot);
@@ -673,30 +508,6 @@ public class CrawlerTests : IDisposable
     static InventorySlot Holder(InventorySlot[] slots, Item item) =>
         slots.First(s => s.item != null && s.item.GetComponent<DragWHandler>().myItem == item);
 
-    // A rat on a cell, with the given health, that neither dodges nor parries: every blow lands (the hit
-    // and evasion rolls are the game's own, so a job's blow could otherwise miss).
-    Actor Rat(int x, int y, float health = 0f)
-    {
-        Actor rat = Framework.CreateMapObject<Actor>(MapObject.ObjectType.Actor, "Zone1-Rat", x, y);
-        if (health > 0f) rat.statistics.health.Set(health, health);
-        rat.statistics.evasionChance.Set(-1f, -1f);
-        rat.statistics.defenseSkill.Set(0f, 0f);
-        Run("frames 2");
-        return rat;
-    }
-
-    // The message log as the screen shows it, without its colours and icons.
-    static string Log() => System.Text.RegularExpressions.Regex.Replace(ELVAVEL_UI.instance.messageBox.messageText.text, "<[^>]*>", "");
-
-    // The monsters of the level taken away, for a job that needs a quiet level.
-    void Quiet()
-    {
-        List<Actor> monsters = Framework.map.registeredActorsRef.Values.Where(a => !a.isTheMainActor).ToList();
-        foreach (Actor actor in monsters) actor.statistics.health.Set(0f, actor.statistics.health.Max);
-        Press("Take");
-        Assert.Single(Framework.map.registeredActorsRef);
-    }
-
     // A monster taken off the map: with no health left, the turn system takes it away at its next turn
     // (the hero waits a turn for it).
     void Remove(Actor actor)
@@ -705,16 +516,5 @@ public class CrawlerTests : IDisposable
         actor.statistics.health.Set(0f, actor.statistics.health.Max);
         Press("Take");
         Assert.False(Framework.map.registeredActorsRef.ContainsValue(actor));
-    }
-
-    static GeneralObject FindTeleport(GeneralObject.TeleportType type)
-    {
-        for (int x = 0; x < Framework.map.width; x++)
-            for (int y = 0; y < Framework.map.height; y++)
-            {
-                GeneralObject g = Framework.map.GetNodeAt(x, y).generalObj;
-                if (g != null && g.teleportType == type) return g;
-            }
-        throw new InvalidOperationException("no stairs " + type);
     }
 }

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The rules that the in-game screen (ELVAVEL_UI) carries, reached through the scripts that call it.
-public class ElvavelUiTests
+public class ElvavelUiTests : TestFolder
 {
     // A buff's icon counts down on the hero's turns (Actor.OnTurnEnd) and, at its end, undoes what
     // the spell gave and hides itself.
@@ -104,10 +104,9 @@ public class ElvavelUiTests
 
         SaveGame.Slot(1);
 
-        string slot = "slot1.txt?savelocation=file&tag=";
-        Assert.Equal(new List<int> { (int)Buffs.Blockade, (int)Buffs.Haste }, ES2.LoadList<int>(slot + "myBuffsList"));
-        Assert.Equal(new List<int> { 4, 3 }, ES2.LoadList<int>(slot + "myBuffsDuration"));
-        Assert.Equal(new List<int> { 3, 10 }, ES2.LoadList<int>(slot + "myBuffsPower"));
+        Assert.Equal(new List<int> { (int)Buffs.Blockade, (int)Buffs.Haste }, ES2.LoadList<int>(Slot("myBuffsList")));
+        Assert.Equal(new List<int> { 4, 3 }, ES2.LoadList<int>(Slot("myBuffsDuration")));
+        Assert.Equal(new List<int> { 3, 10 }, ES2.LoadList<int>(Slot("myBuffsPower")));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -147,7 +146,6 @@ public class ElvavelUiTests
     static ELVAVEL_UI Scene()
     {
         Engine.Reset();
-        Engine.PersistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ElvavelUiTests", Guid.NewGuid().ToString("N"));
         Main.TSprite = new Dictionary<string, string>();
         foreach (string key in new[] { "food", "nofood", "effect", "magic", "levelup", "mana", "life", "bag" })
             Main.TSprite[key] = "<sprite>";

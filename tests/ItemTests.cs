@@ -1,97 +1,16 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Elvavel;
-using Player;
 using TELNODOR;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
 /// The jobs of the items, the inventory and the vendors, each in a game started from the menu and played
 /// by typed commands through the Player's crawler scene (`drag FROM TO` is the mouse's drag and drop).
 /// </summary>
-public class ItemTests : IDisposable
+public class ItemTests : GameSession
 {
-    readonly string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ItemTests-" + Guid.NewGuid().ToString("N"));
-    readonly Commands commands = new Commands();
-
-    public ItemTests()
-    {
-        Engine.PersistentDataPath = folder;
-    }
-
-    public void Dispose()
-    {
-        Engine.PersistentDataPath = null;
-        if (Directory.Exists(folder)) Directory.Delete(folder, true);
-    }
-
-    string Run(string line)
-    {
-        string output = commands.Run(line);
-        // A first run has no score to upload (SteamStatsAndAchievements.UploadScore); any other exception is a fault.
-        Assert.DoesNotContain(Engine.Exceptions, e => !e.StackTrace.Contains("SteamStatsAndAchievements.UploadScore"));
-        return output;
-    }
-
-    // A warrior from the menu to the crypt, its monsters gone. (CrawlerTests' helpers are private to it.)
-    void NewGame()
-    {
-        commands.Start();
-        foreach (string line in new[] { "wait 2.1", "call UIStart.ChoiceStartSlot 1", "set Class Warrior", "call UICreation1.next",
-            "call UICreation2.DefaultStats", "call UICreation2.next", "set Name Bob", "call UICreation3.next", "wait 0.6",
-            "call UICreation3.NextIntro", "call UICreation3.StartAdventure", "wait 1" })
-            Run(line);
-        Assert.Equal("CrawlerLevel0", SceneManager.GetActiveScene().name);
-        foreach (Actor actor in Framework.map.registeredActorsRef.Values.Where(a => !a.isTheMainActor).ToList())
-            actor.statistics.health.Set(0f, actor.statistics.health.Max);
-        Press("Take");
-    }
-
-    static Actor Hero => Framework.MainActor;
-
-    // A button, then the time the hero needs before the next one.
-    void Press(string button)
-    {
-        Run("press " + button);
-        Run("wait 0.2");
-    }
-
-    static void Place(int x, int y)
-    {
-        Framework.map.InstaMoveActorTo(Hero, x, y);
-        Hero.SetPosition(new Vector2(x, y));
-    }
-
-    // An item laid on the hero's cell.
-    Item Lay(string name)
-    {
-        Item item = Framework.CreateMapObject<Item>(MapObject.ObjectType.Item, name, (int)Hero.GetPosition().x, (int)Hero.GetPosition().y);
-        Run("frames 2");
-        return item;
-    }
-
-    // Items laid on the hero's cell one by one, each picked up with the Take button.
-    Item[] Take(params string[] names) => names.Select(n =>
-    {
-        Item item = Lay(n);
-        Press("Take");
-        return item;
-    }).ToArray();
-
-    // A cell of the map as `show` draws it (the top row first).
-    char Cell(int x, int y)
-    {
-        string[] lines = Run("show").Split('\n');
-        int top = Array.FindIndex(lines, l => l.StartsWith("map ")) + 1;
-        return lines[top + Framework.map.height - 1 - y][x];
-    }
-
-    static string Log() => System.Text.RegularExpressions.Regex.Replace(ELVAVEL_UI.instance.messageBox.messageText.text, "<[^>]*>", "");
-
     // Picking up: an item goes to the first free bag slot, a potion to the consumables, gold to the purse
     // (never the bag); with all twenty bag slots full, a new item stays on the floor.
     [Fact]
@@ -347,7 +266,7 @@ public class ItemTests : IDisposable
     }
 
     // Uncursing: a cursed cap stays on the head until the altar, bumped into, opens the inventory in its
-    // mode: the cap dragged onto its zone is uncursed, the altar goes out, and the cap comes off.
+    // mode (its zone shown): the cap dragged onto its zone is uncursed, the altar goes out, and the cap comes off.
     [Fact]
     public void UncursingAtAnAltar()
     {
@@ -360,6 +279,8 @@ public class ItemTests : IDisposable
         Place(7, 2);
         Press("MoveRight");
         Assert.True(Main.AltarUncursing);
+        Assert.True(ELVAVEL_UI.instance.UncurseZone.activeSelf);
+        Assert.Equal(new Vector2(8, 2), Main.AltarPos);
         Run("drag Head UncurseZone");
         Assert.False(cap.isCursed);
         Assert.Contains("Cap uncursed!!", Log());
@@ -425,10 +346,8 @@ public class ItemTests : IDisposable
         staff.isCursed = false;
         Run("drag Bag1 MainHand");
         Assert.Null(Hero.inventory.mainHand);
-        Actor rat = Framework.CreateMapObject<Actor>(MapObject.ObjectType.Actor, "Zone1-Rat", 8, 9);
+        Actor rat = Rat(8, 9, 1f);
         rat.statistics.experienceYield.Set(150f, 150f);
-        rat.statistics.health.Set(1f, 1f);
-        Run("frames 2");
         for (int i = 0; i < 20 && rat != null; i++) Press("MoveRight");
         Assert.Equal(2, Hero.experienceSystem.level);
 
@@ -468,8 +387,9 @@ public class ItemTests : IDisposable
         Assert.Contains("DungeonName: Royal Crypt", shown);
     }
 
-    // The vendor buys a sword (the price asked, then agreed) and refuses a key; the werewolf identifies a
-    // potion for 20 gold, once the hero has them.
+    // The vendor, bumped into, opens the inventory in selling mode (closed with the menu key): it buys a
+    // sword (the price asked, then agreed) and refuses a key; the werewolf identifies a potion for 20
+    // gold, once the hero has them.
     [Fact]
     public void SellingToTheVendorAndPayingTheWerewolf()
     {
@@ -478,8 +398,12 @@ public class ItemTests : IDisposable
         Item sword = Take("Short Sword")[0];
         Take("Copper Key", "Potion Mana");
         Press("MoveRight");
+        Assert.Contains("[VendorPanel]", Run("show"));
         Press("Take");
+        Assert.Equal(GameState.Inventory, Main.MyState);
         Assert.True(Main.isSelling);
+        Assert.True(ELVAVEL_UI.instance.VendorZone.activeSelf);
+        Assert.Contains("Text: " + Main.InfoVendor[1], Run("show"));
         Run("drag Consumable1 SellZone");
         Assert.Contains("Text: " + Main.InfoVendor[8], Run("show"));
         Run("drag Bag1 SellZone");
@@ -492,12 +416,16 @@ public class ItemTests : IDisposable
         Assert.DoesNotContain(sword, Hero.inventory.items);
         Assert.DoesNotContain("Bag1:", Run("show"));
         Press("Menu");
+        Assert.Equal(GameState.Crawler, Main.MyState);
+        Assert.False(Main.isSelling);
 
         Place(1, 2);
         Hero.statistics.Gold.Set(25f, 25f);
         Press("MoveRight");
+        Assert.Contains("Text: " + Main.InfoWerewolf[0].Split('\n')[0], Run("show"));
         Press("Take");
         Assert.True(Main.isIdentifying);
+        Assert.True(ELVAVEL_UI.instance.IdentifyZone.activeSelf);
         Run("drag Consumable2 IdentifyZone");
         Assert.Contains("Text: " + Main.InfoWerewolf[2] + 20 + Main.InfoWerewolf[4], Run("show"));
         Run("call UIInventory.IDItemYES");

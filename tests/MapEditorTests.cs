@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -12,22 +11,8 @@ using Xunit;
 /// map opened again, a cave and a dungeon, a tile's description, a save that loads back as a level,
 /// and a patch cut from the map.
 /// </summary>
-public class MapEditorTests : IDisposable
+public class MapEditorTests : GameSession
 {
-    readonly string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MapEditorTests-" + Guid.NewGuid().ToString("N"));
-    readonly Commands commands = new Commands();
-
-    public MapEditorTests()
-    {
-        Engine.PersistentDataPath = folder;
-    }
-
-    public void Dispose()
-    {
-        Engine.PersistentDataPath = null;
-        if (Directory.Exists(folder)) Directory.Delete(folder, true);
-    }
-
     /// <summary>
     /// Starts the Player as `--editor args`, then lets the editor's first frame make or open the map.
     /// </summary>
@@ -35,13 +20,6 @@ public class MapEditorTests : IDisposable
     {
         commands.Start(EditorScene.FirstScene(new[] { "--editor" }.Concat(args).ToArray(), Scenes.First));
         Run("frames 1");
-    }
-
-    string Run(string line)
-    {
-        string output = commands.Run(line);
-        Assert.Empty(Engine.Exceptions);
-        return output;
     }
 
     static string TileAt(int x, int y) => Framework.map.GetNodeAt(x, y).geometry.name;

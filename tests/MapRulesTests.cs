@@ -11,7 +11,7 @@ using Xunit;
 /// The rules of the map: path search, digging, weighted rolls, map object save lines, and the
 /// walkability and light of a node.
 /// </summary>
-public class MapRulesTests
+public class MapRulesTests : TestFolder
 {
     public MapRulesTests()
     {
@@ -31,6 +31,19 @@ public class MapRulesTests
                 map.RegisterMapObject(MakeTile(wall[x, y] ? "Wall" : "Floor", MapObject.ObjectType.Geometry, wall[x, y]), x, y);
         Framework.SetAsCurrentMap(map);
         return map;
+    }
+
+    // Prefabs (their path under Resources, and their text) written in the test's folder, which becomes
+    // the Resources folder.
+    void Prefabs(params (string path, string text)[] prefabs)
+    {
+        foreach (var prefab in prefabs)
+        {
+            string file = System.IO.Path.Combine(folder, prefab.path + ".prefab");
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+            File.WriteAllText(file, prefab.text);
+        }
+        Engine.ResourcesPath = folder;
     }
 
     static MapObject MakeTile(string name, MapObject.ObjectType type, bool solid)
@@ -169,97 +182,71 @@ public class MapRulesTests
     [Fact]
     public void MapObjectsReadBackFromTheirSaveLines()
     {
-        string resources = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MapRulesTests-" + Guid.NewGuid().ToString("N"));
         string tile = "{{\"name\": \"{0}\", \"components\": [{{\"type\": \"UnityEngine.SpriteRenderer\"}}, " +
             "{{\"type\": \"Elvavel.MapObject\", \"fields\": {{\"objectType\": \"{1}\", \"isSolid\": {2}, \"spriteRendererRef\": [\".\"]}}}}{3}]}}";
-        Directory.CreateDirectory(System.IO.Path.Combine(resources, "Tiles"));
-        Directory.CreateDirectory(System.IO.Path.Combine(resources, "General Objects"));
-        File.WriteAllText(System.IO.Path.Combine(resources, "Tiles", "Floor.prefab"), string.Format(tile, "Floor", "Geometry", "false", ""));
-        File.WriteAllText(System.IO.Path.Combine(resources, "Tiles", "Tombstone.prefab"), string.Format(tile, "Tombstone", "Miscellaneous", "true", ""));
-        File.WriteAllText(System.IO.Path.Combine(resources, "General Objects", "Stairs.prefab"),
-            string.Format(tile, "Stairs", "GeneralObject", "false", ", {\"type\": \"Elvavel.GeneralObject\"}"));
-        try
-        {
-            Engine.ResourcesPath = resources;
-            Map map = Framework.CreateMap("Crypt");
-            map.Initialize(3, 2, false, 0, Color.gray, Color.black);
-            for (int x = 0; x < 3; x++)
-                for (int y = 0; y < 2; y++)
-                    Framework.CreateMapObject(MapObject.ObjectType.Geometry, "Floor", x, y, map);
-            MapObject tomb = Framework.CreateMapObject(MapObject.ObjectType.Miscellaneous, "Tombstone", 1, 0, map);
-            tomb.ID = 7;
-            tomb.emitsLight = true;
-            tomb.lightRadius = 2.5f;
-            GeneralObject stairs = Framework.CreateMapObject<GeneralObject>(MapObject.ObjectType.GeneralObject, "Stairs", 2, 1, map);
-            stairs.teleport_mapLoadOption = GeneralObject.Teleport_MapLoadOption.Explicit;
-            stairs.teleport_loadMapID = 4;
-            map.GetNodeAt(0, 1).previouslyLit = true;
+        Prefabs(("Tiles/Floor", string.Format(tile, "Floor", "Geometry", "false", "")),
+            ("Tiles/Tombstone", string.Format(tile, "Tombstone", "Miscellaneous", "true", "")),
+            ("General Objects/Stairs", string.Format(tile, "Stairs", "GeneralObject", "false", ", {\"type\": \"Elvavel.GeneralObject\"}")));
+        Map map = Framework.CreateMap("Crypt");
+        map.Initialize(3, 2, false, 0, Color.gray, Color.black);
+        for (int x = 0; x < 3; x++)
+            for (int y = 0; y < 2; y++)
+                Framework.CreateMapObject(MapObject.ObjectType.Geometry, "Floor", x, y, map);
+        MapObject tomb = Framework.CreateMapObject(MapObject.ObjectType.Miscellaneous, "Tombstone", 1, 0, map);
+        tomb.ID = 7;
+        tomb.emitsLight = true;
+        tomb.lightRadius = 2.5f;
+        GeneralObject stairs = Framework.CreateMapObject<GeneralObject>(MapObject.ObjectType.GeneralObject, "Stairs", 2, 1, map);
+        stairs.teleport_mapLoadOption = GeneralObject.Teleport_MapLoadOption.Explicit;
+        stairs.teleport_loadMapID = 4;
+        map.GetNodeAt(0, 1).previouslyLit = true;
 
-            string tombLine = tomb.Serialize(Framework.LoadStyle.PersistentPath);
-            string part1, part2;
-            int lineX, lineY;
-            Map.ParseTextLine(tombLine, out part1, out part2, out lineX, out lineY);
-            Assert.Equal("mis", part1);
-            Assert.Equal("Tombstone", part2);
-            Assert.Equal(1, lineX);
-            Assert.Equal(0, lineY);
+        string tombLine = tomb.Serialize(Framework.LoadStyle.PersistentPath);
+        string part1, part2;
+        int lineX, lineY;
+        Map.ParseTextLine(tombLine, out part1, out part2, out lineX, out lineY);
+        Assert.Equal("mis", part1);
+        Assert.Equal("Tombstone", part2);
+        Assert.Equal(1, lineX);
+        Assert.Equal(0, lineY);
 
-            string saved = Save(map);
-            Map loaded = new GameObject().AddComponent<Map>();
-            loaded.LoadFromText(new StringReader(saved));
+        string saved = Save(map);
+        Map loaded = new GameObject().AddComponent<Map>();
+        loaded.LoadFromText(new StringReader(saved));
 
-            Assert.Equal("Crypt", loaded.name);
-            MapObject loadedTomb = loaded.GetNodeAt(1, 0).miscellaneous;
-            Assert.Equal("Tombstone", loadedTomb.name);
-            Assert.Equal(7, loadedTomb.ID);
-            Assert.True(loadedTomb.isSolid);
-            Assert.True(loadedTomb.emitsLight);
-            Assert.Equal(2.5f, loadedTomb.lightRadius);
-            Assert.Equal(tombLine, loadedTomb.Serialize(Framework.LoadStyle.PersistentPath));
-            Assert.True(loaded.GetNodeAt(0, 1).previouslyLit);
-            Assert.False(loaded.GetNodeAt(0, 0).previouslyLit);
-            Assert.Equal(4, loaded.GetNodeAt(2, 1).generalObj.teleport_loadMapID);
-            Assert.Equal(GeneralObject.Teleport_MapLoadOption.Explicit, loaded.GetNodeAt(2, 1).generalObj.teleport_mapLoadOption);
-            Assert.Equal(saved, Save(loaded));
-        }
-        finally
-        {
-            Engine.ResourcesPath = null;
-            Directory.Delete(resources, true);
-        }
+        Assert.Equal("Crypt", loaded.name);
+        MapObject loadedTomb = loaded.GetNodeAt(1, 0).miscellaneous;
+        Assert.Equal("Tombstone", loadedTomb.name);
+        Assert.Equal(7, loadedTomb.ID);
+        Assert.True(loadedTomb.isSolid);
+        Assert.True(loadedTomb.emitsLight);
+        Assert.Equal(2.5f, loadedTomb.lightRadius);
+        Assert.Equal(tombLine, loadedTomb.Serialize(Framework.LoadStyle.PersistentPath));
+        Assert.True(loaded.GetNodeAt(0, 1).previouslyLit);
+        Assert.False(loaded.GetNodeAt(0, 0).previouslyLit);
+        Assert.Equal(4, loaded.GetNodeAt(2, 1).generalObj.teleport_loadMapID);
+        Assert.Equal(GeneralObject.Teleport_MapLoadOption.Explicit, loaded.GetNodeAt(2, 1).generalObj.teleport_mapLoadOption);
+        Assert.Equal(saved, Save(loaded));
     }
 
     [Fact]
     public void CreatedMapObjectStartsItsScriptsOnceItIsPlaced()
     {
-        string resources = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MapRulesTests-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(System.IO.Path.Combine(resources, "Tiles"));
-        File.WriteAllText(System.IO.Path.Combine(resources, "Tiles", "Statue.prefab"),
-            "{\"name\": \"Statue\", \"components\": [{\"type\": \"Elvavel.MapObject\", \"fields\": " +
-            "{\"objectType\": \"Miscellaneous\", \"scriptObject\": {\"scriptList\": [\"YourScript\"]}}}]}");
+        Prefabs(("Tiles/Statue", "{\"name\": \"Statue\", \"components\": [{\"type\": \"Elvavel.MapObject\", \"fields\": " +
+            "{\"objectType\": \"Miscellaneous\", \"scriptObject\": {\"scriptList\": [\"YourScript\"]}}}]}"));
         StringWriter log = new StringWriter();
-        try
-        {
-            Engine.ResourcesPath = resources;
-            Engine.LogWriter = log;
-            MakeMap(new bool[2, 1]);
-            MapObject first = Framework.CreateMapObject(MapObject.ObjectType.Miscellaneous, "Statue", 0, 0);
-            MapObject second = Framework.CreateMapObject(MapObject.ObjectType.Miscellaneous, "Statue", 1, 0);
-            Assert.False(first.scriptObject.Initialized);
+        Engine.LogWriter = log;
+        MakeMap(new bool[2, 1]);
+        MapObject first = Framework.CreateMapObject(MapObject.ObjectType.Miscellaneous, "Statue", 0, 0);
+        MapObject second = Framework.CreateMapObject(MapObject.ObjectType.Miscellaneous, "Statue", 1, 0);
+        Assert.False(first.scriptObject.Initialized);
 
-            Engine.Step(0.02f);
-            Engine.Step(0.02f);
+        Engine.Step(0.02f);
+        Engine.Step(0.02f);
 
-            Assert.True(first.scriptObject.Initialized && second.scriptObject.Initialized);
-            Assert.Equal(2, log.ToString().Split("I got created, yay!").Length - 1);
-            Assert.Empty(Engine.Exceptions);
-        }
-        finally
-        {
-            Engine.LogWriter = null;
-            Engine.ResourcesPath = null;
-            Directory.Delete(resources, true);
-        }
+        Assert.True(first.scriptObject.Initialized && second.scriptObject.Initialized);
+        Assert.Equal(2, log.ToString().Split("I got created, yay!").Length - 1);
+        Assert.Empty(Engine.Exceptions);
     }
 
     static string Save(Map map)

@@ -1,71 +1,17 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using Player;
+using Elvavel;
 using TELNODOR;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
 /// The jobs of the start, through the Player's scenes and typed commands: the boot, a new game of each
-/// kind through the three creation pages and the intro, the tutorial, the test routes, the high scores
-/// and the settings.
+/// kind through the three creation pages and the intro, and the test routes (the tutorial, the high
+/// scores and the settings are in CrawlerTests and SaveGameTests).
 /// </summary>
-public class PlayerTests : IDisposable
+public class PlayerTests : GameSession
 {
-    readonly string folder = Path.Combine(Path.GetTempPath(), "PlayerTests-" + Guid.NewGuid().ToString("N"));
-    readonly Commands commands = new Commands();
-
-    public PlayerTests()
-    {
-        Engine.PersistentDataPath = folder;
-    }
-
-    public void Dispose()
-    {
-        Engine.PersistentDataPath = null;
-        if (Directory.Exists(folder)) Directory.Delete(folder, true);
-    }
-
-    static string Prefs(string tag) => "game.txt?savelocation=playerprefs&tag=" + tag;
-
-    // The boot, then the 2 s until the menu.
-    void Boot()
-    {
-        commands.Start();
-        Run("wait 2.1");
-        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-    }
-
-    string Run(string line)
-    {
-        string output = commands.Run(line);
-        // A first run has no score to upload: SteamStatsAndAchievements.UploadScore reads the first of no
-        // runs, and the engine logs it (as Unity does); any other exception is a fault.
-        Assert.DoesNotContain(Engine.Exceptions, e => !e.StackTrace.Contains("SteamStatsAndAchievements.UploadScore"));
-        return output;
-    }
-
-    static string Scene => SceneManager.GetActiveScene().name;
-
-    // From the slot panel through the three pages (class defaults, a typed name) and the intro.
-    void CreateHero(string name)
-    {
-        Run("call UIStart.ChoiceStartSlot 1");
-        Run("call UICreation1.next");
-        Run("call UICreation2.DefaultStats");
-        Run("call UICreation2.next");
-        Run("set Name " + name);
-        Run("call UICreation3.next");
-        Run("wait 0.6");
-        Assert.Contains("HeroName: " + name, Run("show"));
-        Run("call UICreation3.NextIntro");
-        Run("call UICreation3.StartAdventure");
-    }
-
     [Fact]
     public void BootFillsTheTablesLoadsThePreferencesThenTheMenu()
     {
@@ -160,15 +106,9 @@ public class PlayerTests : IDisposable
         Assert.DoesNotContain("Death:", page1);
         Run("set VeteranMonsters Nightmare");
         Assert.Contains("HighScore: HighScore: 200 %", Run("show"));
-        Run("call UICreation1.next");
-        Run("call UICreation2.DefaultStats");
-        Run("call UICreation2.next");
+        DefaultStats();
         Assert.Contains("Rune1 - 1", Run("show"));
-        Run("call UICreation3.GenerateName");
-        Run("call UICreation3.next");
-        Run("wait 0.6");
-        Run("call UICreation3.NextIntro");
-        Run("call UICreation3.StartAdventure");
+        NameAndIntro(null);
 
         Assert.Equal("CrawlerLevel0", Scene);
         Assert.True(Main.VeteranGame);
@@ -188,14 +128,8 @@ public class PlayerTests : IDisposable
         Assert.Contains("[InfiniteExplain]", page1);
         Assert.DoesNotContain("Monsters:", page1);
         Assert.DoesNotContain("Hunger:", page1);
-        Run("call UICreation1.next");
-        Run("call UICreation2.DefaultStats");
-        Run("call UICreation2.next");
-        Run("set Name Odo");
-        Run("call UICreation3.next");
-        Run("wait 0.6");
-        Run("call UICreation3.NextIntro");
-        Run("call UICreation3.StartAdventure");
+        DefaultStats();
+        NameAndIntro("Odo");
 
         Assert.Equal("CrawlerLevel0", Scene);
         Assert.True(Main.InfiniteGame);
@@ -203,85 +137,29 @@ public class PlayerTests : IDisposable
         Assert.Equal(MonsterDiff.Standard, Main.ActiveHeroStats.MonsterDiff);
     }
 
-    [Fact]
-    public void TutorialLoadsTheTrainingWithTheRookie()
-    {
-        Boot();
-        Run("call UIStart.ChoiceTutorial");
-
-        Assert.Equal("CrawlerTraining", Scene);
-        Assert.True(Main.isTutorial);
-        Assert.Equal(7, Main.SlotChoice);
-        Assert.Equal("Rookie Knight", Main.ActiveHeroStats.Name);
-        Assert.True(GameData.Instance.WarriorRunes[0].isKnown);
-    }
-
+    // A test route starts where its name says: on the first level of its zone (six levels a zone),
+    // generated with the hero on it and the zone's undead (the last level, the fifth zone, has the
+    // fourth's), no stairs up, and every rune known.
     [Theory]
-    [InlineData(2)]
-    [InlineData(3)]
-    [InlineData(4)]
-    [InlineData(5)]
-    public void TestRouteLoadsItsSceneWithEveryRune(int zone)
+    [InlineData(2, "Zone2-Undead")]
+    [InlineData(3, "Zone3-Undead")]
+    [InlineData(4, "Zone4-Undead")]
+    [InlineData(5, "Zone4-Undead")]
+    public void TestRouteStartsInItsZoneWithEveryRune(int zone, string monster)
     {
         Boot();
         Run("call UIStart.NewGameZ" + zone);
         CreateHero("Tester");
 
         Assert.Equal("CrawlerTestZ" + zone, Scene);
+        Assert.Equal(zone * 6 - 5, Framework.mapLoader.currentMapID);
+        Assert.Equal("Level" + (zone * 6 - 5), Framework.map.name);
+        Assert.Equal(zone, Main.DungeonZone);
+        Assert.Equal('@', Cell((int)At.x, (int)At.y));
+        Assert.DoesNotContain(MapRows(), r => r.Contains('<'));
+        Stairs(GeneralObject.TeleportType.Down);
+        Assert.Contains(Framework.map.registeredActorsRef.Values, a => a.name.StartsWith(monster));
+        Assert.All(GameData.Instance.WarriorRunes, r => Assert.True(r.isKnown));
         Assert.All(GameData.Instance.ThiefRunes, r => Assert.True(r.isKnown));
     }
-
-    [Fact]
-    public void HighScoresListTheRuns()
-    {
-        Directory.CreateDirectory(folder);
-        var killed = new DeadStat { Name = "Bram", Level = 4, DeadClass = typeClass.Warrior, DungeonLevel = 5, MobName = "Orc", Score = 900 };
-        var winner = new DeadStat { Name = "Ysolde", Level = 20, DeadClass = typeClass.Mage, MobName = "", Score = 5000 };
-        ES2.Save(new List<string> { winner.Serialize(), killed.Serialize() }, Prefs("FallenHeroes"));
-        Boot();
-
-        Run("call UIStart.HighScores");
-        string scores = Run("show");
-        Assert.Contains("Score1: 5000", scores);
-        Assert.Contains("Hero of Cyndaria!", scores);
-        Assert.Contains("Score2: 900", scores);
-        Assert.Contains("Killed on Depth 5 by an Orc", scores);
-        Assert.Contains("Run3: EMPTY", scores);
-        Run("call UIStart.CloseScore");
-        Assert.Contains("[Main]", Run("show"));
-    }
-
-    [Fact]
-    public void SettingsKeepTheVolumesAndTheLifeBarAndEraseTheScores()
-    {
-        Directory.CreateDirectory(folder);
-        ES2.Save(new List<string> { new DeadStat { Name = "Bram", MobName = "Orc", Score = 900 }.Serialize() }, Prefs("FallenHeroes"));
-        Boot();
-        Run("call UIStart.Settings");
-        Assert.Contains("Sound: 1", Run("show"));
-        Run("set Sound 0.3");
-        Run("set Music 0.2");
-        Run("set LifeBar on");
-        Assert.Equal(0.2f, AudioController.categoryVolumes["Music"]);
-        Run("call UISettings.EraseScore");
-        Assert.Contains("[EraseQuestion]", Run("show"));
-        Run("call UISettings.EraseYes");
-        Run("call UISettings.Finish");
-        Assert.Contains("[Main]", Run("show"));
-        Assert.Empty(Main.ListDeathStats);
-
-        Boot();
-        Assert.Equal((0.3f, 0.2f, true), (Main.SoundVolume, Main.MusicVolume, Main.AutoBar));
-        Assert.Empty(Main.FallenHeroes);
-        Run("call UIStart.Settings");
-        Assert.Contains("LifeBar: on", Run("show"));
-    }
-}
-
-static class FreshGame
-{
-    // The game's state as a new process has it, kept before any test runs game code: Commands.Start puts
-    // it back at each boot.
-    [ModuleInitializer]
-    internal static void Keep() => Commands.KeepFreshState();
 }

@@ -7,7 +7,6 @@ using Player;
 using Steamworks;
 using TELNODOR;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using Path = System.IO.Path;
 
@@ -16,83 +15,8 @@ using Path = System.IO.Path;
 /// commands: a slot saved by the stairs and loaded from the menu, the preferences kept across runs of the
 /// program, game over, winning, and the scores on the menu and through the Steam stand-in.
 /// </summary>
-public class SaveGameTests : IDisposable
+public class SaveGameTests : GameSession
 {
-    readonly string folder = Path.Combine(Path.GetTempPath(), "SaveGameTests-" + Guid.NewGuid().ToString("N"));
-    readonly Commands commands = new Commands();
-
-    public SaveGameTests()
-    {
-        Engine.PersistentDataPath = folder;
-    }
-
-    public void Dispose()
-    {
-        SteamAPI.Shutdown();
-        Engine.PersistentDataPath = null;
-        if (Directory.Exists(folder)) Directory.Delete(folder, true);
-    }
-
-    string Run(string line)
-    {
-        string output = commands.Run(line);
-        // A first run has no score to upload (SteamStatsAndAchievements.UploadScore reads the first of no
-        // runs, and the engine logs it as Unity does); any other exception is a fault.
-        Assert.DoesNotContain(Engine.Exceptions, e => !e.StackTrace.Contains("SteamStatsAndAchievements.UploadScore"));
-        return output;
-    }
-
-    static string Scene => SceneManager.GetActiveScene().name;
-
-    static Actor Hero => Framework.MainActor;
-
-    // A new run of the program (the Steam client starts afresh too), up to the menu.
-    void Boot()
-    {
-        SteamAPI.Shutdown();
-        commands.Start();
-        Run("wait 2.1");
-        Assert.Equal("MainMenu", Scene);
-    }
-
-    // From the slot panel through the creation pages (class defaults, the death picked) and the intro.
-    void NewGame(string death = "Permanent", string name = "Bob")
-    {
-        Run("call UIStart.ChoiceStartSlot 1");
-        Run("set Death " + death);
-        Run("call UICreation1.next");
-        Run("call UICreation2.DefaultStats");
-        Run("call UICreation2.next");
-        Run("set Name " + name);
-        Run("call UICreation3.next");
-        Run("wait 0.6");
-        Run("call UICreation3.NextIntro");
-        Run("call UICreation3.StartAdventure");
-        Run("wait 1");
-        Assert.Equal(GameState.Crawler, Main.MyState);
-    }
-
-    // The hero onto the stairs down of the current level, then Take: the next level, saved.
-    void TakeStairsDown()
-    {
-        Vector2 stairs = Stairs(GeneralObject.TeleportType.Down);
-        Framework.map.InstaMoveActorTo(Hero, (int)stairs.x, (int)stairs.y);
-        Hero.SetPosition(stairs);
-        Run("press Take");
-        Run("wait 2.5");
-    }
-
-    static Vector2 Stairs(GeneralObject.TeleportType type)
-    {
-        for (int x = 0; x < Framework.map.width; x++)
-            for (int y = 0; y < Framework.map.height; y++)
-            {
-                GeneralObject g = Framework.map.GetNodeAt(x, y).generalObj;
-                if (g != null && g.teleportType == type) return g.transform.position;
-            }
-        throw new InvalidOperationException("no stairs " + type);
-    }
-
     // Death by poison at the end of the hero's next turn (MainActorScript.OnTurnEnd), as a monster's
     // bite would leave it, one step off the stairs. Take on an empty cell passes the turn; a hero just off
     // the stairs waits three turns before he acts again.
@@ -134,10 +58,6 @@ public class SaveGameTests : IDisposable
         throw new InvalidOperationException("no free cell beside the hero");
     }
 
-    static string Slot(string tag) => "slot1.txt?savelocation=file&tag=" + tag;
-
-    static string Prefs(string tag) => "game.txt?savelocation=playerprefs&tag=" + tag;
-
     // Stairs save the slot; the next run of the program loads it from the load panel: the same level,
     // place, hero, inventory, known runes, active rune, buffs and shortcuts. A used slot asks before a new
     // game overwrites it.
@@ -146,12 +66,8 @@ public class SaveGameTests : IDisposable
     {
         Boot();
         Run("call UIStart.NewGame");
-        NewGame(name: "Bob");
-        Vector2 start = Hero.GetPosition();
-        Framework.CreateMapObject(MapObject.ObjectType.Item, "Bread", (int)start.x, (int)start.y);
-        Run("frames 2");
-        Run("press Take");
-        Run("wait 0.2");
+        CreateHero();
+        Take("Bread");
         Assert.Contains(Hero.inventory.items, i => i.name.StartsWith("Bread"));
         // What UIChooseRune.ChooseRuneNum, a rune picked on the compass, the Divine Armor spell and a
         // rune dropped on the first shortcut do.
@@ -163,7 +79,7 @@ public class SaveGameTests : IDisposable
         Main.myShortcutID[0] = 6;
 
         Assert.False(Main.SlotFull[0]);
-        TakeStairsDown();
+        TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal("Level2", Framework.map.name);
         Vector2 there = Hero.GetPosition();
         float health = Hero.statistics.health.Current;
@@ -201,8 +117,9 @@ public class SaveGameTests : IDisposable
         Assert.Contains("[NewGameSlots]", Run("show"));
     }
 
-    // What the settings, the runs, the bestiary, the veteran bonuses and the achievements leave is read
-    // back by the next run of the program.
+    // What the settings (at once for the music), the runs, the bestiary, the veteran bonuses and the
+    // achievements leave is read back by the next run of the program; the runs erased in the settings
+    // are gone for good.
     [Fact]
     public void PreferencesAreKeptAcrossRunsOfTheProgram()
     {
@@ -216,9 +133,11 @@ public class SaveGameTests : IDisposable
         Main.achievNumi[7] = 42;
         Main.FallenHeroes.Add(new DeadStat { Name = "Bram", Level = 3, MobName = "Rat", DungeonLevel = 2, Score = 120 }.Serialize());
         Run("call UIStart.Settings");
+        Assert.Contains("Sound: 1", Run("show"));
         Run("set Sound 0.4");
         Run("set Music 0.6");
         Run("set LifeBar on");
+        Assert.Equal(0.6f, AudioController.categoryVolumes["Music"]);
         Run("call UISettings.Finish");
 
         Boot();
@@ -238,6 +157,15 @@ public class SaveGameTests : IDisposable
         string settings = Run("show");
         Assert.Contains("Sound: 0.4", settings);
         Assert.Contains("LifeBar: on", settings);
+
+        Run("call UISettings.EraseScore");
+        Assert.Contains("[EraseQuestion]", Run("show"));
+        Run("call UISettings.EraseYes");
+        Run("call UISettings.Finish");
+        Assert.Contains("[Main]", Run("show"));
+        Assert.Empty(Main.ListDeathStats);
+        Boot();
+        Assert.Empty(Main.FallenHeroes);
     }
 
     // Game over: a permanent death (Take on the end panel) wipes the slot and goes back to the menu; an
@@ -247,8 +175,8 @@ public class SaveGameTests : IDisposable
     {
         Boot();
         Run("call UIStart.NewGame");
-        NewGame("Permanent", "Doomed");
-        TakeStairsDown();
+        CreateHero("Doomed", 1, "Death Permanent");
+        TakeStairs(GeneralObject.TeleportType.Down);
         Assert.True(Main.SlotFull[0]);
         Die();
         Run("press Take");
@@ -264,8 +192,8 @@ public class SaveGameTests : IDisposable
         Assert.Equal("MainMenu", Scene);
 
         Run("call UIStart.NewGame");
-        NewGame("AutoSave", "Phoenix");
-        TakeStairsDown();
+        CreateHero("Phoenix", 1, "Death AutoSave");
+        TakeStairs(GeneralObject.TeleportType.Down);
         Vector2 saved = Hero.GetPosition();
         Die();
         Run("press Take");
@@ -291,10 +219,10 @@ public class SaveGameTests : IDisposable
     {
         Boot();
         Run("call UIStart.NewGameZ5");
-        NewGame("Permanent", "Victor");
+        CreateHero("Victor", 1, "Death Permanent");
         Assert.Equal(CrawlerScenes.LastLevel, Framework.mapLoader.currentMapID);
         Main.ActiveHeroStats.Score = 1234;
-        TakeStairsDown();
+        TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal("EndMenu", Scene);
         string end = Run("show");
         Assert.Contains("Score: YOUR SCORE: 1234!", end);
@@ -318,45 +246,53 @@ public class SaveGameTests : IDisposable
     {
         Boot();
         Run("call UIStart.NewGameZ5");
-        NewGame("Permanent", "Endless");
+        CreateHero("Endless", 1, "Death Permanent");
         Main.InfiniteGame = true;
-        TakeStairsDown();
+        TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal(CrawlerScenes.LastLevel + 1, MapLoader.instance.currentMapID);
         Assert.Equal(GameState.Crawler, Main.MyState);
         Assert.Equal(1, Main.runNumber);
         Assert.Equal(MonsterDiff.Tough, Main.ActiveHeroStats.MonsterDiff);
     }
 
-    // High scores: the local list on the menu; the online best score and top ten through the Steam
-    // stand-in, which holds what this program uploads (the best local run, at boot); achievements and
-    // stats set through it.
+    // High scores: the local list on the menu (a winner, a hero killed, the rows left empty), closed back to
+    // the menu; the online best score and top ten through the Steam stand-in, which holds what this
+    // program uploads (the best local run, at boot); achievements and stats set through it.
     [Fact]
     public void HighScoresLocalAndOnlineAndTheAchievements()
     {
         Directory.CreateDirectory(folder);
-        ES2.Save(new List<string> { new DeadStat { Name = "Ysolde", Level = 9, MobName = "Orc", DungeonLevel = 8, Score = 4321 }.Serialize(),
-            new DeadStat { Name = "Bram", Level = 3, MobName = "Rat", DungeonLevel = 2, Score = 120 }.Serialize() }, Prefs("FallenHeroes"));
+        ES2.Save(new List<string> { new DeadStat { Name = "Ysolde", Level = 20, MobName = "", Score = 4321 }.Serialize(),
+            new DeadStat { Name = "Bram", Level = 3, MobName = "Orc", DungeonLevel = 8, Score = 120 }.Serialize() }, Prefs("FallenHeroes"));
         ES2.Save(0f, Prefs("numversionf"));
         var unlocked = new bool[22];
         unlocked[13] = true;
         ES2.Save(unlocked, Prefs("achievUnlock"));
+        var counters = new int[13];
+        counters[11] = 4441;
+        ES2.Save(counters, Prefs("achievNumi"));
         Boot();
         Run("wait 3");
 
         Run("call UIStart.HighScores");
         string scores = Run("show");
         Assert.Contains("Score1: 4321", scores);
-        Assert.Contains("Killed on Depth 8 by an Orc", scores);
+        Assert.Contains("Hero of Cyndaria!", scores);
         Assert.Contains("Score2: 120", scores);
+        Assert.Contains("Killed on Depth 8 by an Orc", scores);
+        Assert.Contains("Run3: EMPTY", scores);
         Assert.Contains("BestScore: " + SteamFriends.GetPersonaName() + " 4321", scores);
         Assert.True(Main.isOnSteam);
         Assert.Equal(new[] { 4321, 0 }, Main.topPlayersScore.Take(2));
         Assert.NotNull(Main.personaImage);
         Run("call Highscores.buttonTOP10");
         Assert.Contains("TopScore1: 4321", Run("show"));
+        Run("call UIStart.CloseScore");
+        Assert.Contains("[Main]", Run("show"));
 
         Assert.True(SteamUserStats.GetAchievement("heroofcyndaria", out bool hero) && hero);
         Assert.False(SteamUserStats.GetAchievement("feralhunter", out bool feral) && feral);
-        Assert.True(SteamUserStats.GetStat("totalscore", out int _));
+        Assert.True(SteamUserStats.GetStat("totalscore", out int total));
+        Assert.Equal(4441, total);
     }
 }
