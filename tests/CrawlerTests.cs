@@ -72,6 +72,7 @@ public class CrawlerTests : GameSession
         Vector2 stairs = TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal("Level2", Framework.map.name);
         Assert.Equal(2, Framework.mapLoader.currentMapID);
+        Assert.False(ELVAVEL_UI.instance.BlackScreen.activeSelf);
         Assert.Equal('@', Cell((int)At.x, (int)At.y));
         Assert.Equal(GeneralObject.TeleportType.Up, Framework.map.GetNodeAt((int)At.x, (int)At.y).generalObj.teleportType);
         Assert.True(File.Exists(Path.Combine(folder, "Slot1", "Crypt.txt")));

@@ -895,6 +895,8 @@ namespace Elvavel
             Main.ActiveLevel = mapName;
             Main.ActiveLevelID = Framework.mapLoader.currentMapID;
             MapNameTXT.text = mapName;
+            // The new level is on the screen: the black screen of the stairs goes.
+            BlackScreen.SetActive(false);
         }
 
         #endregion
