@@ -105,7 +105,8 @@ public abstract class GameSession : TestFolder
     }
 
     // The boot, a new game (a warrior unless said) in the first level, the crypt, and its monsters taken
-    // away (with no health left, the turn system takes them away at their next turn): a quiet level.
+    // away (with no health left, the turn system takes them away at their next turn): a quiet level. The
+    // creation's extra item (an identified Health potion) is taken away too: an empty bag, no potion known.
     protected void NewGame(string heroClass = "Warrior")
     {
         Boot();
@@ -113,6 +114,12 @@ public abstract class GameSession : TestFolder
         Assert.Equal("CrawlerLevel0", Scene);
         foreach (Actor actor in Framework.map.registeredActorsRef.Values.Where(a => !a.isTheMainActor).ToList())
             actor.statistics.health.Set(0f, actor.statistics.health.Max);
+        Item potion = Hero.inventory.items.Single();
+        Hero.inventory.DropItem(potion);
+        Framework.DestroyMapObject(potion.GetMapObject());
+        UnityEngine.Object.Destroy(UIInventory.instance.Consummables[0].item);
+        Main.ActiveHeroStats.TotalWeight = 0f;
+        Main.potionBool[potion.Name] = false;
         Press("Take");
         Assert.Single(Framework.map.registeredActorsRef);
     }

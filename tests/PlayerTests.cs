@@ -87,6 +87,13 @@ public class PlayerTests : GameSession
             (hero.HeroDivinity, hero.HeroFirstRune, hero.HeroAffinity, hero.HeroExtraItem, hero.Name));
         Assert.Equal(new[] { 4 }, GameData.Instance.MageRunes.Select((r, i) => (r, i)).Where(p => p.r.isKnown).Select(p => p.i));
         Assert.Equal(1, Main.SlotChoice);
+        // The extra item starts in the consumables, identified; the window opened shows the weights.
+        Run("wait 1");
+        Item extra = Hero.inventory.items.Single();
+        Assert.Equal(("Scroll Enchantment", true, true), (extra.Name, extra.isIdentified, Main.scrollBool[extra.Name]));
+        Assert.Same(extra, UIInventory.instance.Consummables[0].item.GetComponent<DragWHandler>().myItem);
+        Run("press Inventory");
+        Assert.Contains("Max: " + (int)hero.MaxWeight + " Kg", Run("show"));
     }
 
     [Fact]

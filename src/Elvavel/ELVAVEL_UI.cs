@@ -714,6 +714,17 @@ namespace Elvavel
                     break;
             }
 
+            // The extra item of creation page 3 (Creation3TXT), identified: a Health potion, the
+            // scroll that enchants the weapon, or a food ration.
+            string[] extraItems = { "Potion Health", "Scroll Enchantment", "Bread" };
+            Item extra = Framework.InstantiatePrefab("Items/", extraItems[(int)heroStats.HeroExtraItem]).GetComponent<Item>();
+            extra.isIdentified = true;
+            if (Main.potionBool.ContainsKey(extra.Name))
+                Main.potionBool[extra.Name] = true;
+            if (Main.scrollBool.ContainsKey(extra.Name))
+                Main.scrollBool[extra.Name] = true;
+            Main.ActiveHero.inventory.AddItem(extra);
+
             CalcModifiedStats();
             SetPlayerXP(Main.ActiveHero.experienceSystem.experience, Main.ActiveHero.experienceSystem.ToNext(), Main.ActiveHero.experienceSystem.level);
             UIInventory.instance.PrepareSkillChoice();
@@ -1138,6 +1149,9 @@ namespace Elvavel
             }
 
             Inventory.SetActive(true);
+            // UIInventory may stay active while the window is closed, so its OnEnable refresh
+            // doesn't run on opening.
+            UIInventory.instance.RefreshUI();
             VendorZone.SetActive(Main.isSelling);
             IdentifyZone.SetActive(Main.isIdentifying);
             UncurseZone.SetActive(Main.isUncursing);
