@@ -23,7 +23,7 @@ namespace Player
 
 		public const string Help =
 			"press BUTTON | hold BUTTON | release BUTTON   an input button (MoveUp, Take, Ranged, Inventory...)\n" +
-			"key KEY                                     a key (I, Space, Escape, Alpha1...)\n" +
+			"key KEY                                     a key (A, D, S, W: the map editor's camera)\n" +
 			"mouse X Y | click [BUTTON]                  move the mouse, click (0 left, 1 right)\n" +
 			"call Component.Method [ARGS]                what a UI button calls, e.g. call UIStart.ChoiceStartSlot 1\n" +
 			"set CONTROL VALUE                           a dropdown (index or option), slider, toggle (on/off) or input field\n" +
@@ -191,7 +191,7 @@ namespace Player
 			foreach (Component c in go.GetComponents<Component>())
 				switch (c)
 				{
-					case InventorySlot s when Held(s) != null: shown = Held(s); break;
+					case InventorySlot s when Held(s) is string held: shown = held; break;
 					case TMP_Text t when t.enabled && !string.IsNullOrWhiteSpace(t.text): shown = Clean(t.text); break;
 					case Text t when t.enabled && !string.IsNullOrWhiteSpace(t.text): shown = Clean(t.text); break;
 					case Slider s: shown = s.value.ToString(CultureInfo.InvariantCulture); break;

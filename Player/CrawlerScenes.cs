@@ -5,7 +5,6 @@
 // hidden or written to is a blank object. MapText draws the current map, one character a cell.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Text;
 using Elvavel;
 using TELNODOR;
@@ -13,6 +12,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using static Player.SceneParts;
 
 namespace Player
 {
@@ -190,8 +190,6 @@ namespace Player
 			{ "Chest", 40 }, { "Vase", 40 }, { "Tombstone", 10 }, { "Pedestal Weapon", 10 },
 		};
 
-		static GameObject Prefab(string path) => Resources.Load<GameObject>(path) ?? throw new InvalidOperationException("No prefab " + path);
-
 		static MapObject Tile(string name) => Prefab("Tiles/" + name).GetComponent<MapObject>();
 
 		// ---- show ----
@@ -257,7 +255,7 @@ namespace Player
 				switch (m.objectsubType)
 				{
 					case MapObject.ObjectSubType.Door: return '+';
-					case MapObject.ObjectSubType.ClosedDoor: return m.ID == 4 ? '#' : '+';
+					case MapObject.ObjectSubType.ClosedDoor: return m.ID == MapObject.HIDDEN_DOOR_ID ? '#' : '+';
 					case MapObject.ObjectSubType.OpenedDoor: return '/';
 					case MapObject.ObjectSubType.Panel: return 'P';
 					case MapObject.ObjectSubType.Faery: return 'F';
@@ -403,10 +401,7 @@ namespace Player
 			ui.MenuPanel = Child("Menu", canvas, false);
 			ui.SettingsPanel = Child("Settings", canvas, false);
 			UISettingsInGame settings = ui.SettingsPanel.AddComponent<UISettingsInGame>();
-			Slider sound = Child("Sound", ui.SettingsPanel.transform).AddComponent<Slider>(), music = Child("Music", ui.SettingsPanel.transform).AddComponent<Slider>();
-			sound.onValueChanged.AddListener(v => settings.ChangeSound());
-			music.onValueChanged.AddListener(v => settings.ChangeMusic());
-			Set(settings, "MySliders", new[] { sound, music });
+			Set(settings, "MySliders", Sliders(ui.SettingsPanel.transform, settings.ChangeSound, settings.ChangeMusic));
 			Set(settings, "LifeTogle", Child("LifeBar", ui.SettingsPanel.transform).AddComponent<Toggle>());
 			ui.BlackScreen = Child("BlackScreen", canvas, false);
 			ui.MyMap = Child("Map", canvas, false);
@@ -701,74 +696,12 @@ namespace Player
 				buttons[i] = Child("School" + (i + 1), go.transform, false);
 				pictures[i] = buttons[i].AddComponent<Image>();
 				triggers[i] = buttons[i].AddComponent<EventTrigger>();
-				int school = i + 1;
-				var click = new EventTrigger.Entry { eventID = EventTriggerType.PointerClick };
-				click.callback.AddListener(e => choice.ChooseRuneNum(school));
-				triggers[i].triggers.Add(click);
+				triggers[i].triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerClick });
 			}
 			Set(choice, "Buttons", buttons);
 			Set(choice, "RunesSprite", pictures);
 			Set(choice, "MyEvents", triggers);
 			return choice;
-		}
-
-		// ---- making objects ----
-
-		// A scene's top object, inactive while its parts are made and joined (as a scene file is read whole
-		// before the first Awake); the scene method activates it at the end.
-		static GameObject Root(string name)
-		{
-			var go = new GameObject(name);
-			go.SetActive(false);
-			return go;
-		}
-
-		static GameObject Child(string name, Transform parent, bool active = true)
-		{
-			var go = new GameObject(name);
-			go.transform.SetParent(parent, false);
-			go.SetActive(active);
-			return go;
-		}
-
-		static GameObject[] Children(string name, Transform parent, int count, bool active)
-		{
-			var list = new GameObject[count];
-			for (int i = 0; i < count; i++) list[i] = Child(name + (i + 1), parent, active);
-			return list;
-		}
-
-		static TextMeshProUGUI Text(string name, Transform parent) => Child(name, parent).AddComponent<TextMeshProUGUI>();
-
-		static TextMeshProUGUI[] Texts(string name, Transform parent, int count)
-		{
-			var list = new TextMeshProUGUI[count];
-			for (int i = 0; i < count; i++) list[i] = Text(name + (i + 1), parent);
-			return list;
-		}
-
-		// Hidden labels: objects that are shown or hidden and whose text is written.
-		static GameObject[] Labels(string name, Transform parent, int count)
-		{
-			GameObject[] list = Children(name, parent, count, false);
-			foreach (GameObject go in list) go.AddComponent<TextMeshProUGUI>();
-			return list;
-		}
-
-		static Image Image(string name, Transform parent) => Child(name, parent).AddComponent<Image>();
-
-		// A blank picture: art is not drawn here.
-		static Sprite Sprite(string name) => new Sprite { name = name };
-
-		// Sets a serialized field (public or [SerializeField]) by name, as the scene file does.
-		static void Set(object target, string field, object value)
-		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) { f.SetValue(target, value); return; }
-			}
-			throw new MissingFieldException(target.GetType().Name, field);
 		}
 	}
 }

@@ -3,11 +3,11 @@
 // the camera that ManualMapGeneratorInput pans and zooms, the cave and dungeon generators that fill the
 // current map, and the panel that describes a tile. Started with `--editor NAME W H` (a new map of W x H
 // default tiles) or `--editor NAME` (the map saved as NAME, read as a MapStorer reads a game level).
-using System;
 using System.Globalization;
 using Elvavel;
 using UnityEngine;
 using UnityEngine.UI;
+using static Player.SceneParts;
 
 namespace Player
 {
@@ -105,24 +105,6 @@ namespace Player
 			return description;
 		}
 
-		static MapObject Tile(string path)
-		{
-			GameObject prefab = Resources.Load<GameObject>(path) ?? throw new InvalidOperationException("No tile prefab " + path + ".");
-			return prefab.GetComponent<MapObject>();
-		}
-
-		static GameObject Root(string name)
-		{
-			var go = new GameObject(name);
-			go.SetActive(false);
-			return go;
-		}
-
-		static GameObject Child(string name, Transform parent)
-		{
-			var go = new GameObject(name);
-			go.transform.SetParent(parent, false);
-			return go;
-		}
+		static MapObject Tile(string path) => Prefab(path).GetComponent<MapObject>();
 	}
 }

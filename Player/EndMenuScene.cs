@@ -1,10 +1,8 @@
 // The scene "EndMenu" that AI_Player.BeforeTheEnd loads when the hero wins: EndMenu with the score, the
 // hero's name, the closing text and the veteran panel (what was raised, the rune totals, the skill totals).
 // Its buttons call EndMenu.GoMenu and EndMenu.GoSteam. Views are blank objects.
-using System;
-using System.Reflection;
-using TMPro;
 using UnityEngine;
+using static Player.SceneParts;
 
 namespace Player
 {
@@ -12,8 +10,7 @@ namespace Player
 	{
 		public static void Build()
 		{
-			var canvas = new GameObject("Canvas");
-			canvas.SetActive(false);
+			GameObject canvas = Root("Canvas");
 			canvas.AddComponent<Canvas>();
 			EndMenu end = canvas.AddComponent<EndMenu>();
 			Transform t = canvas.transform;
@@ -26,24 +23,6 @@ namespace Player
 			Child("MenuButton", t);
 			Child("SteamButton", t);
 			canvas.SetActive(true);
-		}
-
-		static GameObject Child(string name, Transform parent, bool active = true)
-		{
-			var go = new GameObject(name);
-			go.transform.SetParent(parent, false);
-			go.SetActive(active);
-			return go;
-		}
-
-		static TextMeshProUGUI Text(string name, Transform parent) => Child(name, parent).AddComponent<TextMeshProUGUI>();
-
-		// Sets a serialized field by name, as the scene file does.
-		static void Set(object target, string field, object value)
-		{
-			FieldInfo f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (f == null) throw new MissingFieldException(target.GetType().Name, field);
-			f.SetValue(target, value);
 		}
 	}
 }

@@ -4,12 +4,12 @@
 // Engine.SceneBuilder calls Build with the name of the scene that a script loads.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Elvavel;
 using TELNODOR;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using static Player.SceneParts;
 
 namespace Player
 {
@@ -262,72 +262,19 @@ namespace Player
 		{
 			UISettings s = panel.AddComponent<UISettings>();
 			Transform t = panel.transform;
-			Slider sound = Child("Sound", t).AddComponent<Slider>(), music = Child("Music", t).AddComponent<Slider>();
-			sound.onValueChanged.AddListener(v => s.ChangeSound());
-			music.onValueChanged.AddListener(v => s.ChangeMusic());
-			Set(s, "MySliders", new[] { sound, music });
+			Set(s, "MySliders", Sliders(t, s.ChangeSound, s.ChangeMusic));
 			Set(s, "myStartMenu", start);
 			Set(s, "LifeTogle", Child("LifeBar", t).AddComponent<Toggle>());
 			Set(s, "questionErase", Popup("EraseQuestion", t));
 		}
 
-		// ---- making objects ----
-
-		// A scene's top object, inactive while its parts are made and joined (as a scene file is read
-		// whole before the first Awake); the scene method activates it at the end.
-		static GameObject Root(string name)
-		{
-			var go = new GameObject(name);
-			go.SetActive(false);
-			return go;
-		}
-
-		static GameObject Child(string name, Transform parent, bool active = true)
-		{
-			var go = new GameObject(name);
-			go.transform.SetParent(parent, false);
-			go.SetActive(active);
-			return go;
-		}
-
-		// A window that the scripts open and close inside a panel (hidden at first); its CanvasGroup
-		// makes `show` name it like a panel.
-		static GameObject Popup(string name, Transform parent)
-		{
-			GameObject go = Child(name, parent, false);
-			go.AddComponent<CanvasGroup>();
-			return go;
-		}
-
-		static TextMeshProUGUI Text(string name, Transform parent) => Child(name, parent).AddComponent<TextMeshProUGUI>();
-
-		static Image Image(string name, Transform parent) => Child(name, parent).AddComponent<Image>();
-
+		// A dropdown with its options, which calls onChange when the player picks one.
 		static TMP_Dropdown Dropdown(string name, Transform parent, System.Action onChange, params string[] options)
 		{
 			TMP_Dropdown d = Child(name, parent).AddComponent<TMP_Dropdown>();
 			OnChange[d] = onChange;
 			Options[d] = options;
 			return d;
-		}
-
-		// Blank pictures: art is not drawn here.
-		static Sprite[] Sprites(string name, int count)
-		{
-			var sprites = new Sprite[count];
-			for (int i = 0; i < count; i++) sprites[i] = new Sprite { name = name + (i + 1) };
-			return sprites;
-		}
-
-		// Sets a serialized field (public or [SerializeField]) by name, as the scene file does.
-		static void Set(object target, string field, object value)
-		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null) { f.SetValue(target, value); return; }
-			}
-			throw new MissingFieldException(target.GetType().Name, field);
 		}
 	}
 }

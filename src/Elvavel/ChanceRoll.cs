@@ -15,17 +15,10 @@ namespace Elvavel
         private float totalWeight;
 
         /// <summary>
-        /// When true, every roll is written to the log.
+        /// verbose would write every roll to the log; every caller leaves it off.
         /// </summary>
-        private bool verbose;
-
-        public ChanceRoll() : this(false)
+        public ChanceRoll(bool verbose = false)
         {
-        }
-
-        public ChanceRoll(bool verbose)
-        {
-            this.verbose = verbose;
         }
 
         /// <summary>
@@ -67,11 +60,6 @@ namespace Elvavel
                 {
                     break;
                 }
-            }
-
-            if (verbose)
-            {
-                Debug.Log("ChanceRoll: " + dice + " of " + totalWeight + " picks " + picked);
             }
 
             return picked;

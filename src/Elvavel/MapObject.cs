@@ -63,7 +63,7 @@ namespace Elvavel
         /// <summary>
         /// The ID of a closed door that is hidden in the wall until the hero finds it.
         /// </summary>
-        private const int HIDDEN_DOOR_ID = 4;
+        public const int HIDDEN_DOOR_ID = 4;
 
         /// <summary>
         /// A closed door with ID 1, 2 or 3 opens only with the key at ID-1 here.

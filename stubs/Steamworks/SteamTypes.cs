@@ -57,22 +57,17 @@ namespace Steamworks
 	public struct LeaderboardEntry_t
 	{
 		public CSteamID m_steamIDUser;
-		public int m_nGlobalRank;
 		public int m_nScore;
 	}
 
 	public struct LeaderboardFindResult_t
 	{
 		public SteamLeaderboard_t m_hSteamLeaderboard;
-		public byte m_bLeaderboardFound;
 	}
 
+	// The scripts read nothing of it.
 	public struct LeaderboardScoreUploaded_t
 	{
-		public byte m_bSuccess;
-		public SteamLeaderboard_t m_hSteamLeaderboard;
-		public int m_nScore;
-		public byte m_bScoreChanged;
 	}
 
 	public struct LeaderboardScoresDownloaded_t
@@ -86,7 +81,6 @@ namespace Steamworks
 	{
 		public ulong m_nGameID;
 		public EResult m_eResult;
-		public CSteamID m_steamIDUser;
 	}
 
 	public struct UserStatsStored_t
@@ -95,9 +89,8 @@ namespace Steamworks
 		public EResult m_eResult;
 	}
 
+	// The scripts read nothing of it.
 	public struct UserAchievementStored_t
 	{
-		public ulong m_nGameID;
-		public string m_rgchAchievementName;
 	}
 }

@@ -31,23 +31,20 @@ namespace Steamworks
 		{
 			if (!leaderboards.Contains(pchLeaderboardName)) leaderboards.Add(pchLeaderboardName);
 			var board = new SteamLeaderboard_t((ulong)leaderboards.IndexOf(pchLeaderboardName) + 1);
-			return SteamAPI.Call(new LeaderboardFindResult_t { m_hSteamLeaderboard = board, m_bLeaderboardFound = 1 });
+			return SteamAPI.Call(new LeaderboardFindResult_t { m_hSteamLeaderboard = board });
 		}
 
 		// KeepBest (the only method used) keeps the higher of the stored and the new score.
 		public static SteamAPICall_t UploadLeaderboardScore(SteamLeaderboard_t hSteamLeaderboard, ELeaderboardUploadScoreMethod eLeaderboardUploadScoreMethod, int nScore, int[] pScoreDetails, int cScoreDetailsCount)
 		{
-			bool found = hSteamLeaderboard.m_SteamLeaderboard > 0 && hSteamLeaderboard.m_SteamLeaderboard <= (ulong)leaderboards.Count;
-			bool changed = false;
-			if (found)
+			if (hSteamLeaderboard.m_SteamLeaderboard > 0 && hSteamLeaderboard.m_SteamLeaderboard <= (ulong)leaderboards.Count)
 			{
 				if (!scores.TryGetValue(hSteamLeaderboard.m_SteamLeaderboard, out var board))
 					scores[hSteamLeaderboard.m_SteamLeaderboard] = board = new Dictionary<ulong, int>();
 				ulong user = SteamUser.GetSteamID().m_SteamID;
-				changed = !board.TryGetValue(user, out int old) || nScore > old;
-				if (changed) board[user] = nScore;
+				if (!board.TryGetValue(user, out int old) || nScore > old) board[user] = nScore;
 			}
-			return SteamAPI.Call(new LeaderboardScoreUploaded_t { m_bSuccess = (byte)(found ? 1 : 0), m_hSteamLeaderboard = hSteamLeaderboard, m_nScore = nScore, m_bScoreChanged = (byte)(changed ? 1 : 0) });
+			return SteamAPI.Call(new LeaderboardScoreUploaded_t());
 		}
 
 		// The entries ranked nRangeStart..nRangeEnd (ranks count from 1; 0 is taken as 1), best score first.
@@ -56,8 +53,8 @@ namespace Steamworks
 			scores.TryGetValue(hSteamLeaderboard.m_SteamLeaderboard, out var board);
 			int first = Math.Max(1, nRangeStart);
 			var entries = (board ?? new Dictionary<ulong, int>()).OrderByDescending(e => e.Value)
-				.Select((e, i) => new LeaderboardEntry_t { m_steamIDUser = new CSteamID(e.Key), m_nGlobalRank = i + 1, m_nScore = e.Value })
-				.Where(e => e.m_nGlobalRank >= first && e.m_nGlobalRank <= nRangeEnd).ToArray();
+				.Where((e, i) => i + 1 >= first && i + 1 <= nRangeEnd)
+				.Select(e => new LeaderboardEntry_t { m_steamIDUser = new CSteamID(e.Key), m_nScore = e.Value }).ToArray();
 			downloads.Add(entries);
 			return SteamAPI.Call(new LeaderboardScoresDownloaded_t
 			{
@@ -80,7 +77,7 @@ namespace Steamworks
 		public static bool RequestCurrentStats()
 		{
 			if (!SteamAPI.Initialized) return false;
-			Callback<UserStatsReceived_t>.Post(new UserStatsReceived_t { m_nGameID = (ulong)new CGameID(SteamUtils.GetAppID()), m_eResult = EResult.k_EResultOK, m_steamIDUser = SteamUser.GetSteamID() });
+			Callback<UserStatsReceived_t>.Post(new UserStatsReceived_t { m_nGameID = (ulong)new CGameID(SteamUtils.GetAppID()), m_eResult = EResult.k_EResultOK });
 			return true;
 		}
 
@@ -122,7 +119,7 @@ namespace Steamworks
 			ulong game = (ulong)new CGameID(SteamUtils.GetAppID());
 			Callback<UserStatsStored_t>.Post(new UserStatsStored_t { m_nGameID = game, m_eResult = EResult.k_EResultOK });
 			foreach (string name in achievementsToStore)
-				Callback<UserAchievementStored_t>.Post(new UserAchievementStored_t { m_nGameID = game, m_rgchAchievementName = name });
+				Callback<UserAchievementStored_t>.Post(new UserAchievementStored_t());
 			achievementsToStore.Clear();
 			return true;
 		}

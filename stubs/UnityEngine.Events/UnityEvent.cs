@@ -1,28 +1,11 @@
-// Stand-in for Unity's UnityEngine.Events: UnityAction delegates and UnityEvent, a list of listeners
-// that Invoke calls in the order they were added (over a copy, so a listener may change the list).
+// Stand-in for Unity's UnityEngine.Events: UnityAction and UnityEvent, a list of listeners that Invoke
+// calls in the order they were added (over a copy, so a listener may change the list).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-
-    [Serializable]
-    public class UnityEvent
-    {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in listeners.ToArray()) call();
-        }
-    }
 
     [Serializable]
     public class UnityEvent<T0>
@@ -30,8 +13,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Serialization.FormerlySerializedAsAttribute: the old name of a
-// serialized field. The scripts only import the namespace.
+// serialized field. The scripts only import the namespace, which this type makes exist.
 using System;
 
 namespace UnityEngine.Serialization
@@ -7,7 +7,5 @@ namespace UnityEngine.Serialization
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class FormerlySerializedAsAttribute : Attribute
     {
-        public string oldName { get; }
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.UI.Slider: a value kept between minValue and maxValue (rounded when
-// wholeNumbers); a change of value calls onValueChanged with the new value.
+// Stand-in for Unity's UnityEngine.UI.Slider: a value kept between 0 and 1 (the default range); a change of
+// value calls onValueChanged with the new value.
 using System;
 using UnityEngine.Events;
 
@@ -10,38 +10,20 @@ namespace UnityEngine.UI
         [Serializable]
         public class SliderEvent : UnityEvent<float> { }
 
-        float m_MinValue = 0f;
-        float m_MaxValue = 1f;
-        bool m_WholeNumbers;
         float m_Value;
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); } }
-        public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value, true); } }
-
         public float value
         {
-            get => wholeNumbers ? Mathf.Round(m_Value) : m_Value;
-            set => Set(value, true);
-        }
-
-        public float normalizedValue
-        {
-            get => Mathf.Approximately(minValue, maxValue) ? 0f : (value - minValue) / (maxValue - minValue);
-            set => this.value = minValue + (maxValue - minValue) * Mathf.Clamp01(value);
-        }
-
-        public void SetValueWithoutNotify(float input) { Set(input, false); }
-
-        void Set(float input, bool sendCallback)
-        {
-            float newValue = Mathf.Clamp(input, minValue, maxValue);
-            if (wholeNumbers) newValue = Mathf.Round(newValue);
-            if (m_Value == newValue) return;
-            m_Value = newValue;
-            if (sendCallback) onValueChanged.Invoke(newValue);
+            get => m_Value;
+            set
+            {
+                float newValue = Mathf.Clamp01(value);
+                if (m_Value == newValue) return;
+                m_Value = newValue;
+                onValueChanged.Invoke(newValue);
+            }
         }
     }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
         }
 
         public static void LoadLevel(string name) => SceneManager.LoadScene(name);
-        public static string loadedLevelName => SceneManager.GetActiveScene().name;
         public static void Quit() => Engine.QuitRequested = true;
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
     }

@@ -20,20 +20,14 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string methodName;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        IEnumerator root;
         double resumeAt;
         int yieldFrame;
         bool atEndOfFrame;
         Coroutine waitingFor;
-        AsyncOperation waitingOp;
 
-        internal IEnumerator Root => root;
-        internal bool AtEndOfFrame => atEndOfFrame;
-
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy || !owner.gameObject.IsLive)
@@ -41,7 +35,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, methodName = methodName, root = routine };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             Engine.coroutines.Add(co);
             co.Advance();
@@ -59,7 +53,6 @@ namespace UnityEngine
         {
             if (done || endOfFrame != atEndOfFrame) return false;
             if (waitingFor != null) return waitingFor.done;
-            if (waitingOp != null) return waitingOp.isDone;
             return (endOfFrame || Time.frameCount > yieldFrame) && Engine.clock >= resumeAt - 1e-6;
         }
 
@@ -67,7 +60,6 @@ namespace UnityEngine
         internal void Advance()
         {
             waitingFor = null;
-            waitingOp = null;
             atEndOfFrame = false;
             resumeAt = 0;
             yieldFrame = Time.frameCount;
@@ -88,7 +80,6 @@ namespace UnityEngine
                     case WaitForEndOfFrame _: atEndOfFrame = true; return;
                     case Coroutine c: if (c.done) continue; waitingFor = c; return;
                     case IEnumerator nested: stack.Push(nested); continue;
-                    case AsyncOperation op: if (op.isDone) continue; waitingOp = op; return;
                     default: return;   // null or anything else: the next frame
                 }
             }

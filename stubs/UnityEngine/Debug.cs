@@ -8,11 +8,8 @@ namespace UnityEngine
         static void Write(string text) => (Engine.LogWriter ?? Console.Out).WriteLine(text);
 
         public static void Log(object message) => Write(message?.ToString() ?? "Null");
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Write("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Write("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception)
         {
             Engine.Exceptions.Add(exception);

@@ -44,11 +44,10 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> pendingStarts = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
-        internal static readonly List<KeyValuePair<Object, double>> pendingDestroys = new List<KeyValuePair<Object, double>>();
+        internal static readonly List<Object> pendingDestroys = new List<Object>();
         internal static double clock;
         internal static string activeScene = "";
         internal static string pendingScene;
-        internal static AsyncOperation pendingSceneOp;
         static bool purge, quitSent;
 
         // Scene objects (GameObjects and MonoBehaviours) still alive, in creation order.
@@ -65,7 +64,6 @@ namespace UnityEngine
         internal class InvokeEntry
         {
             public MonoBehaviour owner;
-            public string name;
             public MethodInfo method;
             public double at;
             public float rate;
@@ -75,7 +73,6 @@ namespace UnityEngine
         {
             Time.deltaTime = dt;
             clock += dt;
-            Time.time = (float)clock;
             Time.timeSinceLevelLoad += dt;
             Time.frameCount++;
 
@@ -88,9 +85,9 @@ namespace UnityEngine
                 if (mb.started && mb.live) Send(mb, Messages.Of(mb.GetType()).LateUpdate);
             RunCoroutines(true);
 
-            var due = pendingDestroys.Where(d => clock >= d.Value - 1e-6).ToList();
-            pendingDestroys.RemoveAll(d => clock >= d.Value - 1e-6);
-            foreach (var d in due) DestroyNow(d.Key);
+            Object[] due = pendingDestroys.ToArray();
+            pendingDestroys.Clear();
+            foreach (Object d in due) DestroyNow(d);
 
             if (pendingScene != null) LoadPendingScene();
             if (QuitRequested) Quit();
@@ -118,13 +115,12 @@ namespace UnityEngine
             allObjects.Clear(); allBehaviours.Clear(); pendingStarts.Clear();
             coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear();
             Resources.ClearCache();
-            PlayerPrefs.Forget();
             clock = 0;
-            Time.deltaTime = Time.time = Time.timeSinceLevelLoad = 0f;
+            Time.deltaTime = Time.timeSinceLevelLoad = 0f;
             Time.frameCount = 0;
             Input.Reset();
             activeScene = "";
-            pendingScene = null; pendingSceneOp = null;
+            pendingScene = null;
             QuitRequested = quitSent = false;
             Exceptions.Clear();
         }
@@ -165,7 +161,7 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(mb.GetType(), name, 0);
             if (m == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called."); return; }
-            invokes.Add(new InvokeEntry { owner = mb, name = name, method = m, at = clock + time, rate = rate });
+            invokes.Add(new InvokeEntry { owner = mb, method = m, at = clock + time, rate = rate });
         }
 
         // ---- messages ----
@@ -201,7 +197,7 @@ namespace UnityEngine
             if (m == null) return;
             try
             {
-                if (m.Invoke(mb, null) is IEnumerator routine && mb.owner.activeInHierarchy) Coroutine.Start(mb, routine, m.Name);
+                if (m.Invoke(mb, null) is IEnumerator routine && mb.owner.activeInHierarchy) Coroutine.Start(mb, routine);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
         }
@@ -327,15 +323,12 @@ namespace UnityEngine
         static void LoadPendingScene()
         {
             string name = pendingScene;
-            AsyncOperation op = pendingSceneOp;
             pendingScene = null;
-            pendingSceneOp = null;
             foreach (GameObject go in sceneObjects.ToArray())
                 if (!go.destroyed && go.transformRef.parentT == null && !go.keepOnLoad) DestroyNow(go);
             activeScene = name;
             Time.timeSinceLevelLoad = 0f;
             SceneBuilder?.Invoke(name);
-            if (op != null) op.Finish();
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.GameObject: a named node of the scene with its Transform and components,
-// its own active flag, tag and layer; AddComponent sends Awake/OnEnable when the object is active; Find and
+// its own active flag and tag; AddComponent sends Awake/OnEnable when the object is active; Find and
 // FindGameObjectsWithTag see active scene objects only.
 using System;
 using System.Collections.Generic;
@@ -16,7 +16,6 @@ namespace UnityEngine
         internal bool keepOnLoad;   // DontDestroyOnLoad
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
 
         public GameObject() : this("New Game Object", false) { }
         public GameObject(string name) : this(name, false) { }
@@ -48,8 +47,6 @@ namespace UnityEngine
             if (before != activeInHierarchy) Engine.Refresh(this);
         }
 
-        public bool CompareTag(string tag) => this.tag == tag;
-
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(Type type)
@@ -70,8 +67,7 @@ namespace UnityEngine
             }
             if (required)
                 foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                    foreach (Type r in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                        if (r != null && GetComponent(r) == null) AddComponent(r);
+                    if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             Component c = Engine.CreateComponent(this, type);
             SerializedFields.FillNulls(c);
             components.Add(c);
@@ -103,12 +99,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type || c.GetType().FullName == type);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) =>
-            (Component)GetComponentsInChildren(type, includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
         internal IEnumerable<object> GetComponentsInChildren(Type type, bool includeInactive)
         {
@@ -156,7 +149,5 @@ namespace UnityEngine
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.sceneObjects.Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
     }
 }

@@ -2,7 +2,6 @@
 // compares equal to null and converts to false; Instantiate makes a deep copy, Destroy waits for the end
 // of the frame, FindObjectOfType looks at active scene objects only.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -36,26 +35,15 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !IsNull(o);
 
         // Instantiate: a deep copy (see Cloner); a copy of a scene or prefab object gets its messages at once.
-        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, null, null, false);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, null, null, parent, false);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, null, null, parent, instantiateInWorldSpace);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, position, rotation, null, true);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Instantiate(original, position, rotation, parent, true);
+        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, null);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
-            if (IsNull(obj)) return;
-            Engine.pendingDestroys.Add(new KeyValuePair<Object, double>(obj, Engine.clock + Math.Max(0f, t)));
+            if (!IsNull(obj)) Engine.pendingDestroys.Add(obj);
         }
-
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -68,6 +56,5 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) => Engine.FindObjects(type).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindObjects(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindObjects(type).ToArray();
     }
 }

@@ -14,13 +14,9 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { data = bytes; }
 
         public string text => Encoding.UTF8.GetString(data);
-        public byte[] bytes => data;
-        public override string ToString() => text;
     }
 
     public static class Resources

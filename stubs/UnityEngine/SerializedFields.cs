@@ -88,7 +88,7 @@ namespace UnityEngine
     // copied hierarchy go to the copies. The copy's scripts get Awake/OnEnable at once if it is active.
     internal static class Cloner
     {
-        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent, bool worldSpace)
+        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -107,26 +107,15 @@ namespace UnityEngine
             root.name = source.name + "(Clone)";
 
             Transform t = root.transformRef, st = source.transformRef;
-            if (position.HasValue)
-            {
-                t.SetParent(parent, false);
-                t.position = position.Value;
-                t.rotation = rotation.Value;
-            }
-            else if (parent != null && !worldSpace) t.SetParent(parent, false);
-            else
-            {
-                t.position = st.position;
-                t.rotation = st.rotation;
-                if (parent != null) t.SetParent(parent, true);
-            }
+            t.position = position ?? st.position;
+            t.rotation = rotation ?? st.rotation;
             Engine.Refresh(root);
             return map[original];
         }
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name, false) { tag = src.tag, layer = src.layer };
+            var go = new GameObject(src.name, false) { tag = src.tag };
             go.activeSelfFlag = src.activeSelfFlag;
             if (src.transformRef is RectTransform) go.AddComponentSilently(typeof(RectTransform), false);
             map[src] = go;

@@ -20,7 +20,6 @@ namespace UnityEngine
             set => localPositionV = parentT == null ? value : value - parentT.position;
         }
 
-        public Quaternion localRotation { get => localRotationV; set => localRotationV = value; }
         public Quaternion rotation
         {
             get => parentT == null ? localRotationV : parentT.rotation * localRotationV;
@@ -32,7 +31,6 @@ namespace UnityEngine
         public Vector3 localScale { get => localScaleV; set => localScaleV = value; }
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
-        public Transform root => parentT == null ? this : parentT.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -70,8 +68,6 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta { get; set; }
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchoredPosition
         {
             get => new Vector2(localPositionV.x, localPositionV.y);

@@ -11,11 +11,9 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
 
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
-        public float aspect => (float)Screen.width / Screen.height;
 
         public static Camera main
         {

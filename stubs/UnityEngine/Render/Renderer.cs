@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Renderer and SpriteRenderer: what is drawn and how (sprite, tint,
-// flips, sorting); nothing is drawn. Reading `material` gives the renderer its own copy, as in Unity.
+// Stand-in for Unity's UnityEngine.Renderer and SpriteRenderer: what is drawn and how (sprite, tint);
+// nothing is drawn. Reading `material` gives the renderer its own copy, as in Unity.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -8,8 +8,6 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public Material sharedMaterial { get; set; }
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
 
         public Material material
         {
@@ -31,7 +29,5 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 }

@@ -26,9 +26,6 @@ namespace UnityEngine
             m_Distance = -Vector3.Dot(m_Normal, inPoint);
         }
 
-        public Vector3 normal => m_Normal;
-        public float distance => m_Distance;
-
         /// <summary>True if the ray meets the plane in front of its origin; enter is the distance along it.</summary>
         public bool Raycast(Ray ray, out float enter)
         {
