@@ -658,11 +658,7 @@ namespace Elvavel
             UIInventory.instance.RefreshRangedSelect();
             ShowActiveWeapon();
 
-            CalcModifiedStats();
-            SetPlayerXP(Main.ActiveHero.experienceSystem.experience, Main.ActiveHero.experienceSystem.ToNext(), Main.ActiveHero.experienceSystem.level);
-            UIInventory.instance.PrepareSkillChoice();
-            ChangeFace();
-            UpdateUI();
+            ShowHero();
         }
 
         /// <summary>
@@ -725,6 +721,14 @@ namespace Elvavel
                 Main.scrollBool[extra.Name] = true;
             Main.ActiveHero.inventory.AddItem(extra);
 
+            ShowHero();
+        }
+
+        /// <summary>
+        /// The hero's bars, experience, skills and face, once the statistics are set.
+        /// </summary>
+        private void ShowHero()
+        {
             CalcModifiedStats();
             SetPlayerXP(Main.ActiveHero.experienceSystem.experience, Main.ActiveHero.experienceSystem.ToNext(), Main.ActiveHero.experienceSystem.level);
             UIInventory.instance.PrepareSkillChoice();
