@@ -65,7 +65,7 @@ namespace UnityEngine
         }
 
         // The file for a resource path, matched without regard to case, as Unity does.
-        static string Find(string path, string extension)
+        internal static string Find(string path, string extension)
         {
             string file = Path.Combine(Engine.ResourcesPath, path + extension);
             if (File.Exists(file)) return file;
