@@ -6,7 +6,7 @@ using Elvavel;
 using TELNODOR;
 
 /// <summary>
-/// End screen: shows score and name, unlocks achievements and grants Legend bonuses.
+/// End screen: shows score and name, unlocks achievements and grants Permanent (veteran) bonuses.
 /// </summary>
 public class EndMenu : MonoBehaviour
 {
@@ -39,7 +39,7 @@ public class EndMenu : MonoBehaviour
         //** Unlock For beating the Game.
         Main.achievUnlock[13] = true;
 
-        // Only a Legend ending grants permanent veteran bonuses.
+        // Only a Permanent-death game grants veteran bonuses.
         if (Main.LastDeathStat.DeathType == typeDeath.Permanent)
         {
             VeteranPanel.SetActive(true);

@@ -199,7 +199,7 @@ public class SaveGame : MonoBehaviour {
 		ES2.Save(Main.achievUnlock,  tag +".txt?savelocation="+savelocation+"&tag=achievUnlock");
 		ES2.Save(Main.achievNumi,  tag +".txt?savelocation="+savelocation+"&tag=achievNumi");
 		// The counters just saved are handed on to the stats service too.
-		SteamStatsAndAchievements.Instance?.OnGameStateChange();
+		SteamStatsAndAchievements.Instance.OnGameStateChange();
 		ES2.Save(Main.MobsID,  tag +".txt?savelocation="+savelocation+"&tag=MobsID");
 
 		ES2.Save(Main.scoreTotal,  tag +".txt?savelocation="+savelocation+"&tag=scoreTotal");

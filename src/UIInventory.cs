@@ -3847,7 +3847,7 @@ public class UIInventory : MonoBehaviour
 		if ((int)Main.ActiveHero.statistics.Gold.Current < PriceToID)
 		{
 			IDQuestion.SetActive(false);
-			MessageVendor(Main.InfoVendor[5]);
+			MessageID(Main.InfoWerewolf[5]);
 			AudioController.Play("NotGood");
 		}
 		else
@@ -3876,7 +3876,7 @@ public class UIInventory : MonoBehaviour
 
 			Main.ActiveHero.statistics.Gold.Modify(-PriceToID, PriceToID);
 
-			MessageVendor(Main.InfoVendor[4]);
+			MessageID(Main.InfoVendor[4]);
 			ELVAVEL_UI.instance.UpdateUI();
 		}
 	}

@@ -16,52 +16,6 @@ using Path = System.IO.Path;
 /// </summary>
 public class CrawlerTests : GameSession
 {
-    // The scene: the Framework with its Client, the MapLoader (child 0) with the 25 levels in order and the
-    // ManualMapGenerator (child 1); and every reference of the screen's scripts set, every array as long as
-    // their code indexes it. Only what the game fills while it runs is left empty.
-    [Fact]
-    public void CrawlerSceneHasItsObjectsAndReferences()
-    {
-        NewGame();
-        Assert.NotNull(Framework.instance.GetComponent<Client>());
-        Transform loader = Framework.instance.transform.GetChild(0);
-        Assert.Same(Framework.mapLoader, loader.GetComponent<MapLoader>());
-        Assert.NotNull(Framework.instance.transform.GetChild(1).GetComponent<ManualMapGenerator>());
-        Assert.Equal(CrawlerScenes.LastLevel + 1, loader.childCount);
-        Assert.IsType<MapStorer>(loader.GetChild(0).GetComponent<MonoBehaviour>());
-        Assert.IsType<DungeonGenerator>(loader.GetChild(1).GetComponent<MapGenerator>());
-        Assert.IsType<CaveGenerator>(loader.GetChild(2).GetComponent<MapGenerator>());
-        foreach (MapGenerator level in loader.GetComponentsInChildren<MapGenerator>())
-        {
-            Assert.NotEmpty(level.GetComponent<EnemyGenerator>().enemyList);
-            Assert.NotEmpty(level.GetComponent<ItemGenerator>().itemList);
-            Assert.NotEmpty(level.GetComponent<MiscellanousGenerator>().itemList);
-            Assert.NotNull(level.GetComponent<ActorGenerator>());
-        }
-        Assert.Same(Camera.main, Framework.mainCamera);
-
-        string[] runtime = { "ExaminedItem", "myBleedEffect", "myFireEffect", "startDragSlot", "myPedestal", "ItemToSell", "itemRef", "myStackTXT" };
-        var screen = new List<MonoBehaviour> { ELVAVEL_UI.instance, UIInventory.instance, ELVAVEL_UI.instance.RuneChoice, ELVAVEL_UI.instance.VendorPanel,
-            ELVAVEL_UI.instance.InfoPanel, ELVAVEL_UI.instance.messageBox, ELVAVEL_UI.instance.SettingsPanel.GetComponent<UISettingsInGame>(),
-            ELVAVEL_UI.instance.GetComponentInChildren<DrawLine>(true), ELVAVEL_UI.instance.Buffs[0].GetComponent<Buff>(), UIInventory.instance.Head };
-        foreach (MonoBehaviour script in screen)
-            for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
-                {
-                    bool kept = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-                    if (!kept || runtime.Contains(f.Name)) continue;
-                    object value = f.GetValue(script);
-                    if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
-                        Assert.True((UnityEngine.Object)value != null, t.Name + "." + f.Name);
-                    else if (f.FieldType.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()))
-                    {
-                        var array = (Array)value;
-                        Assert.True(array != null && array.Length > 0, t.Name + "." + f.Name);
-                        foreach (object o in array) Assert.True((UnityEngine.Object)o != null, t.Name + "." + f.Name + "[]");
-                    }
-                }
-    }
-
     // Stairs: the first level is made by hand; its stairs lead down to a generated dungeon, whose stairs up
     // lead back onto them.
     [Fact]

@@ -420,7 +420,7 @@ public class ItemTests : GameSession
         Assert.False(Main.isSelling);
 
         Place(1, 2);
-        Hero.statistics.Gold.Set(25f, 25f);
+        Hero.statistics.Gold.Set(15f, 25f);
         Press("MoveRight");
         Assert.Contains("Text: " + Main.InfoWerewolf[0].Split('\n')[0], Run("show"));
         Press("Take");
@@ -428,6 +428,11 @@ public class ItemTests : GameSession
         Assert.True(ELVAVEL_UI.instance.IdentifyZone.activeSelf);
         Run("drag Consumable2 IdentifyZone");
         Assert.Contains("Text: " + Main.InfoWerewolf[2] + 20 + Main.InfoWerewolf[4], Run("show"));
+        Run("call UIInventory.IDItemYES");
+        Assert.Contains("Text: " + Main.InfoWerewolf[5], Run("show"));
+        Assert.Equal(15, (int)Hero.statistics.Gold.Current);
+        Hero.statistics.Gold.Set(25f, 25f);
+        Run("drag Consumable2 IdentifyZone");
         Run("call UIInventory.IDItemYES");
         Assert.Equal(5, (int)Hero.statistics.Gold.Current);
         Assert.True(Main.potionBool["Mana Potion"]);

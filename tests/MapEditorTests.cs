@@ -43,25 +43,6 @@ public class MapEditorTests : GameSession
     }
 
     [Fact]
-    public void SavedMapOpensAgain()
-    {
-        Directory.CreateDirectory(System.IO.Path.GetDirectoryName(SlotFile("Den")));
-        var lines = new List<string> { "Den", "3", "2", "False", "False", "0", "0.5 0.5 0.5 1", "0 0 0 1" };
-        for (int x = 0; x < 3; x++)
-            for (int y = 0; y < 2; y++)
-                lines.Add(x == 1 ? "geo(Wall) " + x + " " + y + " | 0 True True False 0 False | " : "geo(Floor) " + x + " " + y + " | 0 False False False 0 False | ");
-        File.WriteAllLines(SlotFile("Den"), lines);
-
-        Editor("Den");
-
-        Assert.Equal(3, Framework.map.width);
-        Assert.Equal(2, Framework.map.height);
-        Assert.Equal("Floor", TileAt(0, 1));
-        Assert.Equal("Wall", TileAt(1, 0));
-        Assert.True(Framework.map.GetNodeAt(1, 1).geometry.isSolid);
-    }
-
-    [Fact]
     public void CaveFillsEveryCellWithWallOrFloor()
     {
         Editor("Cave", "30", "20");

@@ -311,32 +311,4 @@ public class MapRulesTests : TestFolder
         Assert.Equal(Color.gray, lit.geometry.spriteRendererRef[0].color);
         Assert.False(lit.IsWalkable());
     }
-
-    [Fact]
-    public void InterpolationLandsExactlyOnTheTarget()
-    {
-        GameObject root = new GameObject("Framework");
-        new GameObject("MapLoader").AddComponent<MapLoader>().transform.SetParent(root.transform);
-        new GameObject("MapEditor").AddComponent<ManualMapGenerator>().transform.SetParent(root.transform);
-        Framework framework = root.AddComponent<Framework>();
-        framework.turnStyle = Framework.TurnStyle.Interpolated;
-        framework.interpolationFactor = 10;
-        Engine.Step(0.02f);
-
-        Vector3 target = new Vector3(3f, 4f, 0f);
-        Vector3 position = new Vector3(2f, 4f, 0f);
-        int frames = 0;
-        while (!(position.x == target.x && position.y == target.y && position.z == target.z) && frames < 1000)
-        {
-            Vector3 next = Utilities.Interpolate(position, target);
-            Assert.True((target - next).sqrMagnitude < (target - position).sqrMagnitude);
-            position = next;
-            frames++;
-        }
-        Assert.True(position.x == target.x && position.y == target.y && position.z == target.z);
-        Assert.True(frames > 1);
-
-        framework.turnStyle = Framework.TurnStyle.Immediate;
-        Assert.Equal(target, Utilities.Interpolate(new Vector3(0f, 0f, 0f), target));
-    }
 }

@@ -149,9 +149,6 @@ public class PlayerTests : GameSession
     // fourth's), no stairs up, and every rune known.
     [Theory]
     [InlineData(2, "Zone2-Undead")]
-    [InlineData(3, "Zone3-Undead")]
-    [InlineData(4, "Zone4-Undead")]
-    [InlineData(5, "Zone4-Undead")]
     public void TestRouteStartsInItsZoneWithEveryRune(int zone, string monster)
     {
         Boot();

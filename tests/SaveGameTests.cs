@@ -187,6 +187,8 @@ public class SaveGameTests : GameSession
         Assert.False(ES2.Load<bool[]>(Prefs("SlotFull"))[0]);
         Assert.Empty(Directory.GetFiles(Path.Combine(folder, "Slot1")));
         Assert.Equal("Doomed", Main.ListDeathStats[0].Name);
+        // The high scores mark whether the run played with hunger.
+        Assert.True(Main.ListDeathStats[0].UseHunger);
         Run("call UIStart.LoadGameMenu");
         Run("call UIStart.ChoiceLoadSlot 1");
         Assert.Equal("MainMenu", Scene);
@@ -252,6 +254,9 @@ public class SaveGameTests : GameSession
         Assert.Equal(CrawlerScenes.LastLevel + 1, MapLoader.instance.currentMapID);
         Assert.Equal(GameState.Crawler, Main.MyState);
         Assert.Equal(1, Main.runNumber);
+        // The next run starts at its first level: depth 26, the first zone.
+        Assert.Equal(26, Main.EstimatedLevel);
+        Assert.Equal(1, Main.DungeonZone);
         Assert.Equal(MonsterDiff.Tough, Main.ActiveHeroStats.MonsterDiff);
     }
 

@@ -85,7 +85,7 @@ namespace Elvavel
 				newActor.statistics.criticalChance.Set(tpStatistics.criticalChance.Current, tpStatistics.criticalChance.Max);
 				newActor.statistics.criticalDamage.Set(tpStatistics.criticalDamage.Current, tpStatistics.criticalDamage.Max);
 				
-				// A non-Normal element on the thrower takes precedence over the element of the
+				// A non-Basic element on the thrower takes precedence over the element of the
 				// thrown item.
 				if(owner.AttackElement != TELNODOR.attackElement.Basic )
 					newActor.AttackElement = owner.AttackElement;

@@ -791,6 +791,7 @@ namespace Elvavel
             Main.LastDeathStat.HeroFirstRune = Main.ActiveHeroStats.HeroFirstRune;
             Main.LastDeathStat.HeroExtraItem = Main.ActiveHeroStats.HeroExtraItem;
             Main.LastDeathStat.HeroAffinity = Main.ActiveHeroStats.HeroAffinity;
+            Main.LastDeathStat.UseHunger = Main.ActiveHeroStats.UseHunger;
             Main.LastDeathStat.isNamed = Main.KillingMobNamed;
             // Slot 11 adds up score across deaths, truncated to an int, and unlocks achievement 8
             // once the total reaches 1000.

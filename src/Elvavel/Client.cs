@@ -66,8 +66,8 @@ namespace Elvavel
                     if (isTake && Main.MyState == TELNODOR.GameState.GameOver)
                     {
                         Main.EndOfGame = false;
-                        // Any death other than SelfDestruct reloads the crawler scene from the
-                        // save; SelfDestruct wipes the slot and returns to the menu.
+                        // Any death other than Permanent reloads the crawler scene from the
+                        // save; Permanent wipes the slot and returns to the menu.
                         if (Main.ActiveHeroStats.DeathType != TELNODOR.typeDeath.Permanent)
                         {
                             Main.MyState = TELNODOR.GameState.Crawler;

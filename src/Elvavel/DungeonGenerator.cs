@@ -8,6 +8,7 @@ namespace Elvavel {
 	public partial class DungeonGenerator: MapGenerator {
 				/// <summary>
 				/// Holds a minimum and maximum pair, as do the width and height below.
+				/// Ranges are read as x = minimum and y = maximum, both inclusive, and cast to int.
 				/// </summary>
 				public Vector2 roomCount;
 				public Vector2 roomWidth;

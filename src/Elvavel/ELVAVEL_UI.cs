@@ -876,12 +876,14 @@ namespace Elvavel
 
         /// <summary>
         /// Sets the depth of the map just loaded or generated, which the monster and loot scripts
-        /// read: the map's place in the MapLoader, 25 deeper for each run already beaten. The
-        /// dungeon zone follows, six levels a zone, as the monster scripts count it.
+        /// read: the map's place in the MapLoader, 25 deeper for each run already beaten; map 26,
+        /// where an infinite game's next run starts, is that run's first level. The dungeon zone
+        /// follows, six levels a zone, as the monster scripts count it.
         /// </summary>
         public void CheckLevel()
         {
-            Main.EstimatedLevel = Framework.mapLoader.currentMapID + Main.runNumber * 25;
+            int map = Framework.mapLoader.currentMapID;
+            Main.EstimatedLevel = (map == 26 ? 1 : map) + Main.runNumber * 25;
 
             if (Main.EstimatedLevel < 7 + (Main.runNumber * 25))
             {
