@@ -25,7 +25,9 @@ namespace Player
 			"press BUTTON | hold BUTTON | release BUTTON   an input button (MoveUp, Take, Ranged, Inventory...)\n" +
 			"key KEY                                     a key (A, D, S, W: the map editor's camera)\n" +
 			"mouse X Y | click [BUTTON]                  move the mouse, click (0 left, 1 right)\n" +
+			"point NAME                                  the pointer over an object on the screen (an inventory slot, an info area)\n" +
 			"call Component.Method [ARGS]                what a UI button calls, e.g. call UIStart.ChoiceStartSlot 1\n" +
+			"call OBJECT.SetActive on                    a button that switches an object on, e.g. call Settings.SetActive on\n" +
 			"set CONTROL VALUE                           a dropdown (index or option), slider, toggle (on/off) or input field\n" +
 			"drag FROM TO                                drag the item of an inventory slot onto another (slot or zone names)\n" +
 			"wait SECONDS | frames N                     let time pass\n" +
@@ -82,8 +84,9 @@ namespace Player
 					break;
 				case "click":
 					int button = arg == null ? 0 : (int)Number(arg);
-					Input.SetMouseButton(button, true); Frame(); Input.SetMouseButton(button, false); Frame();
+					Input.SetMouseButton(button, true); Frame(); Input.SetMouseButton(button, false); PointerClick(); Frame();
 					break;
+				case "point": Point(Need(arg, "point NAME")); Frame(); break;
 				case "call": Call(words); Frame(); break;
 				case "set": SetControl(words); Frame(); break;
 				case "drag": Drag(words); Frame(); break;
@@ -104,12 +107,14 @@ namespace Player
 		}
 
 		// call Component.Method args: the method of the component of that type, in the active objects
-		// first (an inactive one can still be the target of a button), with the arguments converted.
+		// first (an inactive one can still be the target of a button), or of the object of that name, with
+		// the arguments converted.
 		static void Call(List<string> words)
 		{
 			string[] target = words.Count > 1 ? words[1].Split('.') : new string[0];
 			if (target.Length != 2) throw new CommandException("call Component.Method [ARGS]");
-			Component component = FindComponent(target[0]) ?? throw new CommandException("No component " + target[0] + " in the scene.");
+			object component = (object)FindComponent(target[0]) ?? Roots().SelectMany(r => r.GetComponentsInChildren<Transform>(true))
+				.Select(t => t.gameObject).FirstOrDefault(go => go.name == target[0]) ?? throw new CommandException("No component " + target[0] + " in the scene.");
 			string[] args = words.Skip(2).ToArray();
 			MethodInfo method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 				.FirstOrDefault(m => m.Name == target[1] && m.GetParameters().Length == args.Length)
@@ -166,6 +171,28 @@ namespace Player
 			item.OnEndDrag(pointer);
 		}
 
+		// point NAME: the pointer over the object of that name: what its pointer-enter event calls, an inventory
+		// slot's or an info area's OnShowInfo.
+		static void Point(string name)
+		{
+			Component target = Active().Where(go => go.name == name).SelectMany(go => go.GetComponents<Component>())
+				.FirstOrDefault(c => c is InventorySlot || c is InfoItem) ?? throw new CommandException("Nothing to point at named " + name + " on the screen.");
+			(target as InventorySlot)?.OnShowInfo();
+			(target as InfoItem)?.OnShowInfo();
+		}
+
+		// A click where the mouse is: the objects that take it (IPointerClickHandler) and whose rect holds it.
+		static void PointerClick()
+		{
+			var pointer = new UnityEngine.EventSystems.PointerEventData(null) { pressPosition = Input.mousePosition };
+			foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+			{
+				Vector3 at = mb.transform.InverseTransformPoint(Input.mousePosition);
+				if (mb is UnityEngine.EventSystems.IPointerClickHandler h && mb.transform is RectTransform r && Math.Abs(at.x) <= r.sizeDelta.x / 2f && Math.Abs(at.y) <= r.sizeDelta.y / 2f)
+					h.OnPointerClick(pointer);
+			}
+		}
+
 		static InventorySlot Slot(string name) =>
 			Active().Where(go => go.name == name).Select(go => go.GetComponentInChildren<InventorySlot>()).FirstOrDefault(s => s != null)
 			?? throw new CommandException("No inventory slot " + name + " on the screen.");
@@ -179,6 +206,10 @@ namespace Player
 				Show(root, 0, root.GetComponent<Canvas>() != null, sb);
 			string map = CrawlerScenes.MapText();
 			if (map.Length > 0) sb.Append("\n" + map);
+			// A patch cut from the map: its size, and each cell's tiles and objects at their places in it.
+			foreach (Elvavel.MapPatch patch in UnityEngine.Object.FindObjectsOfType<Elvavel.MapPatch>())
+				sb.Append("\npatch " + patch.name + " " + patch.width + "x" + patch.height + ": " + string.Join("; ", Enumerable.Range(0, patch.transform.childCount)
+					.Select(i => patch.transform.GetChild(i)).Select(c => c.name + " " + (int)c.localPosition.x + "," + (int)c.localPosition.y)));
 			return sb.ToString();
 		}
 

@@ -407,6 +407,8 @@ namespace Player
 			ui.MyMap = Child("Map", canvas, false);
 			ui.MiniMap = Image("MiniMap", ui.MyMap.transform);
 			ui.MiniMap.gameObject.AddComponent<ClickMiniMap>();
+			// 64 cells of 5 units, centred on the screen's origin.
+			((RectTransform)ui.MiniMap.transform).sizeDelta = new Vector2(320f, 320f);
 			return ui;
 		}
 
@@ -512,6 +514,9 @@ namespace Player
 			inv.Thrown = Slot("Thrown", eq, SlotType.Thrown, 0, log);
 			inv.portrait = Child("Portrait", left.transform);
 			inv.portrait.AddComponent<Image>();
+			// The help areas that the pointer shows (InfoItem): the portrait, the weight, the hunger and the experience bars.
+			foreach (infoItem area in new[] { infoItem.Portrait, infoItem.Weight, infoItem.HungerBar, infoItem.XPBar })
+				(area == infoItem.Portrait ? inv.portrait : Child(area.ToString(), left.transform)).AddComponent<InfoItem>().myType = area;
 			inv.myTitle = Text("ItemTitle", w);
 			inv.myInfo = Text("ItemInfo", w);
 			inv.itemWeight = Text("ItemWeight", w);

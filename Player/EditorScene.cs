@@ -43,6 +43,9 @@ namespace Player
 
 		public static void Build()
 		{
+			// A saved map may hold the hero, whose figure is taken from the HeroStats, set and inited as the first scene does.
+			Main.ActiveHeroStats = new GameObject("HeroStats").AddComponent<HeroStats>();
+			Main.ActiveHeroStats.Init();
 			MMGPanelTileDescription description = TileDescription();
 
 			GameObject cave = Root("ME_CaveGenerator");
@@ -81,14 +84,27 @@ namespace Player
 			Child("ManualMapGenerator", root.transform).AddComponent<ManualMapGenerator>().tileDescription = description;
 			root.SetActive(true);
 
-			// The camera starts after the editor has made the map, which it centres on.
+			// The camera's input starts after the editor has made the map, which it centres on (OnMap).
 			GameObject camera = Root("Main Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
 			ManualMapGeneratorInput input = camera.AddComponent<ManualMapGeneratorInput>();
 			input.mouseSpeed = 10f;
 			input.zoomSpeed = 10f;
+			input.enabled = false;
+			camera.AddComponent<OnMap>();
 			camera.SetActive(true);
+		}
+
+		// Starts after the ManualMapGenerator, which is made before it: the camera's input once there is a map;
+		// a saved map that can't be found ends the run at MapStorer's message.
+		class OnMap : MonoBehaviour
+		{
+			void Start()
+			{
+				if (Framework.map == null) Application.Quit();
+				else GetComponent<ManualMapGeneratorInput>().enabled = true;
+			}
 		}
 
 		// The panel that shows a tile's name, position and picture.

@@ -86,11 +86,16 @@ namespace Player
 			GameObject loader = Child("Loader", ct, false);
 			Set(start, "menus", menus);
 			TextMeshProUGUI version = Text("Version", ct);
+			version.text = "v" + Main.numversionf.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			Set(start, "BackUI", new[] { Child("Title", ct), version.gameObject });
 			Set(start, "numVersion", version);
 			Set(start, "myConfirmations", new[] { Child("ConfirmOverwrite", ct, false), Child("ConfirmLoad", ct, false) });
 			GameObject vetInfo = Popup("VeteranInfo", menus[0].transform);
-			Set(start, "VeteranButtons", new[] { Child("NewGameVeteran", menus[0].transform), Child("VeteranLocked", menus[0].transform), vetInfo });
+			// The veteran button, or in its place the locked one, with their labels.
+			TextMeshProUGUI veteranButton = Text("NewGameVeteran", menus[0].transform), locked = Text("VeteranLocked", menus[0].transform);
+			veteranButton.text = "Veteran";
+			locked.text = "Veteran (locked)";
+			Set(start, "VeteranButtons", new[] { veteranButton.gameObject, locked.gameObject, vetInfo });
 			Set(start, "veteran", Text("VeteranText", vetInfo.transform));
 			Set(start, "introTXT", Text("Story", menus[9].transform));
 			Set(start, "introTXT2", Text("Story2", menus[9].transform));
