@@ -114,7 +114,7 @@ namespace Player
 			string[] target = words.Count > 1 ? words[1].Split('.') : new string[0];
 			if (target.Length != 2) throw new CommandException("call Component.Method [ARGS]");
 			object component = (object)FindComponent(target[0]) ?? Roots().SelectMany(r => r.GetComponentsInChildren<Transform>(true))
-				.Select(t => t.gameObject).FirstOrDefault(go => go.name == target[0]) ?? throw new CommandException("No component " + target[0] + " in the scene.");
+				.Select(t => t.gameObject).FirstOrDefault(go => go.name == target[0]) ?? throw new CommandException("No component or object " + target[0] + " in the scene.");
 			string[] args = words.Skip(2).ToArray();
 			MethodInfo method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 				.FirstOrDefault(m => m.Name == target[1] && m.GetParameters().Length == args.Length)
@@ -186,11 +186,9 @@ namespace Player
 		{
 			var pointer = new UnityEngine.EventSystems.PointerEventData(null) { pressPosition = Input.mousePosition };
 			foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
-			{
-				Vector3 at = mb.transform.InverseTransformPoint(Input.mousePosition);
-				if (mb is UnityEngine.EventSystems.IPointerClickHandler h && mb.transform is RectTransform r && Math.Abs(at.x) <= r.sizeDelta.x / 2f && Math.Abs(at.y) <= r.sizeDelta.y / 2f)
+				if (mb is UnityEngine.EventSystems.IPointerClickHandler h && mb.transform is RectTransform r && r.InverseTransformPoint(Input.mousePosition) is Vector3 at
+					&& Math.Abs(at.x) <= r.sizeDelta.x / 2f && Math.Abs(at.y) <= r.sizeDelta.y / 2f)
 					h.OnPointerClick(pointer);
-			}
 		}
 
 		static InventorySlot Slot(string name) =>
