@@ -477,6 +477,42 @@ public class CrawlerTests : GameSession
         Assert.Equal(new Vector2(5, 3), At);
     }
 
+    // A waiting captain: the second one asks for a sword and a shield, and stays, until both hands hold
+    // what the racks of his room drop when touched; then he speaks of the bookcase behind him and goes.
+    [Fact]
+    public void TutorialCaptainWaitsForBothHands()
+    {
+        Boot();
+        Run("call UIStart.ChoiceTutorial");
+        Run("wait 1");
+        Place(10, 3);
+        Press("MoveRight");
+        Assert.Contains("Text: " + Main.InfoCaptain[18].Split('\n')[0], Run("show"));
+        Press("Take");
+        Assert.Equal('K', Cell(11, 3));
+
+        foreach ((int x, string slot) in new[] { (7, "MainHand"), (9, "OffHand") })
+        {
+            Place(x, 3);
+            Press("MoveUp");
+            Press("MoveUp");
+            Press("Take");
+            Press("Inventory");
+            Item item = Hero.inventory.items.Last();
+            Run("drag " + Holder(UIInventory.instance.BaseInventory, item).name + " " + slot);
+            Press("Inventory");
+        }
+        Assert.Equal("Short Sword", Hero.inventory.mainHand.Name);
+        Assert.Equal("Round Shield", Hero.inventory.offHand.Name);
+
+        Place(10, 3);
+        Press("MoveRight");
+        Assert.Contains("Text: " + Main.InfoCaptain[1].Split('\n')[0], Run("show"));
+        Assert.Equal(2, Main.InfoCaptainNumi);
+        Press("Take");
+        Assert.Null(Framework.map.GetNodeAt(11, 3).miscellaneous);
+    }
+
     // Points the mouse at a map cell, through the camera as the screen shows it.
     void Mouse(int x, int y)
     {
