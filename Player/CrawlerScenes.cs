@@ -76,6 +76,8 @@ namespace Player
 			GameObject go = Child("Level" + id, loader);
 			DungeonGenerator level = go.AddComponent<DungeonGenerator>();
 			Common(level, 40, 30, Zone(id));
+			// The trapped rooms take their traps from the enemy list.
+			level.GetComponent<EnemyGenerator>().enemyList.Add(new EnemyGenerator.Enemy { enemyObj = Prefab("Actors/Zone1-Trap"), spawnChance = 5 });
 			level.roomCount = new Vector2(5, 8);
 			level.roomWidth = new Vector2(4, 8);
 			level.roomHeight = new Vector2(4, 6);
@@ -127,9 +129,8 @@ namespace Player
 			EnemyGenerator enemies = level.GetComponent<EnemyGenerator>();
 			enemies.minToSpawn = 3;
 			enemies.maxToSpawn = 6;
-			enemies.enemyList = new List<EnemyGenerator.Enemy>();
-			foreach (KeyValuePair<string, int> e in Monsters(zone))
-				enemies.enemyList.Add(new EnemyGenerator.Enemy { enemyObj = Prefab("Actors/" + e.Key), spawnChance = e.Value });
+			// The placeholder whose RandomizeMonster picks a monster for the depth.
+			enemies.enemyList = new List<EnemyGenerator.Enemy> { new EnemyGenerator.Enemy { enemyObj = Prefab("Items/A_Mob Random"), spawnChance = 95 } };
 
 			ItemGenerator items = level.gameObject.AddComponent<ItemGenerator>();
 			items.minToSpawn = 3;
@@ -162,20 +163,29 @@ namespace Player
 		// The zone of a level: six levels a zone, as ELVAVEL_UI.CheckLevel counts them.
 		static int Zone(int id) => id < 7 ? 1 : id < 13 ? 2 : id < 19 ? 3 : id < 25 ? 4 : 5;
 
-		// The monsters of a zone's generated levels (Actors/, weight): the rats, cultists and traps of the
-		// first zone, then the zone's undead (the fourth zone's in the fifth).
-		static Dictionary<string, int> Monsters(int zone)
-		{
-			if (zone == 1) return new Dictionary<string, int> { { "Zone1-Rat", 60 }, { "Zone1-Magic1", 25 }, { "Zone1-Trap", 15 } };
-			string undead = "Zone" + Math.Min(zone, 4) + "-Undead";
-			return new Dictionary<string, int> { { undead + 1, 40 }, { undead + 2, 30 }, { undead + 3, 15 }, { "Zone1-Magic1", 10 }, { "Zone1-Trap", 5 } };
-		}
-
-		// The bestiary's cards by monster ID (Actor.ID, 1-based; Main.MobsID[ID-1] unlocks a card).
+		// The bestiary's cards by monster ID (Actor.ID, 1-based; Main.MobsID[ID-1] unlocks a card), in the order of
+		// Main.InfoBeast: the rat, then each zone's families, its mimic, its cube and its named dragon (null: a
+		// card without a monster), then the fifth zone's: two demons, its cube (null), the lord.
 		static readonly string[] Cards =
 		{
-			"Zone1-Rat", "Zone1-Magic1", "Zone1-Undead1", "Zone1-Undead2", "Zone1-Undead3", "Zone2-Undead1", "Zone2-Undead2",
-			"Zone2-Undead3", "Zone3-Undead1", "Zone3-Undead2", "Zone3-Undead3", "Zone4-Undead1", "Zone4-Undead2", "Zone4-Undead3",
+			"Zone1-Rat",
+			"Zone1-Feral1", "Zone1-Feral2", "Zone1-Feral3", "Zone1-Element1", "Zone1-Element2", "Zone1-Element3",
+			"Zone1-Magic1", "Zone1-Magic2", "Zone1-Magic3", "Zone1-Drain1", "Zone1-Drain2", "Zone1-Drain3",
+			"Zone1-Poison1", "Zone1-Poison2", "Zone1-Poison3", "Zone1-Undead1", "Zone1-Undead2", "Zone1-Undead3",
+			"Zone1-Mimic", "Zone1-Cube", null,
+			"Zone2-Feral1", "Zone2-Feral2", "Zone2-Feral3", "Zone2-Element1", "Zone2-Element2", "Zone2-Element3",
+			"Zone2-Magic1", "Zone2-Magic2", "Zone2-Magic3", "Zone2-Drain1", "Zone2-Drain2", "Zone2-Drain3",
+			"Zone2-Poison1", "Zone2-Poison2", "Zone2-Poison3", "Zone2-Undead1", "Zone2-Undead2", "Zone2-Undead3",
+			"Zone2-Mimic", "Zone2-Cube", null,
+			"Zone3-Feral1", "Zone3-Feral2", "Zone3-Feral3", "Zone3-Element1", "Zone3-Element2", "Zone3-Element3",
+			"Zone3-Magic1", "Zone3-Magic2", "Zone3-Magic3", "Zone3-Drain1", "Zone3-Drain2", "Zone3-Drain3",
+			"Zone3-Poison1", "Zone3-Poison2", "Zone3-Poison3", "Zone3-Undead1", "Zone3-Undead2", "Zone3-Undead3",
+			"Zone3-Mimic", "Zone3-Cube", null,
+			"Zone4-Feral1", "Zone4-Feral2", "Zone4-Feral3", "Zone4-Element1", "Zone4-Element2", "Zone4-Element3",
+			"Zone4-Magic1", "Zone4-Magic2", "Zone4-Magic3", "Zone4-Drain1", "Zone4-Drain2", "Zone4-Drain3",
+			"Zone4-Poison1", "Zone4-Poison2", "Zone4-Poison3", "Zone4-Undead1", "Zone4-Undead2", "Zone4-Undead3",
+			"Zone4-Mimic", "Zone4-Cube", null,
+			"Zone5-FeralDemon", "Zone5-PoisonDemon", null, "Zone5-LordDemon",
 		};
 
 		// What lies on the floor of a generated level (Items/, weight).
@@ -609,7 +619,8 @@ namespace Player
 			var cards = new GameObject[Cards.Length];
 			for (int i = 0; i < cards.Length; i++)
 			{
-				cards[i] = Child("Card" + (i + 1), dungeons[Cards[i][4] - '1'].transform, false);
+				cards[i] = Child("Card" + (i + 1), dungeons[Math.Max(0, i - 1) / 21].transform, false);
+				if (Cards[i] == null) continue;
 				Bestiary card = cards[i].AddComponent<Bestiary>();
 				card.refActor = Prefab("Actors/" + Cards[i]).GetComponent<Actor>();
 				card.refSprite = Sprite(Cards[i]);

@@ -165,7 +165,7 @@ public class CrawlerTests : GameSession
     }
 
     // Monsters: a rat beside the hero takes its turns and bites while the hero waits (space passes the
-    // turn); a cultist a few cells away casts its bolt; the hero kills the rat by walking into it.
+    // turn); a shocker gecko a few cells away casts its bolt; the hero kills the rat by walking into it.
     [Fact]
     public void MonstersTakeTheirTurnsAttackCastAndDie()
     {
@@ -185,16 +185,59 @@ public class CrawlerTests : GameSession
         Assert.NotEqual('M', Cell(8, 9));
         Assert.True(Hero.experienceSystem.experience > 0);
 
-        // A cultist across the room casts its bolt (it casts only at more than two cells; this one always
-        // tries).
+        // A shocker gecko across the room casts its bolt (it casts only at more than two cells; this one
+        // always tries).
         Hero.statistics.health.Set(Hero.statistics.health.Max, Hero.statistics.health.Max);
         Place(12, 10);
-        Actor cultist = Framework.CreateMapObject<Actor>(MapObject.ObjectType.Actor, "Zone1-Magic1", 16, 7);
-        cultist.statistics.magicChance.Set(100f, 100f);
+        Actor gecko = Framework.CreateMapObject<Actor>(MapObject.ObjectType.Actor, "Zone1-Magic1", 16, 7);
+        gecko.statistics.magicChance.Set(100f, 100f);
         Run("frames 2");
-        for (int i = 0; i < 8 && !Log().Contains("Cultist has hit Hero"); i++) Press("Take");
-        Assert.Contains("Cultist has hit Hero", Log());
-        Assert.Equal(new Vector2(16, 7), cultist.GetPosition());
+        for (int i = 0; i < 8 && !Log().Contains("Shocker Gecko has hit Hero"); i++) Press("Take");
+        Assert.Contains("Shocker Gecko has hit Hero", Log());
+        Assert.Equal(new Vector2(16, 7), gecko.GetPosition());
+    }
+
+    // The generated levels' monsters, picked by depth on each placeholder of the enemy list: the second
+    // level holds the first zone's families of the first rank. One killed gives its experience; its card,
+    // found, shows its own name and text in the bestiary.
+    [Fact]
+    public void GeneratedLevelsHoldMonstersPickedByDepth()
+    {
+        NewGame();
+        TakeStairs(GeneralObject.TeleportType.Down);
+        List<Actor> monsters = Framework.map.registeredActorsRef.Values.Where(a => !a.isTheMainActor && a.MobType != typeMob.Trap).ToList();
+        Assert.NotEmpty(monsters);
+        Assert.All(monsters, m => Assert.Matches("^Zone1-(Feral|Element|Magic|Drain|Poison|Undead)1$", m.name));
+
+        // The hero beside a monster, which he kills by walking into it.
+        string[] moves = { "MoveRight", "MoveLeft", "MoveUp", "MoveDown" };
+        Vector2[] sides = { Vector2.left, Vector2.right, Vector2.down, Vector2.up };
+        (Actor monster, int side) = monsters.SelectMany(m => Enumerable.Range(0, 4).Select(i => (m, i)))
+            .First(p => Framework.map.IsNodeWalkable((int)(p.m.GetPosition() + sides[p.i]).x, (int)(p.m.GetPosition() + sides[p.i]).y, false, false, false, true));
+        Vector2 from = monster.GetPosition() + sides[side];
+        Place((int)from.x, (int)from.y);
+        monster.statistics.health.Set(1f, 1f);
+        monster.statistics.evasionChance.Set(-1f, -1f);
+        monster.statistics.defenseSkill.Set(0f, 0f);
+        float experience = Hero.experienceSystem.experience;
+        string name = monster.Name;
+        int id = monster.ID;
+        float yield = monster.statistics.experienceYield.Current;
+        for (int i = 0; i < 10 && monster != null; i++) Press(moves[side]);
+        Run("wait 1");
+        Assert.True(monster == null);
+        Assert.Contains("Hero has killed " + name, Log());
+        Assert.Equal(experience + yield, Hero.experienceSystem.experience);
+
+        UseMobCard card = (UseMobCard)Lay("MobCard");
+        card.cardID = id;
+        card.cardName = name;
+        Press("Take");
+        Press("Bestiary");
+        Run("call UIInventory.ShowBestiary " + id);
+        string shown = Run("show");
+        Assert.Contains("MobName: " + name, shown);
+        Assert.Contains(Main.InfoBeast[id - 1], shown);
     }
 
     // Fighting: a sword in hand for melee; stones thrown with the right button (the thrown weapon selected);

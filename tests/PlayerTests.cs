@@ -145,13 +145,12 @@ public class PlayerTests : GameSession
     }
 
     // A test route starts where its name says: on the first level of its zone (six levels a zone),
-    // generated with the hero on it and the zone's undead (the last level, the fifth zone, has the
-    // fourth's), no stairs up, and every rune known.
+    // generated with the hero on it and the zone's monsters, no stairs up, and every rune known.
     [Theory]
-    [InlineData(2, "Zone2-Undead")]
-    [InlineData(3, "Zone3-Undead")]
-    [InlineData(4, "Zone4-Undead")]
-    [InlineData(5, "Zone4-Undead")]
+    [InlineData(2, "Zone2-")]
+    [InlineData(3, "Zone3-")]
+    [InlineData(4, "Zone4-")]
+    [InlineData(5, "Zone5-")]
     public void TestRouteStartsInItsZoneWithEveryRune(int zone, string monster)
     {
         Boot();
