@@ -216,6 +216,7 @@ public class CrawlerTests : GameSession
             .First(p => Framework.map.IsNodeWalkable((int)(p.m.GetPosition() + sides[p.i]).x, (int)(p.m.GetPosition() + sides[p.i]).y, false, false, false, true));
         Vector2 from = monster.GetPosition() + sides[side];
         Place((int)from.x, (int)from.y);
+        Assert.Equal('M', Cell((int)monster.GetPosition().x, (int)monster.GetPosition().y));
         monster.statistics.health.Set(1f, 1f);
         monster.statistics.evasionChance.Set(-1f, -1f);
         monster.statistics.defenseSkill.Set(0f, 0f);
