@@ -49,6 +49,7 @@ namespace Player
 			{
 				MapGenerator level = id % 2 == 0 ? (MapGenerator)Dungeon(loader, id) : Cave(loader, id);
 				Link(level, id, id == start);
+				Nest(level, id);
 			}
 			// An infinite game's next run starts on map 26 (AI_Player), whose stairs lead on to map 2.
 			MapGenerator next = Dungeon(loader, LastLevel + 1);
@@ -159,6 +160,22 @@ namespace Player
 			if (start) actors.actors.Add(new ActorGenerator.Actor { actor = Prefab("Actors/Hero") });
 		}
 
+		// The named dragons' nests (Maps/Patches/Nest <dragon>: the dragon, its faery and, on the last level of a zone,
+		// the zone's seed, whose teleport is that level's way on); Icefyre's in the second zone; Belial's on the last
+		// level, where his heart's teleport leads to map 26.
+		static readonly Dictionary<int, string> Nests = new Dictionary<int, string>
+		{
+			{ 6, "Firnen" }, { 9, "Icefyre" }, { 12, "Ancalagon" }, { 18, "Faranth" }, { 24, "Slathborg" }, { LastLevel, "Belial" },
+		};
+
+		static void Nest(MapGenerator level, int id)
+		{
+			if (!Nests.TryGetValue(id, out string dragon)) return;
+			MapPatch nest = Prefab("Maps/Patches/Nest " + dragon).GetComponent<MapPatch>();
+			level.mapPatches.Add(new MapPatchOption { mapPatchPrefab = nest, randomizePosition = true, amountToSpawn = new Vector2(1, 1), centerOffset = new Vector2(2, 2), requiresPathToStart = true, isRequired = true });
+			if (id % 6 == 0) level.exitTeleport = null;
+		}
+
 		// The zone of a level: six levels a zone, as ELVAVEL_UI.CheckLevel counts them.
 		static int Zone(int id) => id < 7 ? 1 : id < 13 ? 2 : id < 19 ? 3 : id < 25 ? 4 : 5;
 
@@ -181,7 +198,7 @@ namespace Player
 		// What lies on the floor of a generated level (Items/, weight).
 		static readonly Dictionary<string, int> Loot = new Dictionary<string, int>
 		{
-			{ "Gold", 30 }, { "Potion Random", 20 }, { "Scroll random", 10 }, { "Food Random", 15 }, { "Weapon Random", 10 }, { "Armor Random", 10 }, { "Jewel Random", 5 },
+			{ "Gold", 30 }, { "Potion Random", 20 }, { "Scroll random", 10 }, { "Food Random", 15 }, { "Weapon Random", 10 }, { "Armor Random", 10 }, { "Jewel Random", 5 }, { "Conso Random", 15 },
 		};
 
 		// The containers and pedestals of a generated level (Tiles/, weight).

@@ -467,4 +467,51 @@ public class ItemTests : GameSession
         Assert.True(offer.fromShop && !offer.isCursed);
         Assert.Contains("Bag1: " + offer.Name, Run("show"));
     }
+
+    // A sacred seed, taken, opens a teleport towards the next zone on the hero's cell; the vendor won't buy
+    // the seed and it can't be dropped; the teleport leads to the first level of the second zone.
+    [Fact]
+    public void ASeedOpensTheWayToTheNextZoneAndIsKept()
+    {
+        NewGame();
+        Place(1, 3);
+        Item seed = Take("Sacred Seed 1")[0];
+        Assert.Contains("You activated a teleport towards the next Zone!", Log());
+        Assert.Equal("Teleport7", Framework.map.GetNodeAt(1, 3).generalObj.name);
+        Press("MoveRight");
+        Press("Take");
+        Run("drag Consumable1 SellZone");
+        Assert.Contains("Text: " + Main.InfoVendor[6], Run("show"));
+        Press("Menu");
+        Press("Inventory");
+        Run("drag Consumable1 DropZone");
+        Press("Inventory");
+        Assert.Contains(seed, Hero.inventory.items);
+        Assert.Contains("Consumable1: Sacred Seed", Run("show"));
+        Run("press Take");
+        Run("wait 2.5");
+        Assert.Equal("Level7", Framework.map.name);
+    }
+
+    // A named dragon, killed, is named without an article; its runic crystal, taken, offers the choice of
+    // a new rune, and the rune chosen is learned.
+    [Fact]
+    public void ANamedDragonsCrystalTeachesARune()
+    {
+        NewGame();
+        Place(7, 9);
+        Actor dragon = Framework.CreateMapObject<Actor>(MapObject.ObjectType.Actor, "Zone1-Firnen", 8, 9);
+        Run("frames 2");
+        dragon.statistics.health.Set(1f, 1f);
+        dragon.statistics.evasionChance.Set(-1f, -1f);
+        dragon.statistics.defenseSkill.Set(0f, 0f);
+        for (int i = 0; i < 30 && dragon != null; i++) Press("MoveRight");
+        Assert.Contains("Hero has killed Firnen!!!", Log());
+        Press("MoveRight");
+        // The dragon's bestiary card may lie there too.
+        for (int i = 0; i < 2 && !Log().Contains("You found a new Rune Spell!"); i++) Press("Take");
+        Assert.Contains("[RuneChoice]", Run("show"));
+        Run("call UIChooseRune.ChooseRuneNum 1");
+        Assert.True(GameData.Instance.WarriorRunes[1].isKnown);
+    }
 }

@@ -781,7 +781,8 @@ namespace Elvavel
             Main.LastDeathStat.Level = Main.ActiveHero.experienceSystem.level;
             Main.LastDeathStat.DeadClass = Main.ActiveHeroStats.HeroClass;
             Main.LastDeathStat.DungeonLevel = Main.EstimatedLevel;
-            Main.LastDeathStat.MobName = Main.KillingMob;
+            // An effect or a named killer is kept by its own name, as the end panel shows it.
+            Main.LastDeathStat.MobName = Main.KillingMob == "KillingEffect" ? Main.KillingEffect : Main.KillingMob;
             Main.LastDeathStat.NumKill = Main.ActiveHeroStats.NumKill;
             Main.LastDeathStat.Score = Main.ActiveHeroStats.Score;
             Main.LastDeathStat.DeadSubClass = Main.ActiveHeroStats.HeroTitle;
