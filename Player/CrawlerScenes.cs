@@ -18,7 +18,7 @@ namespace Player
 {
 	public static class CrawlerScenes
 	{
-		// The last level of the game; its stairs lead to map 26, which ends the run (AI_Player).
+		// The last level of the game; Belial's heart, taken there, leads to map 26, which ends the run (AI_Player).
 		public const int LastLevel = 25;
 
 		// Builds the named crawler scene; false when the name is not one of them.
@@ -174,34 +174,34 @@ namespace Player
 			if (!Nests.TryGetValue(id, out string dragon)) return;
 			MapPatch nest = Prefab("Maps/Patches/Nest " + dragon).GetComponent<MapPatch>();
 			level.mapPatches.Add(new MapPatchOption { mapPatchPrefab = nest, randomizePosition = true, amountToSpawn = new Vector2(1, 1), centerOffset = new Vector2(2, 2), requiresPathToStart = true, isRequired = true });
-			if (id % 6 == 0) level.exitTeleport = null;
+			if (id % 6 == 0 || id == LastLevel) level.exitTeleport = null;
 		}
 
 		// The zone of a level: six levels a zone, as ELVAVEL_UI.CheckLevel counts them.
 		static int Zone(int id) => id < 7 ? 1 : id < 13 ? 2 : id < 19 ? 3 : id < 25 ? 4 : 5;
 
 		// The bestiary's cards by monster ID (Actor.ID, 1-based; Main.MobsID[ID-1] unlocks a card), in the order of
-		// Main.InfoBeast: the rat, then each zone's families, its mimic, its cube and its named dragon (null: a
-		// card without a monster), then the fifth zone's: two demons, its cube (null), the lord.
+		// Main.InfoBeast: the rat, then each zone's families, its mimic, its cube and its named dragon, then the fifth
+		// zone's: two demons, its cube (null: a card without a monster, as no level makes it), the lord.
 		static readonly string[] Cards =
 		{
 			"Zone1-Rat",
 			"Zone1-Feral1", "Zone1-Feral2", "Zone1-Feral3", "Zone1-Element1", "Zone1-Element2", "Zone1-Element3",
 			"Zone1-Magic1", "Zone1-Magic2", "Zone1-Magic3", "Zone1-Drain1", "Zone1-Drain2", "Zone1-Drain3",
 			"Zone1-Poison1", "Zone1-Poison2", "Zone1-Poison3", "Zone1-Undead1", "Zone1-Undead2", "Zone1-Undead3",
-			"Zone1-Mimic", "Zone1-Cube", null,
+			"Zone1-Mimic", "Zone1-Cube", "Zone1-Firnen",
 			"Zone2-Feral1", "Zone2-Feral2", "Zone2-Feral3", "Zone2-Element1", "Zone2-Element2", "Zone2-Element3",
 			"Zone2-Magic1", "Zone2-Magic2", "Zone2-Magic3", "Zone2-Drain1", "Zone2-Drain2", "Zone2-Drain3",
 			"Zone2-Poison1", "Zone2-Poison2", "Zone2-Poison3", "Zone2-Undead1", "Zone2-Undead2", "Zone2-Undead3",
-			"Zone2-Mimic", "Zone2-Cube", null,
+			"Zone2-Mimic", "Zone2-Cube", "Zone2-Ancalagon",
 			"Zone3-Feral1", "Zone3-Feral2", "Zone3-Feral3", "Zone3-Element1", "Zone3-Element2", "Zone3-Element3",
 			"Zone3-Magic1", "Zone3-Magic2", "Zone3-Magic3", "Zone3-Drain1", "Zone3-Drain2", "Zone3-Drain3",
 			"Zone3-Poison1", "Zone3-Poison2", "Zone3-Poison3", "Zone3-Undead1", "Zone3-Undead2", "Zone3-Undead3",
-			"Zone3-Mimic", "Zone3-Cube", null,
+			"Zone3-Mimic", "Zone3-Cube", "Zone3-Faranth",
 			"Zone4-Feral1", "Zone4-Feral2", "Zone4-Feral3", "Zone4-Element1", "Zone4-Element2", "Zone4-Element3",
 			"Zone4-Magic1", "Zone4-Magic2", "Zone4-Magic3", "Zone4-Drain1", "Zone4-Drain2", "Zone4-Drain3",
 			"Zone4-Poison1", "Zone4-Poison2", "Zone4-Poison3", "Zone4-Undead1", "Zone4-Undead2", "Zone4-Undead3",
-			"Zone4-Mimic", "Zone4-Cube", null,
+			"Zone4-Mimic", "Zone4-Cube", "Zone4-Slathborg",
 			"Zone5-FeralDemon", "Zone5-PoisonDemon", null, "Zone5-LordDemon",
 		};
 

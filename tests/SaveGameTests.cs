@@ -214,8 +214,8 @@ public class SaveGameTests : GameSession
         Assert.Equal(saved, Hero.GetPosition());
     }
 
-    // Winning: the stairs of the last level lead to the end scene, with the score and the veteran bonuses,
-    // and back to the menu.
+    // Winning: Belial's heart, taken on the last level, opens the teleport to the end scene, with the score
+    // and the veteran bonuses, and back to the menu.
     [Fact]
     public void TheLastStairsEndTheGameWithTheScoreAndTheVeteranBonuses()
     {
@@ -224,6 +224,8 @@ public class SaveGameTests : GameSession
         CreateHero("Victor", 1, "Death Permanent");
         Assert.Equal(CrawlerScenes.LastLevel, Framework.mapLoader.currentMapID);
         Main.ActiveHeroStats.Score = 1234;
+        Assert.Throws<InvalidOperationException>(() => Stairs(GeneralObject.TeleportType.Down));
+        Take("Heart of Belial");
         TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal("EndMenu", Scene);
         string end = Run("show");
@@ -241,7 +243,7 @@ public class SaveGameTests : GameSession
         Assert.True(GameObject.Find("NewGameVeteran").activeSelf);
     }
 
-    // An infinite game (as UIStart.NewGameInfinite leaves it) goes on from the last stairs to its next
+    // An infinite game (as UIStart.NewGameInfinite leaves it) goes on from Belial's heart to its next
     // run (map 26), one difficulty harder, on a fresh slot.
     [Fact]
     public void AnInfiniteGameGoesOnToItsNextRun()
@@ -250,6 +252,7 @@ public class SaveGameTests : GameSession
         Run("call UIStart.NewGameZ5");
         CreateHero("Endless", 1, "Death Permanent");
         Main.InfiniteGame = true;
+        Take("Heart of Belial");
         TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal(CrawlerScenes.LastLevel + 1, MapLoader.instance.currentMapID);
         Assert.Equal(GameState.Crawler, Main.MyState);
