@@ -76,13 +76,14 @@ namespace Player
 			GameObject go = Child("Level" + id, loader);
 			DungeonGenerator level = go.AddComponent<DungeonGenerator>();
 			Common(level, 40, 30, Zone(id));
+			level.mapPatches = Rooms(id);
 			level.roomCount = new Vector2(5, 8);
 			level.roomWidth = new Vector2(4, 8);
 			level.roomHeight = new Vector2(4, 6);
 			level.roomArchetype = new List<RoomArcheType> { RoomArcheType.hall, RoomArcheType.columns, RoomArcheType.dining, RoomArcheType.guard };
 			level.ChanceArchetype = new List<float> { 60, 10, 10, 10, 10 };
-			level.roomHazard = new List<RoomHazard> { RoomHazard.hidden, RoomHazard.locked, RoomHazard.trapped };
-			level.ChanceHazard = new List<float> { 85, 5, 5, 5 };
+			level.roomHazard = new List<RoomHazard> { RoomHazard.hidden, RoomHazard.locked, RoomHazard.trapped, RoomHazard.flooded, RoomHazard.sewerspill, RoomHazard.overgrown };
+			level.ChanceHazard = new List<float> { 70, 5, 5, 5, 5, 5, 5 };
 			level.Doors = new List<DungeonGenerator.MapObject>
 			{
 				new DungeonGenerator.MapObject { myobject = Tile("Door"), chanceToDrop = 90 },
@@ -97,12 +98,48 @@ namespace Player
 			GameObject go = Child("Level" + id, loader);
 			CaveGenerator level = go.AddComponent<CaveGenerator>();
 			Common(level, 40, 30, Zone(id));
+			level.mapPatches = Rooms(id);
 			level.chanceForSolid = 0.45f;
 			level.stepAmount = 4;
 			level.neighboursToDie = 4;
 			level.neighboursToRevive = 4;
 			return level;
 		}
+
+		// The hand-made rooms (Maps/Patches/) of a generated level, by its place in its zone of six (0 its first
+		// level): the shop and the altar on the second and third, the werewolf's room and a bed on the fourth,
+		// the werewolf, the vault behind its wall of Force and maybe a secret room (its door hidden) on the
+		// fifth, the vault and Nestor's shrine on the last; the sign of the Danh-Ga Dungeon stands by the
+		// stairs up of the second zone's first level.
+		static List<MapPatchOption> Rooms(int id)
+		{
+			var rooms = new List<MapPatchOption>();
+			switch ((id - 1) % 6)
+			{
+				case 1:
+				case 2: rooms.Add(Room("Shop", 3, 2)); rooms.Add(Room("Altar", 2, 1)); break;
+				case 3: rooms.Add(Room("Werewolf", 2, 1)); rooms.Add(Room("Bed", 2, 1)); break;
+				case 4: rooms.Add(Room("Werewolf", 2, 1)); rooms.Add(Room("Force Vault", 1, 1)); rooms.Add(Room("Secret Spell", 2, 1, false, true)); break;
+				case 5: rooms.Add(Room("Force Vault", 1, 1)); rooms.Add(Room("Nestor", 2, 1)); break;
+			}
+			if (id == 7) rooms.Add(Room("Danh-Ga", 2, 1, entrance: true));
+			return rooms;
+		}
+
+		// A room placed at random, once (or maybe not, when not required), with a door (or a hidden one) dug
+		// from its node (x, y) toward the entrance, or around the entrance's stairs.
+		static MapPatchOption Room(string name, int x, int y, bool required = true, bool hidden = false, bool entrance = false) => new MapPatchOption
+		{
+			mapPatchPrefab = Prefab("Maps/Patches/" + name).GetComponent<MapPatch>(),
+			randomizePosition = true,
+			amountToSpawn = new Vector2(required ? 1 : 0, 1),
+			requiresPathToStart = true,
+			centerOffset = new Vector2(x, y),
+			needDoor = !entrance,
+			isRequired = required,
+			isHidden = hidden,
+			containEntrance = entrance,
+		};
 
 		// What every generated level has: its size, tiles, decorations, and its Enemy, Item, Actor and
 		// Miscellanous generators, by the zone of its depth (six levels a zone).

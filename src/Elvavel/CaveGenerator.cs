@@ -80,6 +80,10 @@ namespace Elvavel {
                 break;
             }
 
+            // The stairs' nodes are kept from the map patches, as a dungeon keeps its rooms.
+            notOverwrite[(int)entrancePosition.x, (int)entrancePosition.y] = true;
+            notOverwrite[(int)exitPosition.x, (int)exitPosition.y] = true;
+
 
 
         }

@@ -38,8 +38,9 @@ namespace Elvavel {
         /// Columns raise pillars; the other archetypes furnish the room along its walls with the
         /// floor decorations. A hidden room's doors turn into hidden doors, a locked room's into
         /// the closed door of Doors with a key left in the entrance room, and a trapped room gets
-        /// the traps of the enemy list. The other hazards have no tiles of their own. Rooms that
-        /// reach into a map patch keep what the patch made.
+        /// the traps of the enemy list. A flooded, spilt or overgrown room has its ground covered
+        /// with the general object of that hazard; a room on fire has no tiles of its own. Rooms
+        /// that reach into a map patch keep what the patch made.
         /// </summary>
         protected override void GenerateArchetype(ref bool[,] geometry, ref bool[,] patchgeometry) {
             ChanceRoll rollArchetype = new ChanceRoll(false);
@@ -80,6 +81,15 @@ namespace Elvavel {
                 }
                 else if (hazard == TELNODOR.RoomHazard.trapped) {
                     PlaceTraps(ref geometry, room);
+                }
+                else if (hazard == TELNODOR.RoomHazard.flooded) {
+                    CoverGround(ref geometry, room, "Flood");
+                }
+                else if (hazard == TELNODOR.RoomHazard.sewerspill) {
+                    CoverGround(ref geometry, room, "Sewer Spill");
+                }
+                else if (hazard == TELNODOR.RoomHazard.overgrown) {
+                    CoverGround(ref geometry, room, "Overgrowth");
                 }
             }
         }
@@ -231,6 +241,21 @@ namespace Elvavel {
                 geometry[x, y] = true;
                 Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Actor, traps[Random.Range(0, traps.Count)], x, y);
                 count--;
+            }
+        }
+
+        /// <summary>
+        /// Lays the named general object (General Objects/) on every open node of the room that
+        /// holds none yet: water, sewage or undergrowth that the hero wades through
+        /// (AI_Player.GoCheckWater).
+        /// </summary>
+        void CoverGround(ref bool[,] geometry, Room room, string groundName) {
+            for (int x = room.x; x < room.x + room.w; x++) {
+                for (int y = room.y; y < room.y + room.h; y++) {
+                    if (!geometry[x, y] && Framework.map.GetNodeAt(x, y).generalObj == null) {
+                        Framework.CreateMapObject(Elvavel.MapObject.ObjectType.GeneralObject, groundName, x, y);
+                    }
+                }
             }
         }
 
