@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -75,6 +76,26 @@ namespace Elvavel {
         /// </summary>
         public MapPatch CreateMapPatch(string name, int xMin, int xMax, int yMin, int yMax) {
             return Framework.CreateMapPatch(name, xMin, xMax, yMin, yMax, false, false, false, false);
+        }
+
+        /// <summary>
+        /// Keeps the patch cut under that name as a prefab in Resources/Maps/Patches/, where
+        /// Framework.LoadMapPatch finds it: its size, and each of its map objects as the prefab it
+        /// was made from, at its node.
+        /// </summary>
+        public void SaveMapPatch(string name) {
+            MapPatch patch = GameObject.Find(name).GetComponent<MapPatch>();
+            List<string> children = new List<string>();
+            for (int i = 0; i < patch.transform.childCount; i++) {
+                Transform child = patch.transform.GetChild(i);
+                MapObject.ObjectType type = child.GetComponent<MapObject>().objectType;
+                string folder = type == MapObject.ObjectType.Item ? "Items/" : type == MapObject.ObjectType.Actor ? "Actors/" : type == MapObject.ObjectType.GeneralObject ? "General Objects/" : "Tiles/";
+                children.Add("  {\"prefab\": \"" + folder + child.name + "\", \"position\": [" + (int)child.localPosition.x + ", " + (int)child.localPosition.y + "]}");
+            }
+
+            string folderPath = Application.dataPath + "/Resources/Maps/Patches/";
+            Directory.CreateDirectory(folderPath);
+            File.WriteAllText(folderPath + name + ".prefab", "{\"name\": \"" + name + "\",\n \"components\": [{\"type\": \"Elvavel.MapPatch\", \"fields\": {\"width\": " + patch.width + ", \"height\": " + patch.height + "}}],\n \"children\": [\n" + string.Join(",\n", children) + "\n ]\n}\n");
         }
     }
 }

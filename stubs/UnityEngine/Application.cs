@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Application: the save folder (Engine.PersistentDataPath), the old scene
+// Stand-in for Unity's UnityEngine.Application: the save folder (Engine.PersistentDataPath), the folder that
+// holds Resources/ (dataPath, the project's Assets folder in the editor), the old scene
 // loading calls, Quit (seen by the host through Engine.QuitRequested) and OpenURL (only written out).
 using System.IO;
 using UnityEngine.SceneManagement;
@@ -16,6 +17,8 @@ namespace UnityEngine
                 return path;
             }
         }
+
+        public static string dataPath => Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(Engine.ResourcesPath));
 
         public static void LoadLevel(string name) => SceneManager.LoadScene(name);
         public static void Quit() => Engine.QuitRequested = true;
