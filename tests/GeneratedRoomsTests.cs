@@ -11,13 +11,12 @@ using Xunit;
 /// </summary>
 public class GeneratedRoomsTests : GameSession
 {
-    // Down the stairs, then the level's monsters taken away (as NewGame does), so that none stands in the way.
+    // Down the stairs, then the level's monsters taken away, so that none stands in the way.
     void Descend()
     {
         TakeStairs(GeneralObject.TeleportType.Down);
         foreach (Actor actor in Framework.map.registeredActorsRef.Values.Where(a => !a.isTheMainActor).ToList())
-            actor.statistics.health.Set(0f, actor.statistics.health.Max);
-        Run("wait 0.5");
+            Framework.DestroyMapObject(actor.GetMapObject());
     }
 
     // The nodes of the current map whose special object, or general object, has the name.
