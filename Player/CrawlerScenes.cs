@@ -76,7 +76,7 @@ namespace Player
 		{
 			GameObject go = Child("Level" + id, loader);
 			DungeonGenerator level = go.AddComponent<DungeonGenerator>();
-			Common(level, 40, 30, Zone(id));
+			Common(level, 40, 30);
 			// The trapped rooms take their traps from the enemy list.
 			level.GetComponent<EnemyGenerator>().enemyList.Add(new EnemyGenerator.Enemy { enemyObj = Prefab("Actors/Zone1-Trap"), spawnChance = 5 });
 			level.mapPatches = Rooms(id);
@@ -100,7 +100,7 @@ namespace Player
 		{
 			GameObject go = Child("Level" + id, loader);
 			CaveGenerator level = go.AddComponent<CaveGenerator>();
-			Common(level, 40, 30, Zone(id));
+			Common(level, 40, 30);
 			level.mapPatches = Rooms(id);
 			level.chanceForSolid = 0.45f;
 			level.stepAmount = 4;
@@ -145,8 +145,8 @@ namespace Player
 		};
 
 		// What every generated level has: its size, tiles, decorations, and its Enemy, Item, Actor and
-		// Miscellanous generators, by the zone of its depth (six levels a zone).
-		static void Common(MapGenerator level, int width, int height, int zone)
+		// Miscellanous generators (the monsters are picked by depth on their placeholder).
+		static void Common(MapGenerator level, int width, int height)
 		{
 			level.width = width;
 			level.height = height;
@@ -209,13 +209,9 @@ namespace Player
 		static void Nest(MapGenerator level, int id)
 		{
 			if (!Nests.TryGetValue(id, out string dragon)) return;
-			MapPatch nest = Prefab("Maps/Patches/Nest " + dragon).GetComponent<MapPatch>();
-			level.mapPatches.Add(new MapPatchOption { mapPatchPrefab = nest, randomizePosition = true, amountToSpawn = new Vector2(1, 1), centerOffset = new Vector2(2, 2), requiresPathToStart = true, isRequired = true });
+			level.mapPatches.Add(Room("Nest " + dragon, 2, 2));
 			if (id % 6 == 0 || id == LastLevel) level.exitTeleport = null;
 		}
-
-		// The zone of a level: six levels a zone, as ELVAVEL_UI.CheckLevel counts them.
-		static int Zone(int id) => id < 7 ? 1 : id < 13 ? 2 : id < 19 ? 3 : id < 25 ? 4 : 5;
 
 		// The bestiary's cards by monster ID (Actor.ID, 1-based; Main.MobsID[ID-1] unlocks a card), in the order of
 		// Main.InfoBeast: the rat, then each zone's families, its mimic, its cube and its named dragon, then the fifth
