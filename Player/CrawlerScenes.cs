@@ -79,8 +79,8 @@ namespace Player
 			level.roomCount = new Vector2(5, 8);
 			level.roomWidth = new Vector2(4, 8);
 			level.roomHeight = new Vector2(4, 6);
-			level.roomArchetype = new List<RoomArcheType> { RoomArcheType.hall, RoomArcheType.columns, RoomArcheType.dining, RoomArcheType.guard };
-			level.ChanceArchetype = new List<float> { 60, 10, 10, 10, 10 };
+			level.roomArchetype = new List<RoomArcheType> { RoomArcheType.hall, RoomArcheType.columns, RoomArcheType.dining, RoomArcheType.guard, RoomArcheType.chasm };
+			level.ChanceArchetype = new List<float> { 60, 10, 10, 10, 10, 10 };
 			level.roomHazard = new List<RoomHazard> { RoomHazard.hidden, RoomHazard.locked, RoomHazard.trapped };
 			level.ChanceHazard = new List<float> { 85, 5, 5, 5 };
 			level.Doors = new List<DungeonGenerator.MapObject>

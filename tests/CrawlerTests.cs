@@ -92,6 +92,32 @@ public class CrawlerTests : GameSession
         Assert.Equal(stairs, At);
     }
 
+    // A chasm: the dungeon below the crypt made of chasm rooms only; the hero steps into a chasm from the
+    // open floor beside it and falls to the level below, onto open ground.
+    [Fact]
+    public void SteppingIntoAChasmFallsToTheNextLevel()
+    {
+        NewGame();
+        DungeonGenerator dungeon = Framework.mapLoader.transform.GetChild(1).GetComponent<DungeonGenerator>();
+        dungeon.roomArchetype = new List<RoomArcheType> { RoomArcheType.chasm };
+        dungeon.ChanceArchetype = new List<float> { 0, 100 };
+        TakeStairs(GeneralObject.TeleportType.Down);
+        Assert.Equal("Level2", Framework.map.name);
+
+        (string button, int dx, int dy)[] steps = { ("MoveUp", 0, 1), ("MoveDown", 0, -1), ("MoveLeft", -1, 0), ("MoveRight", 1, 0) };
+        var edges = from x in Enumerable.Range(1, Framework.map.width - 2) from y in Enumerable.Range(1, Framework.map.height - 2) from step in steps
+                    where Framework.map.GetNodeAt(x, y).geometry.objectsubType == MapObject.ObjectSubType.Chasm
+                        && Framework.map.GetNodeAt(x - step.dx, y - step.dy).IsWalkable(ignoreNotVisible: true)
+                    select (x, y, step);
+        var (chasmX, chasmY, into) = edges.First();
+        Place(chasmX - into.dx, chasmY - into.dy);
+        Assert.Equal(':', Cell(chasmX, chasmY));
+        Run("press " + into.button);
+        Run("wait 2.5");
+        Assert.Equal("Level3", Framework.map.name);
+        Assert.False(Framework.map.GetNodeAt((int)At.x, (int)At.y).geometry.isSolid);
+    }
+
     // Moving: one step in each of the eight directions (the hero starts in the first room of the crypt),
     // then a click on a cell far away, which the hero walks to.
     [Fact]

@@ -35,7 +35,8 @@ namespace Elvavel {
         /// <summary>
         /// Rolls an archetype and a hazard for every room but the entrance and exit rooms (0 and
         /// 1), the first chance of each list standing for none, and lays them out over the room.
-        /// Columns raise pillars; the other archetypes furnish the room along its walls with the
+        /// Columns raise pillars; a chasm opens inside the room's edges; the other archetypes
+        /// furnish the room along its walls with the
         /// floor decorations. A hidden room's doors turn into hidden doors, a locked room's into
         /// the closed door of Doors with a key left in the entrance room, and a trapped room gets
         /// the traps of the enemy list. The other hazards have no tiles of their own. Rooms that
@@ -67,6 +68,9 @@ namespace Elvavel {
 
                 if (archetype == TELNODOR.RoomArcheType.columns) {
                     PlaceColumns(ref geometry, room);
+                }
+                else if (archetype == TELNODOR.RoomArcheType.chasm) {
+                    PlaceChasm(ref geometry, room);
                 }
                 else if (archetype != TELNODOR.RoomArcheType.empty) {
                     FurnishRoom(ref geometry, room);
@@ -117,6 +121,49 @@ namespace Elvavel {
                     Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Geometry, solidTiles[Random.Range(0, solidTiles.Count)].gameObject.name, x, y);
                 }
             }
+        }
+
+        /// <summary>
+        /// A chasm fills the room inside its edges, so the walk along the edges still joins its
+        /// doors. A node stays floor where a chasm would part its open neighbours (another room or
+        /// a corridor crossing this one), and so does the entrance.
+        /// </summary>
+        void PlaceChasm(ref bool[,] geometry, Room room) {
+            for (int x = room.x + 1; x < room.x + room.w - 1; x++) {
+                for (int y = room.y + 1; y < room.y + room.h - 1; y++) {
+                    bool entrance = x == (int)entrancePosition.x && y == (int)entrancePosition.y;
+                    if (entrance || !IsFree(ref geometry, x, y) || PartsNeighbours(ref geometry, x, y)) {
+                        continue;
+                    }
+                    geometry[x, y] = true;
+                    Framework.CreateMapObject(Elvavel.MapObject.ObjectType.Geometry, "Chasm", x, y);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The eight neighbours taken in a ring, the even ones beside the node: the open ones
+        /// beside it stay joined without it when, counting around the ring, no more than one group
+        /// of them is left apart (one beside is joined to the next through the corner between).
+        /// </summary>
+        bool PartsNeighbours(ref bool[,] geometry, int x, int y) {
+            int[] dx = { 1, 1, 0, -1, -1, -1, 0, 1 };
+            int[] dy = { 0, 1, 1, 1, 0, -1, -1, -1 };
+            bool[] open = new bool[8];
+            for (int i = 0; i < 8; i++) {
+                int nx = x + dx[i], ny = y + dy[i];
+                open[i] = nx >= 0 && ny >= 0 && nx < width && ny < height && !geometry[nx, ny];
+            }
+            int beside = 0, joined = 0;
+            for (int i = 0; i < 8; i += 2) {
+                if (open[i]) {
+                    beside++;
+                    if (open[i + 1] && open[(i + 2) % 8]) {
+                        joined++;
+                    }
+                }
+            }
+            return beside - joined > 1;
         }
 
         /// <summary>
