@@ -142,9 +142,9 @@ namespace Elvavel {
         }
 
         /// <summary>
-        /// The eight neighbours taken in a ring, the even ones beside the node: the open ones
-        /// beside it stay joined without it when, counting around the ring, no more than one group
-        /// of them is left apart (one beside is joined to the next through the corner between).
+        /// True when closing the node would part the open nodes beside it. Going round its eight
+        /// neighbours (the even ones beside it, the odd ones its corners), two open nodes beside it
+        /// stay joined through the open corner between them; more than one group means a parting.
         /// </summary>
         bool PartsNeighbours(ref bool[,] geometry, int x, int y) {
             int[] dx = { 1, 1, 0, -1, -1, -1, 0, 1 };
