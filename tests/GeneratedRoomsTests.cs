@@ -87,7 +87,8 @@ public class GeneratedRoomsTests : GameSession
         level2.roomHazard = new List<RoomHazard> { RoomHazard.flooded };
         level2.ChanceHazard = new List<float> { 0f, 100f };
         Descend();
-        Vector2 water = Nodes("Flood").First(n => Nodes("Flood").Contains(n + Vector2.right) && Framework.map.IsNodeWalkable((int)n.x + 1, (int)n.y, false, false, false, true));
+        Vector2 water = Nodes("Flood").First(n => Nodes("Flood").Contains(n + Vector2.right)
+            && Framework.map.IsNodeWalkable((int)n.x, (int)n.y, false, false, false, true) && Framework.map.IsNodeWalkable((int)n.x + 1, (int)n.y, false, false, false, true));
         Place((int)water.x, (int)water.y);
         Hero.isOnFire = true;
         Press("MoveRight");

@@ -55,7 +55,8 @@ public class ItemTests : GameSession
         Press("MoveRight");
         foreach (Item i in loot) Press("Take");
         Assert.Equal(0, chest.GetItemCount());
-        Assert.All(loot, i => Assert.True(Hero.inventory.items.Contains(i) || i.myType == Item.EquipmentType.Basic));
+        // A stackable item joins the stack of its name.
+        Assert.All(loot, i => Assert.True(Hero.inventory.items.Exists(h => h.Name == i.Name) || i.myType == Item.EquipmentType.Basic));
 
         foreach (string p in new[] { "Potion Random", "Scroll random", "Food Random", "Key Random", "Weapon Random", "Armor Random", "Jewel Random" })
             Framework.CreateMapObject<MapObject>(MapObject.ObjectType.Item, p, 8, 5);

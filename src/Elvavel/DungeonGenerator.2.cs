@@ -315,8 +315,9 @@ namespace Elvavel {
 
             if (randomEntrancePosition)
                 entrancePosition = RandomRoomPosition();
+            // The exit is drawn again while it falls on the entrance, as the cave makes sure too.
             if (randomExitPosition)
-                exitPosition = RandomRoomPosition();
+                do exitPosition = RandomRoomPosition(); while (exitPosition == entrancePosition);
 
             myRooms.Clear();
             roomCenters.Clear();
