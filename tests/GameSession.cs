@@ -199,6 +199,8 @@ public abstract class GameSession : TestFolder
     {
         Vector2 stairs = Stairs(type);
         Place((int)stairs.x, (int)stairs.y);
+        // What lies on the stairs (a locked room's key lies on the entrance) is taken first.
+        for (int i = 0; i < 5 && Framework.map.GetNodeAt((int)stairs.x, (int)stairs.y).GetItemCount() > 0; i++) Press("Take");
         Run("press Take");
         Run("wait 2.5");
         return stairs;
