@@ -225,6 +225,7 @@ namespace Player
 					case Text t when t.enabled && !string.IsNullOrWhiteSpace(t.text): shown = Clean(t.text); break;
 					case Slider s: shown = s.value.ToString(CultureInfo.InvariantCulture); break;
 					case Toggle t: shown = t.isOn ? "on" : "off"; break;
+					case UnityEngine.EventSystems.EventTrigger when go.GetComponent<Image>().sprite is Sprite rune: shown = rune.name; break;
 					case TMP_InputField f: shown = "\"" + f.text + "\""; break;
 					case TMP_Dropdown d:
 						shown = d.value + (Scenes.Options.TryGetValue(d, out string[] o) && d.value < o.Length ? " " + o[d.value] : "");

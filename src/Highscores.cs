@@ -110,9 +110,9 @@ public class Highscores : MonoBehaviour {//UI Script - Scene
                     // These lookups index TSprite directly, so a missing "nofood" or "food" key
                     // throws KeyNotFoundException. Lookups from enum names are checked first and
                     // fall back to an empty string.
-                    food = Main.TSprite["nofood"];
-                } else {
                     food = Main.TSprite["food"];
+                } else {
+                    food = Main.TSprite["nofood"];
                 }
 
                 //Hero Stats Label

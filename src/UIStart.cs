@@ -392,6 +392,7 @@ public class UIStart : MonoBehaviour {
 			}
 			// Only the first warrior rune starts out known.
 			GameData.Instance.WarriorRunes[0].isKnown = true;
+			Main.MyknownSpells[0] = true;
 			Main.ActiveHeroStats.BaseStrength = 17;
 			Main.ActiveHeroStats.BaseDexterity = 14;
 			Main.ActiveHeroStats.BaseConstitution = 16;

@@ -478,6 +478,7 @@ public class CrawlerTests : GameSession
         Assert.Equal(7, Main.SlotChoice);
         Assert.Equal("Rookie Knight", Main.ActiveHeroStats.Name);
         Assert.True(GameData.Instance.WarriorRunes[0].isKnown);
+        Assert.True(Main.MyknownSpells[0]);
         Assert.Equal("CrawlerTraining", Framework.map.name);
         Assert.Equal(new Vector2(2, 3), At);
         Assert.Equal('K', Cell(5, 3));

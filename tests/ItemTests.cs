@@ -516,7 +516,9 @@ public class ItemTests : GameSession
         Press("MoveRight");
         // The dragon's bestiary card may lie there too.
         for (int i = 0; i < 2 && !Log().Contains("You found a new Rune Spell!"); i++) Press("Take");
-        Assert.Contains("[RuneChoice]", Run("show"));
+        string choice = Run("show");
+        Assert.Contains("[RuneChoice]", choice);
+        Assert.Contains("School1: WarriorJustice2", choice);
         Run("call UIChooseRune.ChooseRuneNum 1");
         Assert.True(GameData.Instance.WarriorRunes[1].isKnown);
     }

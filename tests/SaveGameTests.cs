@@ -270,7 +270,7 @@ public class SaveGameTests : GameSession
     public void HighScoresLocalAndOnlineAndTheAchievements()
     {
         Directory.CreateDirectory(folder);
-        ES2.Save(new List<string> { new DeadStat { Name = "Ysolde", Level = 20, MobName = "", Score = 4321 }.Serialize(),
+        ES2.Save(new List<string> { new DeadStat { Name = "Ysolde", Level = 20, MobName = "", Score = 4321, UseHunger = true }.Serialize(),
             new DeadStat { Name = "Bram", Level = 3, MobName = "Orc", DungeonLevel = 8, Score = 120 }.Serialize() }, Prefs("FallenHeroes"));
         ES2.Save(0f, Prefs("numversionf"));
         var unlocked = new bool[22];
@@ -288,6 +288,8 @@ public class SaveGameTests : GameSession
         Assert.Contains("Hero of Cyndaria!", scores);
         Assert.Contains("Score2: 120", scores);
         Assert.Contains("Killed on Depth 8 by an Orc", scores);
+        // A run with hunger is marked [food], one without [nofood], as in the slot list.
+        Assert.Matches(@"\[food\]  -- \[crown\] Hero of Cyndaria!(.|\n)*\[nofood\] Killed on Depth 8", scores);
         Assert.Contains("Run3: EMPTY", scores);
         Assert.Contains("BestScore: " + SteamFriends.GetPersonaName() + " 4321", scores);
         Assert.True(Main.isOnSteam);

@@ -84,7 +84,7 @@ namespace Elvavel {
         /// was made from, at its node.
         /// </summary>
         public void SaveMapPatch(string name) {
-            MapPatch patch = GameObject.Find(name).GetComponent<MapPatch>();
+            MapPatch patch = System.Array.Find(FindObjectsOfType<MapPatch>(), p => p.name == name);
             List<string> children = new List<string>();
             for (int i = 0; i < patch.transform.childCount; i++) {
                 Transform child = patch.transform.GetChild(i);
