@@ -96,6 +96,7 @@ public class DrawLine : MonoBehaviour
                 MyRecTransforms[ActiveLine - 1].rotation = Quaternion.Euler(0f, 0f, rotation);
 
                 ActiveLine = numi;
+                MyChoices.Add(numi);
 
                 Flames[ActiveLine - 1].SetActive(true);
                 MyLines[ActiveLine - 1].SetActive(true);
