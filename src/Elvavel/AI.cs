@@ -455,7 +455,7 @@ namespace Elvavel
 		}
 		
 		protected void PerformRandomWalkBehaviour(int chanceToRemainIdle = 25) {
-			if (UnityEngine.Random.Range(0, 100) < chanceToRemainIdle | this.owner.actorType != TELNODOR.ActorType.ForceWall) {
+			if (UnityEngine.Random.Range(0, 100) < chanceToRemainIdle | this.owner.actorType == TELNODOR.ActorType.ForceWall) {
 				this.owner.SetAction<Action_Idle>();
 				return;
 			} 
