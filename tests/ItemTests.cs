@@ -350,6 +350,7 @@ public class ItemTests : GameSession
         Actor rat = Rat(8, 9, 1f);
         rat.statistics.experienceYield.Set(150f, 150f);
         for (int i = 0; i < 20 && rat != null; i++) Press("MoveRight");
+        Run("wait 1");
         Assert.Equal(2, Hero.experienceSystem.level);
 
         Press("Skills");
@@ -512,6 +513,7 @@ public class ItemTests : GameSession
         dragon.statistics.evasionChance.Set(-1f, -1f);
         dragon.statistics.defenseSkill.Set(0f, 0f);
         for (int i = 0; i < 30 && dragon != null; i++) Press("MoveRight");
+        Run("wait 1");
         Assert.Contains("Hero has killed Firnen!!!", Log());
         Press("MoveRight");
         // The dragon's bestiary card may lie there too.

@@ -299,13 +299,13 @@ public class AI_Player : AI
 										// the demo build. Maps 26 and 99 either end the game or,
 										// in infinite mode, start a new run one difficulty level
 										// harder, capped at Nightmare, after deleting the slot's
-										// saves. The map 7 check is separate from the chain below,
-										// so it also falls into the final else.
+										// saves. The map 7 check heads the chain below, so it
+										// does not also fall into the final else.
 										if(ter.teleport_loadMapID == 7 && Main.isDEMO){
 											ELVAVEL_UI.instance.BlackScreenOn();
 											StartCoroutine (BeforeTheEnd());
 										}
-										if(ter.teleport_loadMapID == 26){
+										else if(ter.teleport_loadMapID == 26){
 											ELVAVEL_UI.instance.BlackScreenOn();
 											if(!Main.InfiniteGame){
 												StartCoroutine (BeforeTheEnd());
@@ -695,7 +695,7 @@ public class AI_Player : AI
 											Main.ActiveHero.GetMapObject().TestAnimState();
 										}
 										owner.SetAction<Action_MeleeAttack>(owner.GetPosition() + Vector2.right);
-										StartCoroutine(WaitaBit(waitDuration));
+										StartCoroutine(WaitaBit(0.6f));
 									}
 								// CLashWith Special TElement
 								else
@@ -1210,7 +1210,7 @@ public class AI_Player : AI
 										ELVAVEL_UI.instance.BlackScreenOn();
 										StartCoroutine (BeforeTheEnd());
 									}
-									if(ter.teleport_loadMapID == 26){
+									else if(ter.teleport_loadMapID == 26){
 										ELVAVEL_UI.instance.BlackScreenOn();
 										if(!Main.InfiniteGame){
 											StartCoroutine (BeforeTheEnd());
@@ -2017,7 +2017,8 @@ public class AI_Player : AI
 	void FinishSpell()
 	{
 		canMoveAgain = true;
-		myEffect.StartToBlit();
+		if (myEffect != null)
+			myEffect.StartToBlit();
 	}
 
 	/// <summary>
