@@ -282,12 +282,12 @@ namespace Elvavel
 				PlaceDeco = true;
 				NameEffect = "Fire_Pillar";
 				
-				// The unit direction is not rounded here, and the (int) casts below truncate
-				// toward zero. For a hero at (0,0) aiming at (3,1), the direction is about
-				// (0.95,0.32); step 1 gives (3.95,1.32), which truncates to (3,1), the target
-				// itself. Off-axis aims can therefore hit the same tile more than once.
+				// The unit direction is snapped to one of eight directions, as for Tsunami, so
+				// each step lands on a new tile. For a hero at (0,0) aiming at (3,1), the
+				// direction is about (0.95,0.32), which rounds to (1,0); step 1 gives (4,1).
 				direction = position - posHero;
 				direction.Normalize ();
+				direction = new Vector2 (Mathf.RoundToInt (direction.x), Mathf.RoundToInt (direction.y));
 
 				dest = position + (1 * direction);
 				dest = new Vector2((int)dest.x, (int)dest.y);
@@ -682,7 +682,7 @@ namespace Elvavel
 			dest = new Vector2((int)dest.x, (int)dest.y);
 			if (TestThis(dest)) GoAttackThis(dest);
 			
-			GoAttackThis (positionToAttack);
+			if (TestThis(positionToAttack)) GoAttackThis (positionToAttack);
 		}
 
 		/// <summary>
