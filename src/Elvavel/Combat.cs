@@ -68,7 +68,7 @@ namespace Elvavel {
 			//###################################################
 			Statistics AttackerStats = RecalculateStat(attacker);
 			// The defender stats always come from the active hero, whoever is defending.
-			// defenderStats is not read anywhere below.
+			// DefenderStats is read only by the Turn Undead curse below.
 			Statistics DefenderStats = RecalculateStat(Main.ActiveHero);
 
 			// An attack on a defender that is already at minimum health ends here, so the death
@@ -426,11 +426,11 @@ namespace Elvavel {
 					//Curse mob
 					attacker.isCursed = true;
 					float CurseResistance = attacker.statistics.CurseResistance.Current;
-					float myValue = AttackerStats.curseChance.Current - (int)((CurseResistance * AttackerStats.curseChance.Current) / 100);
+					float myValue = DefenderStats.curseChance.Current - (int)((CurseResistance * DefenderStats.curseChance.Current) / 100);
 					float myDuration = Main.CurseDuration - (int)(CurseResistance * Main.CurseDuration / 100);
 					
 					//add buff curse
-					attacker.statistics.myCurse.Set(AttackerStats.cursePower.Current,AttackerStats.cursePower.Current);
+					attacker.statistics.myCurse.Set(DefenderStats.cursePower.Current,DefenderStats.cursePower.Current);
 					attacker.statistics.myCurseDuration.Set(myDuration,myDuration);
 					
 					//Create Curse Icon
@@ -674,7 +674,7 @@ namespace Elvavel {
 			//#############################################
 			float myMagicDamage = 0f;
 			if(AttackerStats.magicChance.Current > 0f ){
-				if(Main.myActiveRune.Name == TELNODOR.SpellNames.Multi_Shot){
+				if(attacker.faction == Actor.Faction.GoodGuys && Main.myActiveRune.Name == TELNODOR.SpellNames.Multi_Shot){
 					defender.GetComponent<AI>().isRoot = true;
 					defender.GetComponent<AI>().rootCounter = 0;
 				}
@@ -960,7 +960,7 @@ namespace Elvavel {
 			damageEffect = GameObject.Instantiate(damageEffect, defender.transform.position, Quaternion.EulerRotation(new Vector3(-45, 0,0))) as GameObject;
 			
 			//Update lifebar
-			if(defender.actorType != TELNODOR.ActorType.Projectile){
+			if(defender.actorType != TELNODOR.ActorType.Projectile && defender.lifeBar != null){
 				float hp1 = defender.GetTotalStatistics().health.Current/defender.GetTotalStatistics().health.Max;
 				if(hp1 < 0f){
 					hp1 = 0f;
