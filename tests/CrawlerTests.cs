@@ -337,6 +337,13 @@ public class CrawlerTests : GameSession
         Assert.True(Main.ActiveHeroStats.ProtectionBubble);
         Assert.True(ELVAVEL_UI.instance.Buffs[(int)Buffs.Protection_Bubble].activeSelf);
         Assert.Contains("Spell Protection Bubble  Casted", Log());
+
+        // The fixed stroke of Detect Monsters, cast at once, leaves no spell to aim.
+        Run("wait 2.1");
+        Hero.statistics.mana.Set(Hero.statistics.mana.Max, Hero.statistics.mana.Max);
+        Draw(1, 4, 5, 6, 7, 8);
+        Assert.Equal(Hero.statistics.mana.Max - 10, Hero.statistics.mana.Current);
+        Assert.False(Main.SpellPrecasted);
     }
 
     // Resting and hunger: sleeping heals and costs food until a key wakes the hero; running lasts as many

@@ -1130,17 +1130,17 @@ namespace Elvavel
                     this.InfoRMB[1].SetActive(false);
                     // The right-mouse hint depends on the active rune copy's range: melee shows
                     // one hint, any other range shows the other.
-                    if (Main.myActiveRune.myRange == TELNODOR.RuneRange.melee)
+                    if ((runeIndex >= 0) && (Main.myActiveRune.myRange == TELNODOR.RuneRange.melee))
                     {
                         this.InfoRMB[3].SetActive(true);
                     }
-                    else
+                    else if (runeIndex >= 0)
                     {
                         this.InfoRMB[2].SetActive(true);
                     }
-                    // The precast flag is set for every successful cast, including the immediate
-                    // buffs that have already taken effect.
-                    Main.SpellPrecasted = true;
+                    // The precast flag is set for every successful class rune cast, including the
+                    // immediate buffs that have already taken effect.
+                    Main.SpellPrecasted = (runeIndex >= 0);
                     Main.SpellDown = true;
                     // Mana is taken only here, after all checks, so failed or unknown casts cost
                     // nothing.
@@ -1152,6 +1152,7 @@ namespace Elvavel
                     this.RuneSpellImage.SetActive(true);
                     // Each cast gives 1 XP to the school of the rune, or 2 XP if the hero's
                     // affinity is Runes.
+                    if (runeIndex >= 0)
                     switch (Main.myActiveRune.Type)
                     {
                         case TELNODOR.Skills.Rune1:
