@@ -40,7 +40,7 @@ namespace Elvavel
         private static Dictionary<Vector2, bool> visited = new Dictionary<Vector2, bool>();
 
         /// <summary>
-        /// The target cell is the last new cell sampled, not necessarily `to` itself. If from
+        /// The target cell is the last new cell sampled, which is `to` rounded to a cell. If from
         /// equals to, nothing is added and the check runs against cell (0,0).
         /// </summary>
         public static bool HasFOV(ref MapNode[,] map, Vector2 from, Vector2 to, bool allowOnActor, bool allowBehindActor, bool allowBehindSolidGeography, bool allowifSeeThrough = false)
@@ -162,17 +162,17 @@ namespace Elvavel
         }
 
         /// <summary>
-        /// Samples 20 points along from→to (t = 0, 0.05, … 0.95) and rounds each one to a cell. The
-        /// end point itself is never sampled, so on lines longer than about 20 cells some cells are
-        /// skipped.
+        /// Samples points along from→to at most one cell apart on each axis, end point included,
+        /// and rounds each one to a cell.
         /// </summary>
         private static void GetNodesInLine(Vector2 from, Vector2 to)
         {
             Vector2 fromTo = to - from;                              // starting vector to end of line
-            // Float accumulation can reach about 0.99999 before it stops, so the count can be 21
-            // points instead of 20; because cells are deduplicated this does no harm.
-            for (float t = 0f; t < 1f; t += 0.05f)
+            // One step per cell along the longer axis; cells are deduplicated below.
+            int steps = Mathf.Max(1, Mathf.CeilToInt(Mathf.Max(Mathf.Abs(fromTo.x), Mathf.Abs(fromTo.y))));
+            for (int i = 0; i <= steps; i++)
             {
+                float t = (float)i / steps;
                 Vector2 temp = fromTo * t;                              // getting a new vector at a distance
 
                 // rounding the new vector to its integer form (to 17.00 from 17.24, for example)
