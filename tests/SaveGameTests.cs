@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Elvavel;
@@ -77,6 +78,10 @@ public class SaveGameTests : GameSession
         ELVAVEL_UI.instance.SetUpBuff(Buffs.Divine_Armor, 20f, 7f);
         Main.myShortcutType[0] = ShortcutType.rune;
         Main.myShortcutID[0] = 6;
+        // Saved and loaded where a decimal comma is written.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("") { NumberFormat = { NumberDecimalSeparator = ",", NumberGroupSeparator = "." } };
+        Main.ActiveHeroStats.Melee1HXP = 2.5f;
 
         Assert.False(Main.SlotFull[0]);
         TakeStairs(GeneralObject.TeleportType.Down);
@@ -106,6 +111,8 @@ public class SaveGameTests : GameSession
         Assert.Equal(GameData.Instance.WarriorRunes[5].Name, Main.myActiveRune.Name);
         Assert.True(ELVAVEL_UI.instance.Buffs[(int)Buffs.Divine_Armor].GetComponent<Buff>().isOn);
         Assert.Equal((ShortcutType.rune, 6), (Main.myShortcutType[0], Main.myShortcutID[0]));
+        Assert.Equal(2.5f, Main.ActiveHeroStats.Melee1HXP);
+        CultureInfo.CurrentCulture = culture;
 
         // Back in the menu, a new game in that slot asks first.
         Boot();

@@ -281,23 +281,22 @@ namespace Elvavel {
             // Index 13. It is written here, but Deserialize never parses it and always resets
             // TotalWeight to 0.
             fSerial += TotalWeight + "|";
-            fSerial += MaxWeight + "|";
-            fSerial += BaseExamineDuration + "|";
+            fSerial += MaxWeight.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += BaseExamineDuration.ToString(CultureInfo.InvariantCulture) + "|";
             fSerial += EvilEye + "|";
             fSerial += MirrorImage + "|";
             fSerial += Name + "|";
-            // Floats are written with the current culture, while Deserialize parses them with the
-            // invariant culture. Under a culture that uses a decimal comma, a value like 1.5 is
-            // written as "1,5" and does not read back as 1.5.
-            fSerial += manaRegen + "|";
-            fSerial += lifeRegen + "|";
+            // Floats that Deserialize reads back are written with the invariant culture, which is
+            // the culture Deserialize parses them with.
+            fSerial += manaRegen.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += lifeRegen.ToString(CultureInfo.InvariantCulture) + "|";
             fSerial += manaRegenTurn + "|";
             fSerial += lifeRegenTurn + "|";
-            fSerial += ModifSTR + "|";
-            fSerial += ModifDEX + "|";
-            fSerial += ModifCON + "|";
-            fSerial += ModifINT + "|";
-            fSerial += ModifWIS + "|";
+            fSerial += ModifSTR.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += ModifDEX.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += ModifCON.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += ModifINT.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += ModifWIS.ToString(CultureInfo.InvariantCulture) + "|";
             fSerial += BaseStrength + "|";
             fSerial += BaseDexterity + "|";
             fSerial += BaseConstitution + "|";
@@ -308,15 +307,15 @@ namespace Elvavel {
             fSerial += DivinityCON + "|";
             fSerial += DivinityWIS + "|";
             fSerial += DivinityINT + "|";
-            fSerial += Melee1HXP + "|";
-            fSerial += Melee2HXP + "|";
-            fSerial += RangedXP + "|";
-            fSerial += ThrownXP + "|";
-            fSerial += Rune1XP + "|";
-            fSerial += Rune2XP + "|";
-            fSerial += Rune3XP + "|";
-            fSerial += Rune4XP + "|";
-            fSerial += AppraiseXP + "|";
+            fSerial += Melee1HXP.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += Melee2HXP.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += RangedXP.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += ThrownXP.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += Rune1XP.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += Rune2XP.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += Rune3XP.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += Rune4XP.ToString(CultureInfo.InvariantCulture) + "|";
+            fSerial += AppraiseXP.ToString(CultureInfo.InvariantCulture) + "|";
             fSerial += (int)Melee1H + "|";
             fSerial += (int)Melee2H + "|";
             fSerial += (int)Ranged + "|";
@@ -330,7 +329,7 @@ namespace Elvavel {
             fSerial += (int)MyRune2 + "|";
             fSerial += (int)MyRune3 + "|";
             fSerial += (int)MyRune4 + "|";
-            fSerial += Score + "|";
+            fSerial += Score.ToString(CultureInfo.InvariantCulture) + "|";
             fSerial += NumKill + "|";
             fSerial += SpellWaiting + "|";
             fSerial += NumTurn + "|";
