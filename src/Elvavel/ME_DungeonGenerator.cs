@@ -55,9 +55,9 @@ namespace Elvavel {
 
             List<Vector2> roomCenters = new List<Vector2>();
 
-            // Two is subtracted as in the entrance/exit variant, but no entrance or exit room is
-            // made here, so fewer rooms than the rolled count are created.
-            int roomsToMake = Mathf.Max(0, Random.Range((int)roomCount.x, (int)roomCount.y + 1) - 2);
+            // No entrance or exit room is made here, so the rolled count of rooms is created
+            // as is.
+            int roomsToMake = Mathf.Max(0, Random.Range((int)roomCount.x, (int)roomCount.y + 1));
 
             for (int i = 0; i < roomsToMake; i++) {
                 Vector2 rndPos = RandomRoomPosition();
