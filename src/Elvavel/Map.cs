@@ -155,6 +155,7 @@ namespace Elvavel
                 this.DestroyMapObject(keyValuePair2.Value.GetMapObject());
             }
             this.registeredItemsRef.Clear();
+            this.lightSources.Clear();
             for (int i = 0; i < this.width; i++)
             {
                 for (int j = 0; j < this.height; j++)
