@@ -362,10 +362,10 @@ namespace Elvavel
 				{
 					if(obj.objectsubType == MapObject.ObjectSubType.Tombstone)
 					{
-						if (obj.ID==0)
+						if (obj.ID==0 && myTombs.Count > 0)
 						{
-							// Each unnumbered tombstone draws a distinct remaining index; with
-							// none left, Random.Range(0, 0) returns 0 and myTombs[0] throws.
+							// Each unnumbered tombstone draws a distinct remaining index; once
+							// none are left, later ones keep ID 0.
 							int myint = UnityEngine.Random.Range(0, myTombs.Count);
 							r= myTombs[myint];
 							obj.ID = r;
@@ -482,10 +482,13 @@ namespace Elvavel
 			{
 				amount += g.maxToSpawn*2;
 			}
-			// Loops until the count is reached with no try limit, so a map without enough free
-			// cells far enough from the start never ends.
+			// Stops early once a placement fails many times in a row, so a map without enough free
+			// cells far enough from the start gets fewer enemies.
+			int tries = 0;
 			while(j < amount)
 			{
+				if(tries++ > MAX_MAP_CREATION_ATTEMPTS * width * height)
+					break;
 				Vector2 position = GetRandomPosition();
 				if(map[(int) position.x, (int) position.y])
 					continue;
@@ -501,6 +504,7 @@ namespace Elvavel
 				Framework.CreateMapObject(MapObject.ObjectType.Actor, g.GetEnemy(), (int)position.x, (int)position.y);
 				map[(int) position.x, (int) position.y] = true;
 				j++;
+				tries = 0;
 			}
 		}
 
@@ -510,8 +514,11 @@ namespace Elvavel
 			ItemGenerator g = GetComponent<ItemGenerator>();
 			int amount = UnityEngine.Random.Range(g.minToSpawn, g.maxToSpawn);
 			int j = 0;
+			int tries = 0;
 			while(j < amount)
 			{
+				if(tries++ > MAX_MAP_CREATION_ATTEMPTS * width * height)
+					break;
 				Vector2 position = GetRandomPosition();
 				if(map[(int) position.x, (int) position.y])
 					continue;
@@ -531,13 +538,17 @@ namespace Elvavel
 				Framework.CreateMapObject(MapObject.ObjectType.Item, g.GetItem(), (int)position.x, (int)position.y);
 				map[(int) position.x, (int) position.y] = true;
 				j++;
+				tries = 0;
 			}
 			//Generate Misc Objects
 			MiscellanousGenerator mg = GetComponent<MiscellanousGenerator>();
 			int mamount = UnityEngine.Random.Range(mg.minToSpawn, mg.maxToSpawn);
 			int k = 0;
+			tries = 0;
 			while(k < mamount)
 			{
+				if(tries++ > MAX_MAP_CREATION_ATTEMPTS * width * height)
+					break;
 				Vector2 position = GetRandomPosition();
 				if(map[(int) position.x, (int) position.y])
 					continue;
@@ -560,6 +571,7 @@ namespace Elvavel
 				Framework.CreateMapObject(MapObject.ObjectType.Miscellaneous, mg.GetItem(), (int)position.x, (int)position.y);
 				map[(int) position.x, (int) position.y] = true;
 				k++;
+				tries = 0;
 			}
 		}
 
