@@ -96,7 +96,7 @@ namespace Elvavel
 					// Poison damage is the potion value plus half the active hero's level, stored
 					// as both current and max.
 					this.owner.statistics.myPoison.Set(this.statistics.poisonDamage.Current + Main.ActiveHero.experienceSystem.level / 2, this.statistics.poisonDamage.Current + Main.ActiveHero.experienceSystem.level / 2);
-					this.owner.statistics.myPoisonDuration.Set(this.statistics.poisonDamage.Current, this.statistics.poisonDamage.Current);
+					this.owner.statistics.myPoisonDuration.Set(duration, duration);
 					ELVAVEL_UI.instance.messageBox.AddEntry("You got poisoned.");
 					this.owner.isPoisoned = true;
 					vfX = GameData.Instance.MyEffect[2];
