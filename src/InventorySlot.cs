@@ -974,10 +974,9 @@ public class InventorySlot : MonoBehaviour, IDropHandler {
                                         // 10 dragged, the slot is set to 30 and the dragged stack
                                         // keeps 5.
                                         item.GetComponent<DragWHandler>().myItem.usageCount += tmp;
-                                        // A combined total of exactly 30 goes to the else branch.
-                                        // The slot then holds 30 and the dragged stack is left
-                                        // with 0 uses but still exists.
-                                        if (item.GetComponent<DragWHandler>().myItem.usageCount < 30)
+                                        // A combined total of exactly 30 is merged as well, so
+                                        // the dragged stack is destroyed.
+                                        if (item.GetComponent<DragWHandler>().myItem.usageCount <= 30)
                                         {
                                             Main.ActiveHero.inventory.DestroyInvItem(DragWHandler.itemBeingDragged.GetComponent<DragWHandler>().myItem);
                                             DragWHandler.itemBeingDragged.GetComponent<DragWHandler>().myItem.SlotNum = 0;
@@ -1029,7 +1028,7 @@ public class InventorySlot : MonoBehaviour, IDropHandler {
                                     {
                                         int tmp = DragWHandler.itemBeingDragged.GetComponent<DragWHandler>().myItem.usageCount;
                                         item.GetComponent<DragWHandler>().myItem.usageCount += tmp;
-                                        if (item.GetComponent<DragWHandler>().myItem.usageCount < 30)
+                                        if (item.GetComponent<DragWHandler>().myItem.usageCount <= 30)
                                         {
                                             Main.ActiveHero.inventory.DestroyInvItem(DragWHandler.itemBeingDragged.GetComponent<DragWHandler>().myItem);
                                             DragWHandler.itemBeingDragged.GetComponent<DragWHandler>().myItem.SlotNum = 0;

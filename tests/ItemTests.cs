@@ -137,6 +137,17 @@ public class ItemTests : GameSession
         Assert.DoesNotContain("Consumable2:", shown);
         Run("drag Consumable1 Consumable4");
         Assert.Contains("Consumable4: Health Potion x29", Run("show"));
+        // A stack that makes exactly thirty joins it as well.
+        Press("Inventory");
+        Lay("Potion Health").usageCount = 2;
+        Press("Take");
+        Press("Inventory");
+        Run("drag Consumable4 EatZone");
+        Run("drag Consumable1 Consumable4");
+        Run("wait 0.3");
+        shown = Run("show");
+        Assert.Contains("Consumable4: Health Potion x30", shown);
+        Assert.DoesNotContain("Consumable1:", shown);
 
         Item dagger = Hero.inventory.items.First(i => i.Name == "Dagger");
         Run("drag Bag5 DropZone");
