@@ -508,6 +508,7 @@ public class Main : MonoBehaviour {
 			target.color = newColor;
 			yield return null;
 		}
+		if (target != null && duration > 0) target.color = color;
 	}
 	
 	/// <summary>
@@ -522,5 +523,6 @@ public class Main : MonoBehaviour {
 			target.color = newColor;
 			yield return null;
 		}
+		if (target != null && duration > 0) target.color = color;
 	}
 }
