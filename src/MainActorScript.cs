@@ -106,6 +106,7 @@ public class MainActorScript : ELVAVEL_ScriptCallback
                 Main.lifeCounter = 0;
             }
 
+            bool diedThisTurn = false;
             if (owner.isPoisoned)
             {
                 if (!owner.gameObject.GetComponent<AI_Player>().isSleeping)
@@ -123,6 +124,7 @@ public class MainActorScript : ELVAVEL_ScriptCallback
                 owner.statistics.myPoisonDuration.Modify(-1);
                 if (owner.GetTotalStatistics().health.Current <= 0)
                 {
+                    diedThisTurn = true;
                     Main.KillingMob = "KillingEffect";
                     Main.KillingEffect = "Poison";
                     Main.KillingMobNamed = false;
@@ -153,8 +155,9 @@ public class MainActorScript : ELVAVEL_ScriptCallback
                 owner.statistics.health.Modify((int)-owner.GetTotalStatistics().myBleed.Current);
                 ELVAVEL_UI.instance.ShowDamageBleed(owner.gameObject, (int)owner.GetTotalStatistics().myBleed.Current);
                 owner.statistics.myBleedDuration.Modify(-1);
-                if (owner.GetTotalStatistics().health.Current <= 0)
+                if (!diedThisTurn && owner.GetTotalStatistics().health.Current <= 0)
                 {
+                    diedThisTurn = true;
                     Main.KillingMob = "KillingEffect";
                     Main.KillingEffect = "Bleeding";
                     Main.KillingMobNamed = false;
@@ -173,7 +176,7 @@ public class MainActorScript : ELVAVEL_ScriptCallback
                 owner.statistics.health.Modify((int)-owner.GetTotalStatistics().myFire.Current);
                 ELVAVEL_UI.instance.ShowDamageFire(owner.gameObject, (int)owner.GetTotalStatistics().myFire.Current);
                 owner.statistics.myFireDuration.Modify(-1);
-                if (owner.GetTotalStatistics().health.Current <= 0)
+                if (!diedThisTurn && owner.GetTotalStatistics().health.Current <= 0)
                 {
                     Main.KillingMob = "KillingEffect";
                     Main.KillingEffect = "Fire";

@@ -185,7 +185,14 @@ public class SaveGameTests : GameSession
         CreateHero("Doomed", 1, "Death Permanent");
         TakeStairs(GeneralObject.TeleportType.Down);
         Assert.True(Main.SlotFull[0]);
+        // Bleeding as well, he dies once, of the poison.
+        int deaths = Main.achievNumi[9];
+        Hero.isBleeding = true;
+        Hero.statistics.myBleed.Set(1f, 1f);
+        Hero.statistics.myBleedDuration.Set(30f, 30f);
         Die();
+        Assert.Equal(deaths + 1, Main.achievNumi[9]);
+        Assert.Equal("Poison", Main.KillingEffect);
         Run("press Take");
         Run("wait 0.2");
         Assert.Equal("MainMenu", Scene);
