@@ -66,7 +66,7 @@ public class RandomizeMonster : MonoBehaviour
             // range is the level's position inside its zone, counted from 1. Level 9 in zone 2
             // gives 9 - 6 = 3. Only 1..6 spawn anything; for other values the placeholder is still
             // removed below.
-            range = estLvl - ((Main.DungeonZone - 1) * 6);
+            range = estLvl - (Main.runNumber * 25) - ((Main.DungeonZone - 1) * 6);
 
             if (Main.DungeonZone == 5)
             {

@@ -271,10 +271,11 @@ public class SaveGameTests : GameSession
         Assert.Equal(CrawlerScenes.LastLevel + 1, MapLoader.instance.currentMapID);
         Assert.Equal(GameState.Crawler, Main.MyState);
         Assert.Equal(1, Main.runNumber);
-        // The next run starts at its first level: depth 26, the first zone.
+        // The next run starts at its first level: depth 26, the first zone, with its monsters.
         Assert.Equal(26, Main.EstimatedLevel);
         Assert.Equal(1, Main.DungeonZone);
         Assert.Equal(MonsterDiff.Tough, Main.ActiveHeroStats.MonsterDiff);
+        Assert.Contains(Framework.map.registeredActorsRef.Values, a => a.faction == Actor.Faction.BadGuys);
     }
 
     // High scores: the local list on the menu (a winner, a hero killed, the rows left empty), closed back to
