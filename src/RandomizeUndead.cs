@@ -64,9 +64,8 @@ public class RandomizeUndead : MonoBehaviour
                 Main.DungeonZone = 5;
             }
 
-            // levelInZone ignores runNumber, so on later runs it can fall outside 1 to 6 and no
-            // branch below spawns anything.
-            levelInZone = estimatedLevel - ((Main.DungeonZone - 1) * 6);
+            // levelInZone removes the runNumber shift, so it uses the same bands as above.
+            levelInZone = estimatedLevel - (Main.runNumber * 25) - ((Main.DungeonZone - 1) * 6);
 
             // Zone 5 always spawns the zone 4 rank 3 prefab.
             if (Main.DungeonZone == 5)
@@ -95,9 +94,8 @@ public class RandomizeUndead : MonoBehaviour
                 Framework.CreateMapObject(MapObject.ObjectType.Actor, "Zone" + zone + "-" + "Undead" + rank, x, y, curMap);
             }
 
-            // This chain starts fresh, so it is checked even after one of the branches above has
-            // spawned.
-            if (levelInZone == 3)
+            // This chain continues the one above, so only one branch spawns.
+            else if (levelInZone == 3)
             {
                 rank = 1;
                 Rando2 = UnityEngine.Random.Range(0, 100);
