@@ -59,6 +59,8 @@ public class UICreation1 : MonoBehaviour
 			buttonNutrition.SetActive(false);
 			normalDiffChoice.SetActive(false);
 			veteranDiffChoice.SetActive(true);
+			Main.ActiveHeroStats.MonsterDiff = MyDropDown[5].value == 1 ? TELNODOR.MonsterDiff.Nightmare : TELNODOR.MonsterDiff.Tough;
+			CalcHighScoreMod();
 		}
 		else if (Main.InfiniteGame)
 		{

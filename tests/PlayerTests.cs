@@ -110,6 +110,7 @@ public class PlayerTests : GameSession
         Run("call UIStart.ChoiceStartSlot 2");
         string page1 = Run("show");
         Assert.Contains("VeteranMonsters: 0 Tough", page1);
+        Assert.Equal(MonsterDiff.Tough, Main.ActiveHeroStats.MonsterDiff);
         Assert.DoesNotContain("Death:", page1);
         Run("set VeteranMonsters Nightmare");
         Assert.Contains("HighScore: HighScore: 200 %", Run("show"));
