@@ -2448,8 +2448,8 @@ public class UIInventory : MonoBehaviour
 			RunesSequence[i].SetActive(false);
 		}
 
-		// Runes 1 to 4 use the first school level and 5 to 8 the second; 9 to 11 use the third,
-		// and 12 and above the fourth.
+		// Runes 1 to 4 use the first school level and 5 to 8 the second; 9 to 12 use the third,
+		// and 13 and above the fourth.
 		if (numi <= 4)
 		{
 			NumiDico = 1;
@@ -2460,7 +2460,7 @@ public class UIInventory : MonoBehaviour
 			NumiDico = 2;
 			level = (int)Main.ActiveHeroStats.Rune2;
 		}
-		else if (numi < 12)
+		else if (numi <= 12)
 		{
 			NumiDico = 3;
 			level = (int)Main.ActiveHeroStats.Rune3;
@@ -4357,7 +4357,7 @@ public class UIInventory : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Pays for the pedestal item, drops it at the panel's position and replaces the pedestal with
+	/// Pays for the pedestal item, drops it at the pedestal's position and replaces the pedestal with
 	/// its destroyed form.
 	/// </summary>
 	public void BuyItemYes()
@@ -4374,8 +4374,8 @@ public class UIInventory : MonoBehaviour
 
 		Main.ActiveHero.statistics.Gold.Modify(-myPedestal.GetComponent<MapObject>().GoldToGet);
 		ELVAVEL_UI.instance.UpdateUI();
-		// Drop coordinates come from this panel's transform, not from the pedestal.
-		myPedestal.gameObject.GetComponent<LootTable>().DropItems((int)gameObject.transform.position.x, (int)gameObject.transform.position.y);
+		// Drop coordinates come from the pedestal's transform.
+		myPedestal.gameObject.GetComponent<LootTable>().DropItems((int)myPedestal.transform.position.x, (int)myPedestal.transform.position.y);
 		Elvavel.Framework.CreateMapObject(MapObject.ObjectType.Miscellaneous, myPedestal.GetComponent<MapObject>().DestroyedName, (int)myPedestal.transform.position.x, (int)myPedestal.transform.position.y, Elvavel.Framework.map);
 	}
 
