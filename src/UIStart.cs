@@ -123,6 +123,7 @@ public class UIStart : MonoBehaviour {
         Main.testZ2 = false;
 		Main.testZ3 = false;
 		Main.testZ4 = false;
+		Main.testZ5 = false;
 
 		Main.VeteranGame = false;
 		Main.InfiniteGame = false;
@@ -136,6 +137,7 @@ public class UIStart : MonoBehaviour {
 		Main.testZ2 = false;
 		Main.testZ3 = false;
 		Main.testZ4 = false;
+		Main.testZ5 = false;
 		Main.VeteranGame = true;
         Main.InfiniteGame = false;
         Main.runNumber = 0;
@@ -148,6 +150,7 @@ public class UIStart : MonoBehaviour {
 		Main.testZ2 = false;
 		Main.testZ3 = false;
 		Main.testZ4 = false;
+		Main.testZ5 = false;
 		Main.VeteranGame = false;
 		Main.InfiniteGame = true;
 		Main.runNumber = 0;
@@ -461,6 +464,7 @@ public class UIStart : MonoBehaviour {
 			Main.NewGame = false;
 			Loader.SetActive(true);
 			Main.isTutorial = false;
+			LoadGame.Slot(numiSlot);
 
 			SceneManager.LoadSceneAsync("CrawlerLevel0");
 		}
@@ -475,6 +479,9 @@ public class UIStart : MonoBehaviour {
 		Main.SlotChoice = numiSlot;
 		Main.ReloadSave = false;
 		Main.NewGame = true;
+		GameData.Instance.InitRunes();
+
+		Main.EstimatedLevel = 0;
 		GoPanel(1);
 		AudioController.Play("Click");
 	}

@@ -122,6 +122,12 @@ public class SaveGameTests : GameSession
         Assert.Contains("[ConfirmOverwrite]", Run("show"));
         Run("call UIStart.BackQuestionNew");
         Assert.Contains("[NewGameSlots]", Run("show"));
+        // The question can load the slot instead.
+        Run("call UIStart.ChoiceStartSlot 1");
+        Run("call UIStart.YesQuestionLoad");
+        Run("wait 1");
+        Assert.Equal(there, Hero.GetPosition());
+        Assert.Equal("Bob", Main.ActiveHeroStats.Name);
     }
 
     // What the settings (at once for the music), the runs, the bestiary, the veteran bonuses and the
