@@ -248,10 +248,10 @@ namespace Elvavel
         {
             // The offset is truncated to whole tiles, and the punch moves 0.4 of a tile toward the
             // target. For example, a target one tile to the right gives a punch of +0.4 on x.
-            var num = (int) transform.position.x - (int) positionToAttack.x;
-            var num2 = (int) transform.position.y - (int) positionToAttack.y;
-            var num3 = -(num * 0.4f);
-            var num4 = -(num2 * 0.4f);
+            var dx = (int) transform.position.x - (int) positionToAttack.x;
+            var dy = (int) transform.position.y - (int) positionToAttack.y;
+            var punchX = -(dx * 0.4f);
+            var punchY = -(dy * 0.4f);
             if (myPunch != null)
             {
                 DOTween.Complete(myMove);
@@ -259,15 +259,11 @@ namespace Elvavel
 
             // Only the child sprite is tweened, so the map position is unchanged. RedoPosition
             // moves the child back to its local origin when the punch ends.
-            myPunch = Child.transform.DOPunchPosition(new Vector3(num3, num4, 0f), 0.2f, 2).OnComplete(RedoPosition);
+            myPunch = Child.transform.DOPunchPosition(new Vector3(punchX, punchY, 0f), 0.2f, 2).OnComplete(RedoPosition);
         }
 
         public void FallIn(Vector2 positionToAttack)
         {
-            var num = (int) transform.position.x - (int) positionToAttack.x;
-            var num2 = (int) transform.position.y - (int) positionToAttack.y;
-            var num3 = -(num * 0.4f);
-            var num4 = -(num2 * 0.4f);
             if (myMove != null)
             {
                 DOTween.Complete(myMove);
@@ -871,29 +867,29 @@ namespace Elvavel
         private void SortDeathStats()
         {
             var list = new List<DeadStat>();
-            var num = 0;
-            var num2 = 0;
+            var bestScore = 0;
+            var bestIndex = 0;
             // Selection sort in descending score order: each pass moves the highest remaining
             // score into the new list. Ties go to the later entry because the test is >=.
             while (Main.ListDeathStats.Count > 0)
             {
                 for (var i = 0; i < Main.ListDeathStats.Count; i++)
                 {
-                    // num starts at 0, so an entry with a negative score never updates num2. Index
-                    // 0 is then taken by default for that pass.
-                    if (!(Main.ListDeathStats[i].Score >= num))
+                    // bestScore starts at 0, so an entry with a negative score never updates
+                    // bestIndex. Index 0 is then taken by default for that pass.
+                    if (!(Main.ListDeathStats[i].Score >= bestScore))
                     {
                         continue;
                     }
 
-                    num2 = i;
-                    num = (int) Main.ListDeathStats[i].Score;
+                    bestIndex = i;
+                    bestScore = (int) Main.ListDeathStats[i].Score;
                 }
 
-                list.Add(Main.ListDeathStats[num2]);
-                Main.ListDeathStats.RemoveAt(num2);
-                num = 0;
-                num2 = 0;
+                list.Add(Main.ListDeathStats[bestIndex]);
+                Main.ListDeathStats.RemoveAt(bestIndex);
+                bestScore = 0;
+                bestIndex = 0;
             }
 
             Main.ListDeathStats = list;
@@ -1058,23 +1054,23 @@ namespace Elvavel
         public string Serialize(Framework.LoadStyle loadStyle)
         {
             var text = GetMapObject().Serialize(loadStyle);
-            var text2 = string.Empty;
+            var factionName = string.Empty;
             switch (faction)
             {
                 case Faction.Unknown:
-                    text2 = "Unknown";
+                    factionName = "Unknown";
                     break;
                 case Faction.GoodGuys:
-                    text2 = "GoodGuy";
+                    factionName = "GoodGuy";
                     break;
                 case Faction.BadGuys:
-                    text2 = "BadGuy";
+                    factionName = "BadGuy";
                     break;
             }
 
             // Each section ends in " | ". The nested Serialize calls are expected to end their own
             // output with the separator as well, so the field indices in Deserialize line up.
-            text = text + text2 + " | ";
+            text = text + factionName + " | ";
             text += statistics.Serialize(loadStyle);
             text += ai.Serialize(loadStyle);
             text += inventory.Serialize(loadStyle);
