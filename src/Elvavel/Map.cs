@@ -145,14 +145,14 @@ namespace Elvavel
         {
             // In game mode DestroyMapObject only queues actors in actorsToRemove, so they are
             // destroyed on the next SimulateTurn rather than here.
-            foreach (KeyValuePair<int, Actor> keyValuePair in this.registeredActorsRef)
+            foreach (KeyValuePair<int, Actor> actorEntry in this.registeredActorsRef)
             {
-                this.DestroyMapObject(keyValuePair.Value.GetMapObject());
+                this.DestroyMapObject(actorEntry.Value.GetMapObject());
             }
             this.registeredActorsRef.Clear();
-            foreach (KeyValuePair<int, Item> keyValuePair2 in this.registeredItemsRef)
+            foreach (KeyValuePair<int, Item> itemEntry in this.registeredItemsRef)
             {
-                this.DestroyMapObject(keyValuePair2.Value.GetMapObject());
+                this.DestroyMapObject(itemEntry.Value.GetMapObject());
             }
             this.registeredItemsRef.Clear();
             this.lightSources.Clear();
@@ -181,18 +181,18 @@ namespace Elvavel
             obj.transform.position = new Vector3(x, y, 0f);
 
             var actor = obj.gameObject.GetComponent<Actor>();
-            bool flag = false;
+            bool isMainActor = false;
             if (actor != null)
             {
                 if (actor.isTheMainActor)
                 {
-                    flag = true;
+                    isMainActor = true;
                 }
             }
             
             // Only the main actor is added as a light source, so other emitting objects cast no
             // light in UpdateLights.
-            if (obj.emitsLight && flag)
+            if (obj.emitsLight && isMainActor)
             {
                 this.lightSources.Add(obj);
             }
@@ -552,13 +552,13 @@ namespace Elvavel
             {
                 // Example: visionReduction 25 gives a factor of 0.75, so a light radius of 8
                 // becomes 6.
-                float num = 1f - (float)this.visionReduction / 100f;
+                float radiusFactor = 1f - this.visionReduction / 100f;
                 for (int i = 0; i < this.lightSources.Count; i++)
                 {
-                    float lightRadius = this.lightSources[i].lightRadius * num;
-                    Actor component = this.lightSources[i].GetComponent<Actor>();
+                    float lightRadius = this.lightSources[i].lightRadius * radiusFactor;
+                    Actor actor = this.lightSources[i].GetComponent<Actor>();
                     Color lightColor = this.lightSources[i].lightColor;
-                    if (component == null)
+                    if (actor == null)
                     {
                         // Non-actor lights use their transform; actors use their logical position,
                         // which is already the destination cell during a move.
@@ -566,7 +566,7 @@ namespace Elvavel
                     }
                     else
                     {
-                        FOV.ComputeVisibility(ref this.nodes, component.GetPosition(), lightRadius, lightColor, i);
+                        FOV.ComputeVisibility(ref this.nodes, actor.GetPosition(), lightRadius, lightColor, i);
                     }
                 }
 
