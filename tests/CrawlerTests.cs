@@ -16,15 +16,20 @@ using Path = System.IO.Path;
 /// </summary>
 public class CrawlerTests : GameSession
 {
-    // Stairs: the first level is made by hand; its stairs lead down to a generated dungeon, whose stairs up
-    // lead back onto them.
+    // Stairs: the first level is made by hand; its stairs lead down to a generated dungeon (its entrance set
+    // near the top right corner, so that the entrance room runs past the edge), whose stairs up lead back
+    // onto them.
     [Fact]
     public void StairsLeadDownToAGeneratedLevelAndBackUp()
     {
         NewGame();
         Assert.Equal("Crypt", Framework.map.name);
+        DungeonGenerator dungeon = Framework.mapLoader.transform.GetChild(1).GetComponent<DungeonGenerator>();
+        dungeon.randomEntrancePosition = false;
+        dungeon.entrancePosition = new Vector2(dungeon.width - 2, dungeon.height - 2);
         Vector2 stairs = TakeStairs(GeneralObject.TeleportType.Down);
         Assert.Equal("Level2", Framework.map.name);
+        Assert.Equal(dungeon.entrancePosition, At);
         Assert.Equal(2, Framework.mapLoader.currentMapID);
         Assert.False(ELVAVEL_UI.instance.BlackScreen.activeSelf);
         Assert.Equal('@', Cell((int)At.x, (int)At.y));
@@ -174,6 +179,7 @@ public class CrawlerTests : GameSession
         Run("frames 2");
         for (int i = 0; i < 8 && !Log().Contains("Shocker Gecko has hit Hero"); i++) Press("Take");
         Assert.Contains("Shocker Gecko has hit Hero", Log());
+        Assert.NotSame(Hero, Hero.ai.target);
         Assert.Equal(new Vector2(16, 7), gecko.GetPosition());
     }
 

@@ -185,9 +185,9 @@ public class ItemTests : GameSession
         Drink("Potion Water", () => Assert.False(Hero.isOnFire));
         Drink("Potion Poison", () => Assert.True(Hero.isPoisoned && ELVAVEL_UI.instance.Buffs[(int)Buffs.Poisoned].activeSelf));
         Drink("Potion Cure", () => Assert.False(Hero.isPoisoned || ELVAVEL_UI.instance.Buffs[(int)Buffs.Poisoned].activeSelf));
-        // Acid: its 10 less 5 a level (the case's sum).
+        // Acid: its 10 and 5 a level taken off.
         float before = life.Current;
-        Drink("Potion Acid", () => Assert.Equal(before + 10 - 5, life.Current));
+        Drink("Potion Acid", () => Assert.Equal(before - 10 - 5, life.Current));
         Assert.Contains("Acid ingested", Log());
         float strength = Hero.GetTotalStatistics().Strength.Current;
         Drink("Potion Strength", () => Assert.Equal(strength + 3, Hero.GetTotalStatistics().Strength.Current));

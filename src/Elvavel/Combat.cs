@@ -1063,9 +1063,12 @@ namespace Elvavel {
 				// zero and it is deactivated.
 				attacker.statistics.health.Set(0f,1f);
 				attacker.isActive = false;
-				defender.ai.target = Main.ActiveHero;
-				defender.ai.SetToAggressive(Main.ActiveHero);
-				defender.ai.OnAttacked(Main.ActiveHero);
+				// Only a projectile of the hero's side turns its defender on the hero.
+				if(attacker.faction == Actor.Faction.GoodGuys){
+					defender.ai.target = Main.ActiveHero;
+					defender.ai.SetToAggressive(Main.ActiveHero);
+					defender.ai.OnAttacked(Main.ActiveHero);
+				}
 			}
 
 			//Attacker turns on the hero when hitting a projectile

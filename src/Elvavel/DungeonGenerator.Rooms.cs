@@ -350,9 +350,9 @@ namespace Elvavel {
                 // room as well as its inside.
                 for (int y = -1; y < myRooms[i].h + 1; y++) {
                     for (int y2 = -1; y2 < myRooms[i].w + 1; y2++) {
-                        // Only cells below zero or above width/height are skipped, so a cell at
-                        // exactly width or height still reaches the index.
-                        if (myRooms[i].x + y2 < 0 | myRooms[i].x + y2 > width | myRooms[i].y + y < 0 | myRooms[i].y + y > height) {
+                        // Cells outside the grid, below zero or at width/height and above, are
+                        // skipped.
+                        if (myRooms[i].x + y2 < 0 | myRooms[i].x + y2 >= width | myRooms[i].y + y < 0 | myRooms[i].y + y >= height) {
                             continue;
                         }
                         notOverwrite[myRooms[i].x + y2, myRooms[i].y + y] = true;
@@ -601,14 +601,16 @@ namespace Elvavel {
 
         /// <summary>
         /// This returns true when every cell of the room is solid, and false as soon as any cell is
-        /// already walkable, which means it overlaps open ground. Cells outside the grid are not
-        /// bounds-checked.
+        /// already walkable, which means it overlaps open ground. Cells past the right or top edge
+        /// are skipped, as the carving skips them.
         /// </summary>
         bool Testoverlap(ref bool[,] geometry, Room TestRoom) {
             bool isOverlapping = true;
 
             for (int x = 0; x < TestRoom.w; x++) {
                 for (int y = 0; y < TestRoom.h; y++) {
+                    if (TestRoom.x + x >= width || TestRoom.y + y >= height)
+                        continue;
                     if (!geometry[TestRoom.x + x, TestRoom.y + y])
                         isOverlapping = false;
                 }

@@ -48,10 +48,9 @@ namespace Elvavel
 					return;
 				case "Acid Potion":
 					base.OnUse ();
-					 // The drain is the potion value minus level*5. Value 10 at level 4 gives -10,
-					 // so Modify lowers health. When the value is larger than level*5, the result
-					 // is positive.
-					 temp = (int)(this.statistics.health.Current - Main.ActiveHero.experienceSystem.level * 5);
+					 // The drain is the potion value plus level*5, taken off. Value 10 at level 4
+					 // gives -30, so Modify lowers health.
+					 temp = (int)(-this.statistics.health.Current - Main.ActiveHero.experienceSystem.level * 5);
 					this.owner.statistics.health.Modify (temp);
 					// Death is tested on total statistics, after the change. On death the camera
 					// is detached so it does not follow the dead hero, the end panel opens, and a
